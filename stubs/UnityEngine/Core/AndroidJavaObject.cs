@@ -1,0 +1,35 @@
+// Stand-in for the Unity engine: the Android bridge (only writes what was asked to the log)
+using System;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        internal readonly string m_class;
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_class = className;
+            if (GetType() == typeof(AndroidJavaObject)) Log("new " + className + "(" + Args(args) + ")");
+        }
+        AndroidJavaObject(string className, bool quiet) { m_class = className; }
+        static string Args(object[] a) => a == null ? "" : string.Join(", ", a.Select(x => x is AndroidJavaObject j ? j.m_class : x?.ToString() ?? "null"));
+        static void Log(string s) => Debug.Log("Android: " + s);
+        static T Result<T>(string what) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(what, true) : default;
+
+        public void Call(string methodName, params object[] args) => Log(m_class + "." + methodName + "(" + Args(args) + ")");
+        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return Result<T>(m_class + "." + methodName); }
+        public void CallStatic(string methodName, params object[] args) => Log(m_class + "." + methodName + "(" + Args(args) + ")");
+        public T CallStatic<T>(string methodName, params object[] args) { CallStatic(methodName, args); return Result<T>(m_class + "." + methodName); }
+        public T Get<T>(string fieldName) { Log(m_class + "." + fieldName); return Result<T>(m_class + "." + fieldName); }
+        public void Set<T>(string fieldName, T val) => Log(m_class + "." + fieldName + " = " + val);
+        public T GetStatic<T>(string fieldName) { Log(m_class + "." + fieldName); return Result<T>(m_class + "." + fieldName); }
+        public void SetStatic<T>(string fieldName, T val) => Log(m_class + "." + fieldName + " = " + val);
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}

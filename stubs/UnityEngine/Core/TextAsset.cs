@@ -1,0 +1,16 @@
+// Stand-in for the Unity engine: TextAsset
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] m_bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(byte[] bytes) { m_bytes = bytes; }
+        public string text => Encoding.UTF8.GetString(m_bytes);
+        public byte[] bytes => (byte[])m_bytes.Clone();
+        public override string ToString() => text;
+    }
+}

@@ -1,0 +1,101 @@
+// Stand-in for the Unity engine: EngineHost, the host program's entry points (the only non-engine names)
+//
+//   Reset(bool clearRegistrations = false)  fresh world: every live object dropped without messages, time 0,
+//                                           timeScale 1, Random seeded with 0, input cleared, PlayerPrefs
+//                                           reloaded from PREFS_FILE; templates/registrations kept unless asked.
+//   RegisterScene(name, build)              builder for SceneManager.LoadScene(name); its build index is the
+//                                           registration order. Objects a builder makes get Awake/OnEnable
+//                                           after it returns (inspector fields can be set first).
+//   RegisterPrefab(path, template)          what Resources.Load(path) returns.
+//   CreateTemplate(name, components)        a GameObject outside every scene (a prefab): no messages, not
+//                                           found by Find. Children parented to it become template parts too.
+//   MakeTemplate(go)                        moves an existing hierarchy out of its scene into a template.
+//   LoadFirstScene(name)                    loads a scene at once (Single).
+//   Frame() / Run(seconds)                  one frame of FrameStep seconds (default 1/30) / frames for seconds.
+//   PressKey(key) / PressButton(name)       down during the next frame only (up the frame after).
+//   AddClip(go, clip, length, endMethod)    an animation clip on the object; an Animator/Animation playing it
+//                                           calls endMethod on the object's scripts after length seconds.
+//                                           The first clip is the default state, played on enable.
+//   PauseApp(paused)                        sends OnApplicationPause(paused).
+//   AllObjects / FindAny(name)              live objects, inactive ones included.
+//   ResourcesFolder                         the folder Resources.Load reads text assets from (default
+//                                           RESOURCES_DIR or <app folder>/Resources).
+// Settings: PREFS_FILE (PlayerPrefs file, default prefs.txt), WWW_BASE_URL (base address that replaces the
+// scheme and host of every http(s) request; unset = no network), RESOURCES_DIR.
+using System;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        public static float FrameStep = 1f / 30f;
+
+        public static void Reset(bool clearRegistrations = false)
+        {
+            World.Reset(!clearRegistrations);
+            if (clearRegistrations) { SceneManager.s_builders.Clear(); Resources.s_registered.Clear(); }
+            SceneManager.Reset();
+            Time.Reset();
+            Input.Reset();
+            Random.InitState(0);
+            PlayerPrefs.Reload();
+        }
+
+        public static void RegisterScene(string name, Action build)
+        {
+            int i = SceneManager.s_builders.FindIndex(b => b.name == name);
+            if (i >= 0) SceneManager.s_builders[i] = (name, build); else SceneManager.s_builders.Add((name, build));
+        }
+
+        public static void RegisterPrefab(string path, GameObject template) => Resources.s_registered[path] = template;
+
+        public static GameObject CreateTemplate(string name, params Type[] components)
+        {
+            var go = new GameObject(name, 0, false);
+            foreach (var t in components) go.AddComponent(t);
+            return go;
+        }
+
+        public static GameObject MakeTemplate(GameObject go)
+        {
+            go.m_transform.SetParentRaw(null);
+            go.m_scene = 0;
+            World.Refresh(go);
+            return go;
+        }
+
+        public static void LoadFirstScene(string name) => SceneManager.LoadNow(name, LoadSceneMode.Single);
+
+        public static void Frame() => World.Frame(FrameStep);
+
+        public static void Run(float seconds)
+        {
+            int n = Mathf.Max(1, Mathf.CeilToInt(seconds / FrameStep - 1e-3f));
+            for (int i = 0; i < n; i++) Frame();
+        }
+
+        public static void PressKey(KeyCode key) => Input.Press(Input.Key(key));
+        public static void PressButton(string buttonName) => Input.Press("button:" + buttonName);
+
+        public static AnimationClip AddClip(GameObject go, string clipName, float length, string endEventMethod)
+        {
+            var clip = new AnimationClip { name = clipName, m_length = length, m_endEvent = endEventMethod };
+            go.m_clips.Add(clip);
+            return clip;
+        }
+
+        public static void PauseApp(bool paused) => World.PauseApp(paused);
+
+        public static IEnumerable<GameObject> AllObjects => new List<GameObject>(World.LiveObjects());
+
+        public static GameObject FindAny(string name)
+        {
+            foreach (var go in World.LiveObjects()) if (go.name == name) return go;
+            return null;
+        }
+
+        public static string ResourcesFolder { get => Resources.Folder; set => Resources.s_folder = value; }
+    }
+}

@@ -1,0 +1,52 @@
+// Stand-in for the Unity engine: UnityEvent (listeners are kept, Invoke calls them; a failing listener is logged)
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        [NonSerialized] internal List<Delegate> m_calls = new List<Delegate>();
+
+        internal void Add(Delegate d) { if (d != null) m_calls.Add(d); }
+        internal void Remove(Delegate d) { int i = m_calls.LastIndexOf(d); if (i >= 0) m_calls.RemoveAt(i); }
+        public void RemoveAllListeners() => m_calls.Clear();
+        internal void Fire(Action<Delegate> call)
+        {
+            foreach (var d in m_calls.ToArray())
+            {
+                try { call(d); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
+        }
+
+        internal UnityEventBase CloneWith(Dictionary<Object, Object> map)
+        {
+            var c = (UnityEventBase)MemberwiseClone();
+            c.m_calls = new List<Delegate>();
+            foreach (var d in m_calls)
+                c.m_calls.Add(d.Target is Object t && map.TryGetValue(t, out var n) ? Delegate.CreateDelegate(d.GetType(), n, d.Method) : d);
+            return c;
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) => Add(call);
+        public void RemoveListener(UnityAction call) => Remove(call);
+        public void Invoke() => Fire(d => ((UnityAction)d)());
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) => Add(call);
+        public void RemoveListener(UnityAction<T0> call) => Remove(call);
+        public void Invoke(T0 arg0) => Fire(d => ((UnityAction<T0>)d)(arg0));
+    }
+}

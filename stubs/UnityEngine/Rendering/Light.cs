@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: Light (keeps its settings)
+namespace UnityEngine
+{
+    public sealed class Light : Behaviour
+    {
+        public float intensity { get; set; } = 1f;
+        public Color color { get; set; } = Color.white;
+        public float range { get; set; } = 10f;
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine: Selectable, the base of the UI widgets (interactable state)
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    public class Selectable : UIBehaviour
+    {
+        bool m_Interactable = true;
+        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
+        public Graphic targetGraphic { get; set; }
+        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
+        public virtual bool IsInteractable() => m_Interactable;
+    }
+}

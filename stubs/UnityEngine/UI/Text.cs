@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: UI Text
+namespace UnityEngine.UI
+{
+    public class Text : MaskableGraphic
+    {
+        string m_Text = "";
+        public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
+        public int fontSize { get; set; } = 14;
+    }
+}
