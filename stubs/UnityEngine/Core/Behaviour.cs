@@ -15,7 +15,7 @@ namespace UnityEngine
             {
                 if (m_enabled == value) return;
                 m_enabled = value;
-                if (m_destroyed || m_go == null || World.Building || !m_go.IsLiveActive) return;
+                if (m_destroyed || m_go == null || !m_go.IsLiveActive || World.Deferred(m_go)) return;
                 if (value) Activate(); else Deactivate();
             }
         }

@@ -64,7 +64,7 @@ namespace UnityEngine
                     if (req != null && GetComponent(req) == null) AddComponent(req);
             var c = (Component)Activator.CreateInstance(type, true);
             AddRaw(c);
-            if (!World.Building && IsLiveActive) c.Activate();
+            if (IsLiveActive && !World.Deferred(this)) c.Activate();
             return c;
         }
         internal void AddRaw(Component c) { c.m_go = this; m_comps.Add(c); World.Register(c); }

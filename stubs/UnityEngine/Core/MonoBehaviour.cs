@@ -25,7 +25,7 @@ namespace UnityEngine
         internal override void Deactivate()
         {
             base.Deactivate();
-            if (m_go == null || !m_go.IsLiveActive) { StopAllCoroutines(); CancelInvoke(); }
+            if (m_go == null || !m_go.IsLiveActive) StopAllCoroutines();
         }
         internal override void OnLive(bool on)
         {

@@ -24,6 +24,7 @@ namespace UnityEngine
         internal static int s_phase;
 
         internal static bool Building => s_building > 0;
+        internal static bool Deferred(GameObject go) => s_building > 0 && go.Root.m_scene == s_buildScene;
         internal static int SceneForNewObjects() => Building ? s_buildScene : SceneManager.ActiveHandle;
 
         internal static void Register(GameObject go) => s_objects.Add(go);
@@ -57,7 +58,7 @@ namespace UnityEngine
             foreach (var c in Subtree(go))
             {
                 if (c.m_destroyed || c.m_go == null) continue;
-                if (c.m_go.IsLiveActive) { if (!Building || c.m_go.Root.m_scene != s_buildScene) c.Activate(); }
+                if (c.m_go.IsLiveActive) { if (!Deferred(c.m_go)) c.Activate(); }
                 else c.Deactivate();
             }
         }
@@ -181,7 +182,7 @@ namespace UnityEngine
             foreach (var e in s_invokes.ToArray())
             {
                 if (e.dead || Time.time < e.due) continue;
-                if (e.mb.m_destroyed || !e.mb.m_go.IsLiveActive) { e.dead = true; continue; }
+                if (e.mb.m_destroyed || !e.mb.m_go.IsLive) { e.dead = true; continue; }
                 if (e.rate > 0f) e.due += e.rate; else e.dead = true;
                 CallMethod(e.mb, e.name, null, true);
             }
