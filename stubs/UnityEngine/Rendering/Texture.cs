@@ -8,8 +8,8 @@ namespace UnityEngine
     public class Texture : Object
     {
         internal int m_width, m_height;
-        public virtual int width { get => m_width; set => m_width = value; }
-        public virtual int height { get => m_height; set => m_height = value; }
+        public int width => m_width;
+        public int height => m_height;
     }
 
     public sealed class Texture2D : Texture
