@@ -419,7 +419,7 @@ public class getScores : MonoBehaviour
         int.TryParse(player.moneyMultiplyer, out GamePrefs.moneyMultiplyer);
 
 
-        if (GamePrefs._gameState==GamePrefs.GameState.Standard)
+        if (GamePrefs._gameState==GamePrefs.GameState.StandardMission)
         {
             GamePrefs.star1 = PlayerPrefsX.GetBoolArray("star1standard");
             GamePrefs.star2 = PlayerPrefsX.GetBoolArray("star2standard");

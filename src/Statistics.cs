@@ -133,7 +133,7 @@ public class Statistics : MonoBehaviour
                     // instead of the current mission.
                     GamePrefs._selectedMission = GamePrefs.missionProgress;
                     newXP += (int)(pppp1 * 0.2f);
-					str2.GetComponent<Outline>().enabled=true;
+					str1.GetComponent<Outline>().enabled=true;
 					str1.GetComponent<Image>().color = Color.yellow;
                     Debug.Log("Star1 pnt" + newXP);
 

@@ -1,0 +1,36 @@
+// Stand-in for the first-person controller asset: player health, god mode, zoom and bullet time.
+using UnityEngine;
+
+public class FPSPlayer : MonoBehaviour {
+	public float hitPoints = 100f;
+	public float maximumHitPoints = 100f;
+	public bool zoomed;
+	public bool allowBulletTime = true;
+	public bool bulletTimeActive;
+	public float bulletTimeSpeed = 0.35f;
+	public bool removePrefabRoot = true;
+	bool godMode, dead, slowed;
+
+	public void goodeMode (bool on) {
+		godMode = on;
+	}
+
+	// Called by the NPCs' attacks; the HUD refreshes its health display and ends the mission on death.
+	public void ApplyDamage (float damage) {
+		if (godMode || dead || damage <= 0f) return;
+		hitPoints -= damage;
+		HUDControl.UPDT = true;
+		if (hitPoints <= 0f) {
+			hitPoints = 0f;
+			dead = true;
+			HUDControl.missionFailed = true;
+		}
+	}
+
+	void Update () {
+		bool slow = allowBulletTime && bulletTimeActive;
+		if (slow) Time.timeScale = bulletTimeSpeed;
+		else if (slowed) Time.timeScale = 1f;
+		slowed = slow;
+	}
+}
