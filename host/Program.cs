@@ -1,0 +1,22 @@
+// The start: plays the engine's part. Builds the scenes, runs frames, reads typed commands.
+using System;
+using UnityEngine;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Scenes.RegisterAll();
+            EngineHost.LoadFirstScene("Intro");
+            EngineHost.Frame();
+            var commands = new Commands(Console.Out);
+            string line;
+            while ((line = Console.ReadLine()) != null)
+                if (!commands.Run(line)) break;
+            PlayerPrefs.Save();
+            return 0;
+        }
+    }
+}
