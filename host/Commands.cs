@@ -125,7 +125,7 @@ namespace Host
             if (type == typeof(string)) return arg;
             if (type == typeof(bool)) return arg == "1" || arg.Equals("true", StringComparison.OrdinalIgnoreCase);
             if (type.IsEnum) return Enum.Parse(type, arg, true);
-            if (typeof(Object).IsAssignableFrom(type)) { var go = Find(arg); return type == typeof(GameObject) ? go : go.GetComponent(type); }
+            if (typeof(UnityEngine.Object).IsAssignableFrom(type)) { var go = Find(arg); return type == typeof(GameObject) ? go : go.GetComponent(type); }
             return System.Convert.ChangeType(arg, type, culture);
         }
 
