@@ -1,4 +1,4 @@
-// Builds the IntroScene scene's objects as the engine would load them.
+// Builds the Intro scene: introControl loads the menu after ten seconds.
 using UnityEngine;
 
 namespace Host
@@ -7,6 +7,7 @@ namespace Host
     {
         public static void Build()
         {
+            SceneKit.Obj("Intro", null, typeof(introControl));
         }
     }
 }

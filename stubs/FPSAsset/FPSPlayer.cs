@@ -11,6 +11,13 @@ public class FPSPlayer : MonoBehaviour {
 	public bool removePrefabRoot = true;
 	bool godMode, dead, slowed;
 
+	// The controller takes over the view: the camera's look starts disabled (SmoothMouseLook.Awake) until the player is in control.
+	void Start () {
+		Camera cam = Camera.main;
+		SmoothMouseLook look = cam && cam.transform.parent ? cam.transform.parent.GetComponent<SmoothMouseLook> () : null;
+		if (look) look.enabled = true;
+	}
+
 	public void goodeMode (bool on) {
 		godMode = on;
 	}

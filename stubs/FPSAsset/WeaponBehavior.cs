@@ -56,7 +56,8 @@ public class WeaponBehavior : MonoBehaviour {
 		float bestT = range;
 		foreach (CharacterDamage npc in CharacterDamage.Living ()) {
 			foreach (Collider c in npc.GetComponentsInChildren<Collider> ()) {
-				if (!c.enabled || c.gameObject == npc.gameObject || c.GetComponent<helmet> ()) continue;
+				// A part scaled to nothing (a limb or head blown off) has no size left to hit.
+				if (!c.enabled || c.gameObject == npc.gameObject || c.GetComponent<helmet> () || c.transform.lossyScale.sqrMagnitude < 1e-6f) continue;
 				float t = Vector3.Dot (c.transform.position - origin, dir);
 				if (t > 0f && t < bestT && (origin + dir * t - c.transform.position).magnitude <= partRadius) {
 					bestT = t; best = npc; part = c;

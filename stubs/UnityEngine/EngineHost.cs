@@ -13,9 +13,10 @@
 //   LoadFirstScene(name)                    loads a scene at once (Single).
 //   Frame() / Run(seconds)                  one frame of FrameStep seconds (default 1/30) / frames for seconds.
 //   PressKey(key) / PressButton(name)       down during the next frame only (up the frame after).
-//   AddClip(go, clip, length, endMethod)    an animation clip on the object; an Animator/Animation playing it
-//                                           calls endMethod on the object's scripts after length seconds.
-//                                           The first clip is the default state, played on enable.
+//   AddClip(go, clip, length, endMethod[, rootSpeed])  an animation clip on the object; an Animator/Animation
+//                                           playing it calls endMethod on the object's scripts after length
+//                                           seconds. The first clip is the default state, played on enable.
+//                                           rootSpeed: the clip's root motion (local m/s), the Animator's deltaPosition.
 //   PauseApp(paused)                        sends OnApplicationPause(paused).
 //   AllObjects / FindAny(name)              live objects, inactive ones included.
 //   ResourcesFolder                         the folder Resources.Load reads text assets from (default
@@ -79,9 +80,9 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) => Input.Press(Input.Key(key));
         public static void PressButton(string buttonName) => Input.Press("button:" + buttonName);
 
-        public static AnimationClip AddClip(GameObject go, string clipName, float length, string endEventMethod)
+        public static AnimationClip AddClip(GameObject go, string clipName, float length, string endEventMethod, Vector3 rootSpeed = default)
         {
-            var clip = new AnimationClip { name = clipName, m_length = length, m_endEvent = endEventMethod };
+            var clip = new AnimationClip { name = clipName, m_length = length, m_endEvent = endEventMethod, m_rootSpeed = rootSpeed };
             go.m_clips.Add(clip);
             return clip;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: NavMeshAgent (moves its transform straight toward the destination each frame)
+// Stand-in for the Unity engine: NavMeshAgent (moves its transform straight toward the destination each frame, stopping within stoppingDistance)
 using System;
 
 namespace UnityEngine.AI
@@ -36,6 +36,7 @@ namespace UnityEngine.AI
             velocity = Vector3.zero;
             float dt = Time.deltaTime;
             if (!m_hasPath || isStopped || !updatePosition || dt <= 0f || !(speed > 0f) || float.IsInfinity(speed)) return;
+            if (Vector3.Distance(transform.position, m_destination) <= stoppingDistance) return;
             Vector3 from = transform.position, to = Vector3.MoveTowards(from, m_destination, speed * dt);
             transform.position = to;
             velocity = (to - from) / dt;

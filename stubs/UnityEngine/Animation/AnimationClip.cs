@@ -7,6 +7,7 @@ namespace UnityEngine
     {
         internal float m_length;
         internal string m_endEvent;
+        internal Vector3 m_rootSpeed;
         public float length => m_length;
         public float frameRate { get; set; } = 30f;
         public bool legacy { get; set; }

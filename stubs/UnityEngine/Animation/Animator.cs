@@ -28,7 +28,8 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
-        public Vector3 deltaPosition => Vector3.zero;
+        [NonSerialized] Vector3 m_deltaPosition;
+        public Vector3 deltaPosition => m_deltaPosition;
         public Quaternion deltaRotation => Quaternion.identity;
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -94,8 +95,11 @@ namespace UnityEngine
 
         void ITick.Tick()
         {
-            m_run?.Advance(gameObject, Time.deltaTime * speed);
+            float dt = Time.deltaTime * speed;
+            m_run?.Advance(gameObject, dt);
             if (m_destroyed || !m_live) return;
+            // Root motion: the playing state's clip moves the root at its own speed (world space, this frame).
+            m_deltaPosition = m_run != null ? transform.rotation * (m_run.clip.m_rootSpeed * dt) : Vector3.zero;
             World.SendToBehaviours(gameObject, m => m.OnAnimatorMove);
             World.SendToBehaviours(gameObject, m => m.OnAnimatorIK, 0);
         }
