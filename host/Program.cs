@@ -1,4 +1,5 @@
 // The start: plays the engine's part. Builds the scenes, runs frames, reads typed commands.
+// The first scene is Intro, or the one named as the first argument (a level opened on its own runs testrun).
 using System;
 using UnityEngine;
 
@@ -9,7 +10,7 @@ namespace Host
         public static int Main(string[] args)
         {
             Scenes.RegisterAll();
-            EngineHost.LoadFirstScene("Intro");
+            EngineHost.LoadFirstScene(args.Length > 0 ? args[0] : "Intro");
             EngineHost.Frame();
             var commands = new Commands(Console.Out);
             string line;
