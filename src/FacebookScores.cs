@@ -386,8 +386,6 @@ public class getScores : MonoBehaviour
 
       
 
-        GamePrefs.currentMission = GamePrefs.missionProgress;
-        GamePrefs._selectedMission = GamePrefs.missionProgress;
 
         //should be alwais 1
         PlayerPrefs.SetInt("speedStart", 1);
@@ -400,7 +398,6 @@ public class getScores : MonoBehaviour
 
         float.TryParse(player.tsensitivity, out GamePrefs.Tsensitivity);
 
-        GameObject.Find("Canvas").GetComponent<levelHolder>().destroyButtons();
 
         GamePrefs.autosaveName = player.autosavename;
         PlayerPrefs.SetString("autosaveName", GamePrefs.autosaveName);
@@ -476,6 +473,11 @@ public class getScores : MonoBehaviour
 
         }
 
+        GamePrefs.currentMission = GamePrefs.missionProgress;
+        GamePrefs._selectedMission = GamePrefs.missionProgress;
+        if (player.Slot2 == "1") PlayerPrefs.SetInt("Slot2", 1);
+        if (player.Slot3 == "1") PlayerPrefs.SetInt("Slot3", 1);
+        GameObject.Find("Canvas").GetComponent<levelHolder>().destroyButtons();
         GamePrefs.savePrefs();
 
     }
