@@ -33,9 +33,9 @@ namespace Host
             mc.mainMenu = lh.mainMenu = MissionSelect(panels, lh);
             mc.statistics = StatisticsPanel(panels);
 
-            // World buttons hide the mission select first, so SelectMapType's showing it again refreshes the buttons' stars.
+            // World buttons hide the mission select and stats bar first, so SelectMapType's showing them again refreshes the stars.
             var worlds = SceneKit.UI("WorldSelect", canvas).transform;
-            Button World(string name, int i) => Btn(name, worlds, name, () => lh.mainMenu.SetActive(false), () => lh.SelectMapType(i));
+            Button World(string name, int i) => Btn(name, worlds, name, () => { lh.mainMenu.SetActive(false); lh.hudMenu.SetActive(false); }, () => lh.SelectMapType(i));
             World("StandardWorld", 0);
             lh.sniperWorldButton = World("SniperWorld", 1).gameObject;
             lh.World4Button = World("World4", 3).gameObject;

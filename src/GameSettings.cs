@@ -227,6 +227,7 @@ public class GameSettings : MonoBehaviour {
             }
         } else {
             PlayerPrefs.SetString("autolevels", w.text);
+            data = csvReader.Read(w.text);
             // The version is whatever text comes before the first comma of the downloaded file.
             string versionHolder = w.text.Split(',')[0];
             PlayerPrefs.SetString("version", versionHolder);
