@@ -62,7 +62,7 @@ namespace Host
             Tap(SceneKit.Button("Reload", c, "Reload"), hud, () => hud.Reload(true), () => hud.Reload(false));
             SceneKit.Button("Zoom", c, "Zoom", hud.Zoom);
             SceneKit.Button("Pause", c, "II", hud.ShowPauseMenu);
-            hud.specialAmmoPanel = SceneKit.Button("SpecialAmmo", c, "0", () => hud._SpecAmmoBB(true)).gameObject;
+            hud.specialAmmoPanel = SceneKit.Button("SpecialAmmo", m, "0", () => hud._SpecAmmoBB(true)).gameObject;
             var turret = SceneKit.Button("Turret", c, "Turret", hud.callTurret).gameObject;
             SceneKit.Button("Turn180", c, "180", look.turn180);
             SceneKit.Button("TurnLeft", c, "<", look.turnleft90);

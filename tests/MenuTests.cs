@@ -75,6 +75,7 @@ public class MenuTests : GameTest
         Assert.Equal(GameSettings.GameControlls.joystickMobile, GameSettings._GameControlls);
         Assert.True(Find("JoystickControls").activeSelf);
         Assert.False(Find("HUD Control/Controls").activeSelf);
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
