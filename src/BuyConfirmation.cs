@@ -64,5 +64,7 @@ public class BuyConfirmation : MonoBehaviour
                 }
                 break;
         }
+        // Saves what was bought; a slot unlock is only kept (Slot2/Slot3) by this.
+        GamePrefs.savePrefs();
     }
 }

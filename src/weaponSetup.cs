@@ -387,6 +387,7 @@ public class weaponSetup : MonoBehaviour {
         Button goldb = goldUpgradeB.GetComponent<Button>();
 
         currentUpgradeProcess = weaponUpgradeINT;
+        UpgradeConfirm.SetActive(true);
 
         if (currentUpgradeProcess == 1)
         {
