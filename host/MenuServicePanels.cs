@@ -21,6 +21,21 @@ namespace Host
             cs.signedOutPicture = Tex("signedOut");
             cs.signedInPicture = Tex("signedIn");
             gpg.noPictureHolder = Tex("noPicture");
+            // The service's achievements (those the scripts report) and quests, as its console defines them; added once
+            // CloudSaver's Awake has set the plug-in up.
+            GooglePlayGames.OurUtils.PlayGamesHelperObject.RunOnGameThread(() =>
+            {
+                var p = GooglePlayGames.PlayGamesPlatform.Instance;
+                var q = p.Quests;
+                if (q.All.Count > 0) return;
+                foreach (var id in ("BREAK_THE_ICE KILLS_1 KILLS_2 KILLS_3 HEADSHOTS_1 HEADSHOTS_2 HEADSHOTS_3 NO_SKIP PROJECTILE_1 PROJECTILE_2"
+                    + " PROJECTILE_3 PROJECTILE_4 PISTOL_1 PISTOL_2 1 2 3 4 PLACEHOLDER_1 PLACEHOLDER_2 PLACEHOLDER_3 PLACEHOLDER_4").Split(' '))
+                    p.AddAchievement("ACHIEVEMENT_ID_" + id);
+                p.AddAchievement("YOUR_ACHIEVEMENT_ID_1");
+                p.AddAchievement("YOUR_ACHIEVEMENT_ID_2");
+                q.Add("QuestGold", "Gold digger", "Earn 50 gold", "https://quests.example/gold.png", "QUEST_ID_PLACEHOLDER_1", 50);
+                q.Add("QuestKills", "Zombie hunter", "Kill 100 zombies", "https://quests.example/kills.png", "QUEST_ID_KILLS", 100);
+            });
             var login = Btn("LoginGPG", canvas, "SIGN IN", hud.GPGauth);
             login.gameObject.AddComponent<RawImage>();
             gpg.GPGButton = login.GetComponentInChildren<Text>(true);

@@ -14,9 +14,10 @@ public class CloudSaver : MonoBehaviour
 {
     public static CloudSaver cloudsaverinstance;
 
-    public bool userSignedIn;
-    public Texture2D statusPicture;
-    public string statusText;
+    // Read live, so the picture and text always match the sign-in state of this frame.
+    public bool userSignedIn { get { return Social.localUser.authenticated; } }
+    public Texture2D statusPicture { get { return !userSignedIn ? signedOutPicture : Social.localUser.image ?? signedInPicture; } }
+    public string statusText { get { return userSignedIn ? "Signed in as " + Social.localUser.userName : "Not signed in"; } }
     // Shown while signed out, and while signed in until the player's picture arrives.
     public Texture2D signedOutPicture;
     public Texture2D signedInPicture;
@@ -40,21 +41,6 @@ public class CloudSaver : MonoBehaviour
     {
         // Silent: signs a returning player back in without asking.
         PlayGamesPlatform.Instance.Authenticate(success => { }, true);
-    }
-
-    void Update()
-    {
-        userSignedIn = Social.localUser.authenticated;
-        if (userSignedIn)
-        {
-            statusPicture = Social.localUser.image != null ? Social.localUser.image : signedInPicture;
-            statusText = "Signed in as " + Social.localUser.userName;
-        }
-        else
-        {
-            statusPicture = signedOutPicture;
-            statusText = "Not signed in";
-        }
     }
 
     public void LoginLogout()

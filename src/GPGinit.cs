@@ -162,7 +162,7 @@ public class GPGinit : MonoBehaviour
     #region scores
     public void scoreRank()
     {
-        string LeaderBoardID = "YOUR_LEADERBOARD_ID";
+        string LeaderBoardID = "LEADERBOARD_ID_KILLS";
         PlayGamesPlatform.Instance.LoadScores(
                         LeaderBoardID,
                         scores =>

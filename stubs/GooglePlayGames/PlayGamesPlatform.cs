@@ -72,6 +72,12 @@ namespace GooglePlayGames
             });
         }
 
+        // Not in the plug-in: the host or a test defines one of the game's achievements, as the game's console would (at 0%).
+        public void AddAchievement(string id)
+        {
+            if (!achievements.Exists(a => a.id == id)) achievements.Add(new PlayGamesAchievement(id));
+        }
+
         public void SignOut()
         {
             signedIn = false;
@@ -82,7 +88,12 @@ namespace GooglePlayGames
         {
             if (!Allowed("ReportProgress", callback)) return;
             PlayGamesAchievement achievement = achievements.Find(a => a.id == achievementID);
-            if (achievement == null) achievements.Add(achievement = new PlayGamesAchievement(achievementID));
+            if (achievement == null)
+            {
+                Debug.LogWarning("Unable to locate achievement " + achievementID);
+                Answer(callback, false);
+                return;
+            }
             achievement.Report(progress, DateTime.Now);
             Log("ReportProgress " + achievementID + " " + achievement.percentCompleted);
             Answer(callback, true);

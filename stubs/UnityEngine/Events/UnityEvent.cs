@@ -12,8 +12,11 @@ namespace UnityEngine.Events
     {
         [NonSerialized] internal List<Delegate> m_calls = new List<Delegate>();
 
-        internal void Add(Delegate d) { if (d != null) m_calls.Add(d); }
-        internal void Remove(Delegate d) { int i = m_calls.LastIndexOf(d); if (i >= 0) m_calls.RemoveAt(i); }
+        // Added by a script while the game runs (not by the inspector, that is the host's builders): Instantiate does not copy these.
+        [NonSerialized] internal List<Delegate> m_runtime = new List<Delegate>();
+
+        internal void Add(Delegate d) { if (d == null) return; m_calls.Add(d); if (World.s_phase != 0 && !World.Building) m_runtime.Add(d); }
+        internal void Remove(Delegate d) { int i = m_calls.LastIndexOf(d); if (i >= 0) m_calls.RemoveAt(i); m_runtime.Remove(d); }
         public void RemoveAllListeners() => m_calls.Clear();
         internal void Fire(Action<Delegate> call)
         {
@@ -28,8 +31,10 @@ namespace UnityEngine.Events
         {
             var c = (UnityEventBase)MemberwiseClone();
             c.m_calls = new List<Delegate>();
+            c.m_runtime = new List<Delegate>();
             foreach (var d in m_calls)
-                c.m_calls.Add(d.Target is Object t && map.TryGetValue(t, out var n) ? Delegate.CreateDelegate(d.GetType(), n, d.Method) : d);
+                if (!m_runtime.Contains(d))
+                    c.m_calls.Add(d.Target is Object t && map.TryGetValue(t, out var n) ? Delegate.CreateDelegate(d.GetType(), n, d.Method) : d);
             return c;
         }
     }
