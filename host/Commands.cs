@@ -114,6 +114,8 @@ namespace Host
             if (button != null) parts.Add(button.interactable ? "button" : "button(disabled)");
             var image = go.GetComponent<Image>();
             if (image != null && image.sprite != null) parts.Add("sprite=" + image.sprite.name);
+            var raw = go.GetComponent<RawImage>();
+            if (raw != null && raw.texture != null) parts.Add("texture=" + raw.texture.name + "(" + raw.texture.width + "x" + raw.texture.height + ")");
             output.WriteLine(new string(' ', depth * 2) + go.name + ": " + string.Join(" ", parts));
             if (!go.activeSelf && depth > 0) return;
             for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1);

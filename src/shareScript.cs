@@ -37,7 +37,7 @@ public class shareScript : MonoBehaviour
     private string subject = "Check out this cool game!";
     private string body = "https://play.google.com/store/apps/details?id=com.cyreren.fallencity";
 
-    private void Start()
+    private void Awake()
     {
         // Reward is 30 to 90 gold per unit of missionProgress; e.g. a roll of 2 with progress 3
         // gives 180. With zero progress it stays 0.
