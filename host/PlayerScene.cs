@@ -12,6 +12,9 @@ namespace Host
         {
             var player = SceneKit.Obj("FPS Player", null, typeof(FPSPlayer), typeof(InputControl), typeof(PointWalker),
                 typeof(FPSRigidBodyWalker), typeof(Ironsights));
+            var fp = player.GetComponent<FPSPlayer>();
+            fp.painFade = SceneKit.Template("PainFade", typeof(PainFade));
+            fp.painTexture = new Texture2D(1, 1);
             var body = SceneKit.Obj("Body", player.transform, typeof(Animator), typeof(IKcontrol));
             SceneKit.Obj("DronTarget", player.transform).transform.localPosition = new Vector3(0, 4, -2);
             var turretAt = SceneKit.Obj("TurretLocation", player.transform).transform;

@@ -8,7 +8,7 @@ public class missionScore : MonoBehaviour {
 	public Button buton_;
 
 	void OnEnable(){
-
+		StartCoroutine("buttstart");
 	}
 	/// <summary>
 	/// After 20 seconds, runs the button's onClick listeners as if pressed.

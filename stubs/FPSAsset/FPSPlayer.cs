@@ -1,4 +1,4 @@
-// Stand-in for the first-person controller asset: player health, god mode, zoom and bullet time.
+// Stand-in for the first-person controller asset: player health (with its hurt flash), god mode, zoom and bullet time.
 using UnityEngine;
 
 public class FPSPlayer : MonoBehaviour {
@@ -9,6 +9,9 @@ public class FPSPlayer : MonoBehaviour {
 	public bool bulletTimeActive;
 	public float bulletTimeSpeed = 0.35f;
 	public bool removePrefabRoot = true;
+	public GameObject painFade;
+	public Color painColor = new Color(1f, 0f, 0f, 0.5f);
+	public Texture2D painTexture;
 	bool godMode, dead, slowed;
 
 	// The controller takes over the view: the camera's look starts disabled (SmoothMouseLook.Awake) until the player is in control.
@@ -27,6 +30,8 @@ public class FPSPlayer : MonoBehaviour {
 		if (godMode || dead || damage <= 0f) return;
 		hitPoints -= damage;
 		HUDControl.UPDT = true;
+		// The hurt flash: a PainFade screen overlay that fades out and removes itself.
+		if (painFade) { GameObject f = Instantiate (painFade); f.GetComponent<PainFade> ().painFadeObj = f; f.GetComponent<PainFade> ().FadeIn (painColor, painTexture, 0.75f); }
 		if (hitPoints <= 0f) {
 			hitPoints = 0f;
 			dead = true;
