@@ -101,7 +101,7 @@ public class MissionTests : GameTest
             StartMenu();
             Run("click OpenWeaponTest", "click PlayTest", "wait 8");
             Player.goodeMode(true);
-            Wait(72);
+            Wait(72); // the 59-second timer, then the end sequence
         }
         else
         {
@@ -121,7 +121,8 @@ public class MissionTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("playagain"));
     }
 
-    // missions.csv: Health 70, Headshots 4 on every mission, Precission 70 on missions 2, 5, 8...
+    // missions.csv: Health 70, Headshots 4 on every mission, Precission 70 on missions 2, 5, 8... Health is out of
+    // 200; of 200 shots, 139 hits (69.5 %) round to 70. Sniper: accuracy gives the 2nd star, headshots the 3rd.
     [Theory]
     [InlineData(0, 0, 60, GamePrefs.GameState.StandardMission, 140, 5, 0, true, true, 1)]
     [InlineData(0, 0, 60, GamePrefs.GameState.StandardMission, 139, 4, 0, false, false, 1)]
