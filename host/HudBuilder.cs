@@ -91,7 +91,8 @@ namespace Host
             inv.DronButton = drone.gameObject;
             inv.droneAmmoSlider = ammo.GetComponent<Slider>();
             ammo.SetActive(true);
-            inv.DronPrefab = Prefab("Drone", () => SceneKit.Template("Drone", typeof(dronControl)));
+            // A magazine a mission can empty, so the drone button comes back while drones remain.
+            inv.DronPrefab = Prefab("Drone", () => { var d = SceneKit.Template("Drone", typeof(dronControl)); d.GetComponent<dronControl>().magazine = 20; return d; });
             hud.grenade = Item(items, "5Grenades", () => hud._corutinestring("_grenade"), out _, out _, out _).gameObject;
             Item(items, "6Mines", null, out _, out _, out _);
             Item(items, "7SpecialAmmo", null, out _, out _, out _);
