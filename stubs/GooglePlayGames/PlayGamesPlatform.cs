@@ -29,8 +29,6 @@ namespace GooglePlayGames
             SavedGame = new SavedGameClient(this, configuration.EnableSavedGames);
         }
 
-        public static bool DebugLogEnabled { get; set; }
-
         public static PlayGamesPlatform Instance
         {
             get { return sInstance ?? (sInstance = new PlayGamesPlatform(PlayGamesClientConfiguration.DefaultConfiguration)); }
@@ -67,7 +65,6 @@ namespace GooglePlayGames
             PlayGamesHelperObject.RunOnGameThread(() =>
             {
                 if (success) signedIn = true;
-                Log("Authenticate " + (silent ? "(silent) " : "") + (success ? "succeeded" : "failed"));
                 if (callback != null) callback(success);
             });
         }
@@ -81,7 +78,6 @@ namespace GooglePlayGames
         public void SignOut()
         {
             signedIn = false;
-            Log("SignOut");
         }
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
@@ -95,7 +91,6 @@ namespace GooglePlayGames
                 return;
             }
             achievement.Report(progress, DateTime.Now);
-            Log("ReportProgress " + achievementID + " " + achievement.percentCompleted);
             Answer(callback, true);
         }
 
@@ -108,7 +103,6 @@ namespace GooglePlayGames
                 scores.Remove(best);
                 scores.Add(new PlayGamesScore(board, score, user.id, DateTime.Now));
             }
-            Log("ReportScore " + board + " " + score);
             Answer(callback, true);
         }
 
@@ -155,11 +149,6 @@ namespace GooglePlayGames
         private static void Answer(Action<bool> callback, bool success)
         {
             if (callback != null) PlayGamesHelperObject.RunOnGameThread(() => callback(success));
-        }
-
-        private static void Log(string text)
-        {
-            if (DebugLogEnabled) Debug.Log(" *** [Play Games Plugin] " + text);
         }
     }
 }

@@ -3,10 +3,6 @@ using System;
 using UnityEngine;
 
 public class PlayerPrefsX {
-	public static void SetBool (string name, bool value) {
-		PlayerPrefs.SetInt (name, value ? 1 : 0);
-	}
-
 	public static bool GetBool (string name, bool defaultValue) {
 		return PlayerPrefs.HasKey (name) ? PlayerPrefs.GetInt (name) == 1 : defaultValue;
 	}

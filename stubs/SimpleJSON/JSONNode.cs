@@ -1,5 +1,3 @@
-// Stand-in for the SimpleJSON library: the scripts only import its namespace, so this placeholder type is all it holds.
+// Stand-in for the SimpleJSON library: the scripts only import its namespace.
 namespace SimpleJSON {
-	public class JSONNode {
-	}
 }

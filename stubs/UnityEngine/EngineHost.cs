@@ -3,24 +3,20 @@
 //   Reset(bool clearRegistrations = false)  fresh world: every live object dropped without messages, time 0,
 //                                           timeScale 1, Random seeded with 0, input cleared, PlayerPrefs
 //                                           reloaded from PREFS_FILE; templates/registrations kept unless asked.
-//   RegisterScene(name, build)              builder for SceneManager.LoadScene(name); its build index is the
-//                                           registration order. Objects a builder makes get Awake/OnEnable
-//                                           after it returns (inspector fields can be set first).
+//   RegisterScene(name, build)              builder for SceneManager.LoadScene(name). Objects a builder makes
+//                                           get Awake/OnEnable after it returns (inspector fields can be set first).
 //   RegisterPrefab(path, template)          what Resources.Load(path) returns.
 //   CreateTemplate(name, components)        a GameObject outside every scene (a prefab): no messages, not
 //                                           found by Find. Children parented to it become template parts too.
-//   MakeTemplate(go)                        moves an existing hierarchy out of its scene into a template.
 //   LoadFirstScene(name)                    loads a scene at once (Single).
 //   Frame() / Run(seconds)                  one frame of FrameStep seconds (default 1/30) / frames for seconds.
-//   PressKey(key) / PressButton(name)       down during the next frame only (up the frame after).
+//   PressKey(key)                           down during the next frame only (up the frame after).
 //   AddClip(go, clip, length, endMethod[, rootSpeed])  an animation clip on the object; an Animator/Animation
 //                                           playing it calls endMethod on the object's scripts after length
 //                                           seconds. The first clip is the default state, played on enable.
 //                                           rootSpeed: the clip's root motion (local m/s), the Animator's deltaPosition.
 //   PauseApp(paused)                        sends OnApplicationPause(paused).
 //   AllObjects / FindAny(name)              live objects, inactive ones included.
-//   ResourcesFolder                         the folder Resources.Load reads text assets from (default
-//                                           RESOURCES_DIR or <app folder>/Resources).
 // Settings: PREFS_FILE (PlayerPrefs file, default prefs.txt), WWW_BASE_URL (base address that replaces the
 // scheme and host of every http(s) request; unset = no network), RESOURCES_DIR.
 using System;
@@ -59,14 +55,6 @@ namespace UnityEngine
             return go;
         }
 
-        public static GameObject MakeTemplate(GameObject go)
-        {
-            go.m_transform.SetParentRaw(null);
-            go.m_scene = 0;
-            World.Refresh(go);
-            return go;
-        }
-
         public static void LoadFirstScene(string name) => SceneManager.LoadNow(name, LoadSceneMode.Single);
 
         public static void Frame() => World.Frame(FrameStep);
@@ -78,7 +66,6 @@ namespace UnityEngine
         }
 
         public static void PressKey(KeyCode key) => Input.Press(Input.Key(key));
-        public static void PressButton(string buttonName) => Input.Press("button:" + buttonName);
 
         public static AnimationClip AddClip(GameObject go, string clipName, float length, string endEventMethod, Vector3 rootSpeed = default)
         {
@@ -96,7 +83,5 @@ namespace UnityEngine
             foreach (var go in World.LiveObjects()) if (go.name == name) return go;
             return null;
         }
-
-        public static string ResourcesFolder { get => Resources.Folder; set => Resources.s_folder = value; }
     }
 }

@@ -12,7 +12,6 @@ namespace Facebook.Unity
             RawResult = JsonSerializer.Serialize(result);
             Error = error;
             Cancelled = cancelled;
-            AccessToken = AccessToken.CurrentAccessToken;
         }
 
         internal static FacebookResult Failure(string message, int code)
@@ -25,9 +24,7 @@ namespace Facebook.Unity
         public IDictionary<string, object> ResultDictionary { get; private set; }
         public string RawResult { get; private set; }
         public bool Cancelled { get; private set; }
-        public AccessToken AccessToken { get; private set; }
         public string PostId { get { return Value("postId") as string; } }
-        public long ErrorCode { get { object code = Value("error_code"); return code == null ? 0 : System.Convert.ToInt64(code); } }
 
         public override string ToString() { return RawResult; }
 

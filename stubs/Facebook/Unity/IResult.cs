@@ -21,7 +21,6 @@ namespace Facebook.Unity
 
     public interface ILoginResult : IResult
     {
-        AccessToken AccessToken { get; }
     }
 
     public interface IGraphResult : IResult
@@ -35,6 +34,5 @@ namespace Facebook.Unity
 
     public interface IPayResult : IResult
     {
-        long ErrorCode { get; }
     }
 }

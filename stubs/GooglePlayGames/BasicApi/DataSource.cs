@@ -1,5 +1,5 @@
 // Stand-in for the Play Games plug-in's data source choice (the stand-in keeps everything in memory either way).
 namespace GooglePlayGames.BasicApi
 {
-    public enum DataSource { ReadCacheOrNetwork = 1, ReadNetworkOnly = 2 }
+    public enum DataSource { ReadCacheOrNetwork = 1 }
 }

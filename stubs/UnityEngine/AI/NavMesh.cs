@@ -4,10 +4,6 @@ namespace UnityEngine.AI
     public struct NavMeshHit
     {
         public Vector3 position { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
-        public int mask { get; set; }
-        public bool hit { get; set; }
     }
 
     public static class NavMesh
@@ -15,7 +11,7 @@ namespace UnityEngine.AI
         public const int AllAreas = -1;
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition, normal = Vector3.up, distance = 0f, mask = 1, hit = true };
+            hit = new NavMeshHit { position = sourcePosition };
             return true;
         }
     }

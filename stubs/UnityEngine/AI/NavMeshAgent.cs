@@ -8,14 +8,10 @@ namespace UnityEngine.AI
         [NonSerialized] Vector3 m_destination;
         [NonSerialized] bool m_hasPath;
         public float speed { get; set; } = 3.5f;
-        public float angularSpeed { get; set; } = 120f;
-        public float acceleration { get; set; } = 8f;
         public float stoppingDistance { get; set; }
         public bool updatePosition { get; set; } = true;
         public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
-        public Vector3 velocity { get; set; }
-        public bool hasPath => m_hasPath;
         public bool pathPending => false;
         public bool isOnNavMesh => m_live;
         public Vector3 destination { get => m_destination; set => SetDestination(value); }
@@ -28,18 +24,14 @@ namespace UnityEngine.AI
         }
         public void Stop() => isStopped = true;
         public void Resume() => isStopped = false;
-        public void ResetPath() { m_hasPath = false; velocity = Vector3.zero; }
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; m_hasPath = false; return true; }
 
         void ITick.Tick()
         {
-            velocity = Vector3.zero;
             float dt = Time.deltaTime;
             if (!m_hasPath || isStopped || !updatePosition || dt <= 0f || !(speed > 0f) || float.IsInfinity(speed)) return;
             if (Vector3.Distance(transform.position, m_destination) <= stoppingDistance) return;
             Vector3 from = transform.position, to = Vector3.MoveTowards(from, m_destination, speed * dt);
             transform.position = to;
-            velocity = (to - from) / dt;
             Vector3 flat = new Vector3(to.x - from.x, 0f, to.z - from.z);
             if (updateRotation && flat.sqrMagnitude > 1e-8f) transform.rotation = Quaternion.LookRotation(flat);
         }

@@ -9,8 +9,6 @@ namespace UnityEngine
         internal string m_endEvent;
         internal Vector3 m_rootSpeed;
         public float length => m_length;
-        public float frameRate { get; set; } = 30f;
-        public bool legacy { get; set; }
     }
 
     public class RuntimeAnimatorController : Object

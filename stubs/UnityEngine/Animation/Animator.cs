@@ -1,53 +1,45 @@
-// Stand-in for the Unity engine: Animator (keeps state, parameters and IK values; plays host-given clips)
+// Stand-in for the Unity engine: Animator (keeps state and IK values; plays host-given clips)
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AvatarIKGoal { LeftFoot = 0, RightFoot = 1, LeftHand = 2, RightHand = 3 }
+    public enum AvatarIKGoal { LeftHand = 2, RightHand = 3 }
 
     public struct AnimatorStateInfo
     {
         internal string m_name;
-        internal float m_normalizedTime, m_length;
+        internal float m_normalizedTime;
         public bool IsName(string name) => m_name == name;
         public float normalizedTime => m_normalizedTime;
-        public float length => m_length;
     }
 
     public class Animator : Behaviour, ITick
     {
-        RuntimeAnimatorController m_controller;
         [NonSerialized] RuntimeAnimatorController m_own;
         [NonSerialized] string m_state = "";
         [NonSerialized] ClipRun m_run;
-        [NonSerialized] Dictionary<string, object> m_params = new Dictionary<string, object>();
         [NonSerialized] Dictionary<AvatarIKGoal, (float pw, float rw, Vector3 p, Quaternion r)> m_ik = new Dictionary<AvatarIKGoal, (float, float, Vector3, Quaternion)>();
         [NonSerialized] internal float m_lookAtWeight;
         [NonSerialized] internal Vector3 m_lookAtPosition;
 
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
         [NonSerialized] Vector3 m_deltaPosition;
         public Vector3 deltaPosition => m_deltaPosition;
-        public Quaternion deltaRotation => Quaternion.identity;
         public RuntimeAnimatorController runtimeAnimatorController
         {
             get
             {
-                if (m_controller != null) return m_controller;
                 if (gameObject.m_clips.Count == 0) return null;
                 if (m_own == null) m_own = new RuntimeAnimatorController { name = gameObject.name };
                 m_own.m_clips = gameObject.m_clips;
                 return m_own;
             }
-            set => m_controller = value;
         }
 
         IEnumerable<AnimationClip> Clips => runtimeAnimatorController?.m_clips ?? (IEnumerable<AnimationClip>)new AnimationClip[0];
 
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
-        public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
         public void Play(string stateName, int layer, float normalizedTime)
         {
             m_state = stateName;
@@ -56,35 +48,19 @@ namespace UnityEngine
             float t = float.IsInfinity(normalizedTime) ? 0f : normalizedTime * clip.m_length;
             m_run = new ClipRun { clip = clip, time = t };
         }
-        public void CrossFade(string stateName, float transitionDuration) => Play(stateName);
-        public void CrossFade(string stateName, float transitionDuration, int layer) => Play(stateName, layer);
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) => Play(stateName, layer, normalizedTime);
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo
         {
-            m_name = m_state, m_length = m_run?.clip.m_length ?? 0f,
+            m_name = m_state,
             m_normalizedTime = m_run == null || m_run.clip.m_length <= 0f ? 0f : m_run.time / m_run.clip.m_length
         };
-
-        public void SetTrigger(string name) { m_params[name] = true; if (ClipRun.Find(Clips, name) != null) Play(name); }
-        public void ResetTrigger(string name) => m_params.Remove(name);
-        public void SetBool(string name, bool value) => m_params[name] = value;
-        public bool GetBool(string name) => m_params.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetFloat(string name, float value) => m_params[name] = value;
-        public float GetFloat(string name) => m_params.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int value) => m_params[name] = value;
-        public int GetInteger(string name) => m_params.TryGetValue(name, out var v) && v is int i ? i : 0;
 
         (float pw, float rw, Vector3 p, Quaternion r) Ik(AvatarIKGoal g) => m_ik.TryGetValue(g, out var v) ? v : (0f, 0f, Vector3.zero, Quaternion.identity);
         public void SetIKPositionWeight(AvatarIKGoal goal, float value) { var v = Ik(goal); v.pw = value; m_ik[goal] = v; }
         public void SetIKRotationWeight(AvatarIKGoal goal, float value) { var v = Ik(goal); v.rw = value; m_ik[goal] = v; }
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { var v = Ik(goal); v.p = goalPosition; m_ik[goal] = v; }
         public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { var v = Ik(goal); v.r = goalRotation; m_ik[goal] = v; }
-        public float GetIKPositionWeight(AvatarIKGoal goal) => Ik(goal).pw;
-        public float GetIKRotationWeight(AvatarIKGoal goal) => Ik(goal).rw;
         public Vector3 GetIKPosition(AvatarIKGoal goal) => Ik(goal).p;
-        public Quaternion GetIKRotation(AvatarIKGoal goal) => Ik(goal).r;
         public void SetLookAtWeight(float weight) => m_lookAtWeight = weight;
-        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight = 1f, float eyesWeight = 0f, float clampWeight = 0.5f) => m_lookAtWeight = weight;
         public void SetLookAtPosition(Vector3 lookAtPosition) => m_lookAtPosition = lookAtPosition;
 
         internal override void OnLive(bool on)

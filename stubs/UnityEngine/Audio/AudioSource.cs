@@ -5,13 +5,12 @@ namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
     {
-        [NonSerialized] bool m_playing, m_paused;
-        [NonSerialized] float m_start, m_oneShotEnd = -1f;
+        [NonSerialized] bool m_playing;
+        [NonSerialized] float m_start;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float spatialBlend { get; set; }
 
@@ -20,9 +19,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!m_live || m_paused) return false;
-                if (m_oneShotEnd > Now) return true;
-                if (!m_playing || clip == null) return false;
+                if (!m_live || !m_playing || clip == null) return false;
                 return loop || Now < m_start + clip.length / Mathf.Max(0.01f, Mathf.Abs(pitch));
             }
         }
@@ -30,21 +27,9 @@ namespace UnityEngine
         public void PlayDelayed(float delay)
         {
             if (!m_live) { Debug.LogWarning("Can not play a disabled audio source"); return; }
-            m_playing = clip != null; m_paused = false; m_start = Now + delay;
+            m_playing = clip != null; m_start = Now + delay;
         }
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (clip == null || !m_live) return;
-            m_oneShotEnd = Mathf.Max(m_oneShotEnd, Now + clip.length);
-        }
-        public void Stop() { m_playing = false; m_paused = false; m_oneShotEnd = -1f; }
-        public void Pause() => m_paused = true;
-        public void UnPause() => m_paused = false;
+        public void Stop() => m_playing = false;
         internal override void OnLive(bool on) { if (on && playOnAwake && clip != null) Play(); if (!on) Stop(); }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => PlayClipAtPoint(clip, position, 1f);
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) =>
-            Debug.Log("PlayClipAtPoint: " + (clip != null ? clip.name : "null") + " at " + position);
     }
 }

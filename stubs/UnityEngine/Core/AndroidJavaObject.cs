@@ -21,10 +21,7 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return Result<T>(m_class + "." + methodName); }
         public void CallStatic(string methodName, params object[] args) => Log(m_class + "." + methodName + "(" + Args(args) + ")");
         public T CallStatic<T>(string methodName, params object[] args) { CallStatic(methodName, args); return Result<T>(m_class + "." + methodName); }
-        public T Get<T>(string fieldName) { Log(m_class + "." + fieldName); return Result<T>(m_class + "." + fieldName); }
-        public void Set<T>(string fieldName, T val) => Log(m_class + "." + fieldName + " = " + val);
         public T GetStatic<T>(string fieldName) { Log(m_class + "." + fieldName); return Result<T>(m_class + "." + fieldName); }
-        public void SetStatic<T>(string fieldName, T val) => Log(m_class + "." + fieldName + " = " + val);
         public void Dispose() { }
     }
 

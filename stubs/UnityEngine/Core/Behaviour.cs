@@ -19,7 +19,6 @@ namespace UnityEngine
                 if (value) Activate(); else Deactivate();
             }
         }
-        public bool isActiveAndEnabled => m_live;
 
         internal override void Activate()
         {

@@ -27,16 +27,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_until;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; m_until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < m_until;
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -49,9 +40,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal bool m_done;
-        internal float m_progress;
         public bool isDone => m_done;
-        public float progress => m_done ? 1f : m_progress;
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

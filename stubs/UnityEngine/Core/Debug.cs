@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -18,21 +18,14 @@ namespace UnityEngine
         static string Str(object o) => o is null ? "Null" : o is Object u && !u ? "null" : o.ToString();
 
         public static void Log(object message) => Write(LogType.Log, Str(message));
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, Str(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Write(LogType.Error, Str(message));
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e)
         {
             string at = "";
             if (e.StackTrace != null) foreach (var line in e.StackTrace.Split('\n')) { at = line.Trim(); break; }
             Write(LogType.Exception, e.GetType().Name + ": " + e.Message, at);
         }
-        public static void LogException(Exception e, Object context) => LogException(e);
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
     }
 }

@@ -4,9 +4,6 @@ namespace UnityEngine
     public static class GUILayout
     {
         public static void Space(float pixels) { }
-        public static void Label(string text) { }
-        public static bool Button(string text) => false;
-        public static string TextField(string text) => text;
     }
 
     public static class Gizmos
@@ -14,6 +11,5 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawSphere(Vector3 center, float radius) { }
     }
 }

@@ -2,11 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { RequireReceiver }
 
     public sealed class GameObject : Object
     {
@@ -39,7 +38,6 @@ namespace UnityEngine
         public bool CompareTag(string t) => m_tag == t;
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy => !m_destroyed && m_activeSelf && (m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy);
-        public Scene scene => SceneManager.SceneOf(Root.m_scene);
         internal GameObject Root { get { var t = m_transform; while (t.m_parent != null) t = t.m_parent; return t.m_go; } }
         internal bool IsLive => !m_destroyed && Root.m_scene > 0;
         internal bool IsLiveActive => IsLive && activeInHierarchy;
@@ -60,8 +58,7 @@ namespace UnityEngine
                 return m_transform;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
+                if (rc.m_Type0 != null && GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             AddRaw(c);
             if (IsLiveActive && !World.Deferred(this)) c.Activate();
@@ -84,7 +81,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { foreach (var c in m_comps) if (!c.m_destroyed && type.IsInstanceOfType(c)) return c; return null; }
         public Component GetComponent(string type) { foreach (var c in m_comps) if (!c.m_destroyed && c.GetType().Name == type) return c; return null; }
         public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in m_comps) if (!c.m_destroyed && c is T t) l.Add(t); return l.ToArray(); }
-        public Component[] GetComponents(Type type) { var l = new List<Component>(); foreach (var c in m_comps) if (!c.m_destroyed && type.IsInstanceOfType(c)) l.Add(c); return l.ToArray(); }
 
         internal void Walk(bool includeInactive, Action<GameObject> f)
         {
@@ -94,17 +90,9 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) { var a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default; }
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive) { var a = GetComponentsInChildren(type, includeInactive); return a.Length > 0 ? a[0] : null; }
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Walk(includeInactive, g => l.AddRange(g.GetComponents<T>())); return l.ToArray(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { var l = new List<Component>(); Walk(includeInactive, g => l.AddRange(g.GetComponents(type))); return l.ToArray(); }
         public T GetComponentInParent<T>() { for (var t = m_transform; t != null; t = t.m_parent) { var c = t.m_go.GetComponent<T>(); if (c != null) return c; } return default; }
-        public Component GetComponentInParent(Type type) { for (var t = m_transform; t != null; t = t.m_parent) { var c = t.m_go.GetComponent(type); if (c != null) return c; } return null; }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool any = false;
@@ -112,8 +100,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb.m_destroyed) any |= World.CallMethod(mb, methodName, value == null ? null : new[] { value }, false);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            Walk(false, g => g.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver));
 
         public static GameObject Find(string name)
         {
@@ -128,14 +114,6 @@ namespace UnityEngine
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
-        }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) { var a = FindGameObjectsWithTag(tag); return a.Length > 0 ? a[0] : null; }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var l = new List<GameObject>();
-            foreach (var go in World.LiveObjects()) if (go.m_tag == tag && go.activeInHierarchy) l.Add(go);
-            return l.ToArray();
         }
     }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
         static readonly Dictionary<Type, Messages> s_cache = new Dictionary<Type, Messages>();
         static readonly Dictionary<(Type, string), MethodInfo> s_find = new Dictionary<(Type, string), MethodInfo>();
 
-        internal MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy,
+        internal MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy,
             OnApplicationPause, OnAnimatorMove, OnAnimatorIK;
 
         internal static Messages For(Type t)
@@ -20,7 +20,7 @@ namespace UnityEngine
             m = new Messages
             {
                 Awake = Find(t, "Awake"), OnEnable = Find(t, "OnEnable"), Start = Find(t, "Start"), Update = Find(t, "Update"),
-                LateUpdate = Find(t, "LateUpdate"), FixedUpdate = Find(t, "FixedUpdate"), OnDisable = Find(t, "OnDisable"),
+                LateUpdate = Find(t, "LateUpdate"), OnDisable = Find(t, "OnDisable"),
                 OnDestroy = Find(t, "OnDestroy"), OnApplicationPause = Find(t, "OnApplicationPause"),
                 OnAnimatorMove = Find(t, "OnAnimatorMove"), OnAnimatorIK = Find(t, "OnAnimatorIK"),
             };

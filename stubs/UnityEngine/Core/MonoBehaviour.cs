@@ -37,8 +37,6 @@ namespace UnityEngine
             else World.Call(this, Msgs.OnDisable);
         }
 
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine, null, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
@@ -66,7 +64,5 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => World.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => World.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => World.CancelInvoke(this, methodName);
-        public bool IsInvoking() => World.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => World.IsInvoking(this, methodName);
     }
 }

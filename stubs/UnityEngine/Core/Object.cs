@@ -14,7 +14,6 @@ namespace UnityEngine
         public string name { get => GetName(); set => SetName(value); }
         internal virtual string GetName() => m_name;
         internal virtual void SetName(string v) => m_name = v ?? "";
-        public int GetInstanceID() => m_id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         static bool IsNull(Object o) => o is null || o.m_destroyed;
@@ -62,7 +61,6 @@ namespace UnityEngine
             return null;
         }
         public static T[] FindObjectsOfType<T>() where T : Object { var l = new List<T>(); foreach (var o in FindAll(typeof(T))) l.Add((T)o); return l.ToArray(); }
-        public static Object[] FindObjectsOfType(Type type) => new List<Object>(FindAll(type)).ToArray();
         static IEnumerable<Object> FindAll(Type type)
         {
             foreach (var go in World.LiveObjects())

@@ -18,17 +18,5 @@ namespace UnityEngine
             get => new Vector2(m_localPosition.x, m_localPosition.y);
             set => m_localPosition = new Vector3(value.x, value.y, m_localPosition.z);
         }
-        public Vector3 anchoredPosition3D { get => m_localPosition; set => m_localPosition = value; }
-        public Vector2 offsetMin
-        {
-            get => anchoredPosition - Vector2.Scale(m_sizeDelta, m_pivot);
-            set { Vector2 d = value - offsetMin; m_sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - m_pivot); }
-        }
-        public Vector2 offsetMax
-        {
-            get => anchoredPosition + Vector2.Scale(m_sizeDelta, Vector2.one - m_pivot);
-            set { Vector2 d = value - offsetMax; m_sizeDelta += d; anchoredPosition += Vector2.Scale(d, m_pivot); }
-        }
-        public Rect rect => new Rect(-m_pivot.x * m_sizeDelta.x, -m_pivot.y * m_sizeDelta.y, m_sizeDelta.x, m_sizeDelta.y);
     }
 }

@@ -8,19 +8,16 @@ namespace UnityEngine
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> s_registered = new Dictionary<string, Object>();
-        internal static string s_folder;
         internal static string Folder
         {
             get
             {
-                if (s_folder != null) return s_folder;
                 string e = Environment.GetEnvironmentVariable("RESOURCES_DIR");
                 return string.IsNullOrEmpty(e) ? Path.Combine(AppContext.BaseDirectory, "Resources") : e;
             }
         }
 
         public static Object Load(string path) => Load(path, typeof(Object));
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (s_registered.TryGetValue(path, out var o) && systemTypeInstance.IsInstanceOfType(o)) return o;

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Screen and Cursor (fixed 1280x720 screen)
 namespace UnityEngine
 {
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Screen
     {

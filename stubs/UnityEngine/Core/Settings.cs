@@ -6,7 +6,6 @@ namespace UnityEngine
         static int s_level = 5;
         public static string[] names => new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
         public static int GetQualityLevel() => s_level;
-        public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) => s_level = Mathf.Clamp(index, 0, names.Length - 1);
     }
 

@@ -3,8 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float s_time, s_unscaled, s_delta, s_unscaledDelta, s_levelStart, s_fixedTime;
-        internal static bool s_inFixed;
+        internal static float s_time, s_unscaled, s_delta, s_unscaledDelta, s_levelStart;
         static float s_scale = 1f;
 
         internal static void Advance(float step)
@@ -15,20 +14,17 @@ namespace UnityEngine
         }
         internal static void Reset()
         {
-            s_time = s_unscaled = s_delta = s_unscaledDelta = s_levelStart = s_fixedTime = 0f;
-            s_scale = 1f; frameCount = 0; fixedDeltaTime = 0.02f;
+            s_time = s_unscaled = s_delta = s_unscaledDelta = s_levelStart = 0f;
+            s_scale = 1f; frameCount = 0;
         }
         internal static void LevelLoaded() => s_levelStart = s_unscaled;
 
-        public static float deltaTime => s_inFixed ? fixedDeltaTime : s_delta;
-        public static float time => s_inFixed ? s_fixedTime : s_time;
+        public static float deltaTime => s_delta;
+        public static float time => s_time;
         public static float unscaledDeltaTime => s_unscaledDelta;
-        public static float unscaledTime => s_unscaled;
         public static float realtimeSinceStartup => s_unscaled;
         public static float timeSinceLevelLoad => s_unscaled - s_levelStart;
         public static float smoothDeltaTime => s_delta;
-        public static float fixedTime => s_fixedTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
         public static float timeScale
         {

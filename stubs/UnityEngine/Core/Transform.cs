@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         [NonSerialized] internal Transform m_parent;
@@ -32,18 +30,16 @@ namespace UnityEngine
             get => m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation;
             set => m_localRotation = Quaternion.Normalize(m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value);
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 lossyScale => m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        public Vector3 forward => rotation * Vector3.forward;
+        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 r = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, p);
             return m_parent == null ? r : m_parent.TransformPoint(r);
         }
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 l = m_parent == null ? p : m_parent.InverseTransformPoint(p);
@@ -51,40 +47,10 @@ namespace UnityEngine
             return new Vector3(Div(l.x, m_localScale.x), Div(l.y, m_localScale.y), Div(l.z, m_localScale.z));
         }
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
 
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
-        public void Translate(Vector3 t, Space relativeTo) => position += relativeTo == Space.World ? t : TransformDirection(t);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            var q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = m_localRotation * q; else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            if (relativeTo == Space.Self) localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
-            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
-        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            var d = worldPosition - position;
-            if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp);
-        }
+        public void Rotate(Vector3 eulers) => localRotation = m_localRotation * Quaternion.Euler(eulers);
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+        public void Rotate(Vector3 axis, float angle) => localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
 
         public Transform parent { get => m_parent; set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
@@ -92,7 +58,6 @@ namespace UnityEngine
         public Transform GetChild(int index) => m_children[index];
         public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p != null && p.IsChildOf(this)) { Debug.LogError("Cannot make a transform a child of itself"); return; }
@@ -115,7 +80,6 @@ namespace UnityEngine
             if (p != null) p.m_children.Add(this);
             gameObject.m_scene = p == null ? scene : 0;
         }
-        public void DetachChildren() { foreach (var c in m_children.ToArray()) c.SetParent(null, true); }
         public Transform Find(string n)
         {
             Transform t = this;
@@ -128,14 +92,11 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) => Find(n);
-        public int GetSiblingIndex() => m_parent == null ? 0 : m_parent.m_children.IndexOf(this);
         public void SetSiblingIndex(int i)
         {
             if (m_parent == null) return;
             var l = m_parent.m_children; l.Remove(this); l.Insert(Mathf.Clamp(i, 0, l.Count), this);
         }
         public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
     }
 }

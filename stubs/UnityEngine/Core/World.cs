@@ -172,11 +172,6 @@ namespace UnityEngine
         {
             foreach (var e in s_invokes) if (e.mb == (object)mb && (name == null || e.name == name)) e.dead = true;
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (var e in s_invokes) if (!e.dead && e.mb == (object)mb && (name == null || e.name == name)) return true;
-            return false;
-        }
         static void RunInvokes()
         {
             foreach (var e in s_invokes.ToArray())
@@ -258,13 +253,6 @@ namespace UnityEngine
             Input.NextFrame();
             s_phase = 1;
             RunStarts();
-            while (Time.s_fixedTime + Time.fixedDeltaTime <= Time.s_time + 1e-5f)
-            {
-                Time.s_fixedTime += Time.fixedDeltaTime;
-                Time.s_inFixed = true;
-                Each(m => m.FixedUpdate);
-                Time.s_inFixed = false;
-            }
             Each(m => m.Update);
             RunCoroutines(false);
             RunInvokes();

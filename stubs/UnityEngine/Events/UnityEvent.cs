@@ -16,8 +16,6 @@ namespace UnityEngine.Events
         [NonSerialized] internal List<Delegate> m_runtime = new List<Delegate>();
 
         internal void Add(Delegate d) { if (d == null) return; m_calls.Add(d); if (World.s_phase != 0 && !World.Building) m_runtime.Add(d); }
-        internal void Remove(Delegate d) { int i = m_calls.LastIndexOf(d); if (i >= 0) m_calls.RemoveAt(i); m_runtime.Remove(d); }
-        public void RemoveAllListeners() => m_calls.Clear();
         internal void Fire(Action<Delegate> call)
         {
             foreach (var d in m_calls.ToArray())
@@ -43,7 +41,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
         public void Invoke() => Fire(d => ((UnityAction)d)());
     }
 
@@ -51,7 +48,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
         public void Invoke(T0 arg0) => Fire(d => ((UnityAction<T0>)d)(arg0));
     }
 }

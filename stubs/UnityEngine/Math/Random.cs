@@ -4,9 +4,7 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_rng = new System.Random();
-        static int s_seed;
-        public static void InitState(int seed) { s_seed = seed; s_rng = new System.Random(seed); }
-        public static int seed { get => s_seed; set => InitState(value); }
+        public static void InitState(int seed) { s_rng = new System.Random(seed); }
         public static float value => (float)(s_rng.Next(0, 16777217) / 16777216.0);
         public static float Range(float min, float max) => min + (max - min) * value;
         public static int Range(int min, int max) => max <= min ? min : min + s_rng.Next(max - min);
@@ -19,20 +17,6 @@ namespace UnityEngine
                     var v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
                     if (v.sqrMagnitude <= 1f) return v;
                 }
-            }
-        }
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                while (true) { var v = insideUnitSphere; if (v.sqrMagnitude > 1e-4f) return v.normalized; }
-            }
-        }
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true) { var v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); if (v.sqrMagnitude <= 1f) return v; }
             }
         }
     }

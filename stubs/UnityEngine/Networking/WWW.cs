@@ -17,7 +17,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             m_task = Task.Run(() => Fetch(url));
         }
 
@@ -44,9 +43,7 @@ namespace UnityEngine
         // A request finishes (or times out) by the time a script first looks at it, so frames stay repeatable.
         void Complete() { try { m_task.Wait(); } catch (AggregateException) { } }
 
-        public string url { get; }
         public bool isDone { get { Complete(); return true; } }
-        public float progress => isDone ? 1f : 0f;
         public string error { get { Complete(); return m_error; } }
         public byte[] bytes { get { Complete(); return m_bytes; } }
         public int size => bytes.Length;

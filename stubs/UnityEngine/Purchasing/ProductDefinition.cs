@@ -7,11 +7,9 @@ namespace UnityEngine.Purchasing
         {
             this.id = id;
             this.storeSpecificId = storeSpecificId;
-            this.type = type;
         }
 
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
     }
 }

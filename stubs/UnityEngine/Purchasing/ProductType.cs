@@ -1,15 +1,11 @@
 // Stand-in for Unity IAP's enums.
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable, NonConsumable }
 
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
-    public enum PurchaseFailureReason
-    {
-        PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid,
-        UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown
-    }
+    public enum PurchaseFailureReason { ProductUnavailable, UserCancelled, PaymentDeclined }
 
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { NoProductsAvailable }
 }

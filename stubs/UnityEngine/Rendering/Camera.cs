@@ -1,24 +1,14 @@
 // Stand-in for the Unity engine: Camera (settings kept, simple pinhole projection on the screen size)
 namespace UnityEngine
 {
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) => origin + direction * distance;
-    }
-
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public int cullingMask { get; set; } = -1;
-        public float depth { get; set; }
         public bool layerCullSpherical { get; set; }
         float[] m_layerCull = new float[32];
         public float[] layerCullDistances { get => (float[])m_layerCull.Clone(); set => m_layerCull = (float[])value.Clone(); }
-        public float aspect => (float)Screen.width / Screen.height;
 
         public static Camera main
         {
@@ -42,12 +32,5 @@ namespace UnityEngine
         {
             Vector3 s = WorldToScreenPoint(p);
             return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
-        public Ray ScreenPointToRay(Vector3 p)
-        {
-            var d = new Vector3(p.x - Screen.width * 0.5f, p.y - Screen.height * 0.5f, Focal);
-            return new Ray(transform.position, transform.rotation * d);
-        }
-        public Ray ViewportPointToRay(Vector3 p) => ScreenPointToRay(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z));
-    }
+        }    }
 }

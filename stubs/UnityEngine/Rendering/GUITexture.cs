@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public Texture texture { get; set; }
         public Color color { get; set; } = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Rect pixelInset { get; set; }
     }
 
     public sealed class FlareLayer : Behaviour { }

@@ -4,7 +4,5 @@ namespace UnityEngine
     public sealed class Light : Behaviour
     {
         public float intensity { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
-        public float range { get; set; } = 10f;
     }
 }

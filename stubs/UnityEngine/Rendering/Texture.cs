@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, ETC_RGB4 = 34 }
+    public enum TextureFormat { RGBA32 = 4, ETC_RGB4 = 34 }
 
     public class Texture : Object
     {
@@ -15,22 +15,18 @@ namespace UnityEngine
     public sealed class Texture2D : Texture
     {
         Color[] m_pixels;
-        public TextureFormat format { get; private set; }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
-            m_width = width; m_height = height; format = textureFormat;
+            m_width = width; m_height = height;
             m_pixels = new Color[Math.Max(0, width * height)];
         }
         internal override void AfterAssetClone() => m_pixels = (Color[])m_pixels.Clone();
 
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < m_width && y < m_height) m_pixels[y * m_width + x] = color; }
         public Color GetPixel(int x, int y) => m_pixels.Length == 0 ? Color.clear : m_pixels[Mathf.Clamp(y, 0, m_height - 1) * m_width + Mathf.Clamp(x, 0, m_width - 1)];
-        public void SetPixels(Color[] colors) { if (colors.Length == m_pixels.Length) Array.Copy(colors, m_pixels, colors.Length); else throw new ArgumentException("Array size must be at least width*height"); }
-        public Color[] GetPixels() => (Color[])m_pixels.Clone();
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         public bool Resize(int width, int height) { m_width = width; m_height = height; m_pixels = new Color[width * height]; return true; }
 
         public bool LoadImage(byte[] data)

@@ -6,7 +6,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        internal sealed class SceneInfo { public int handle, buildIndex; public string name; }
+        internal sealed class SceneInfo { public int handle; public string name; }
         sealed class Pending { public string name; public LoadSceneMode mode; public AsyncOperation op; public int wait; }
 
         internal static readonly List<(string name, Action build)> s_builders = new List<(string, Action)>();
@@ -17,16 +17,15 @@ namespace UnityEngine.SceneManagement
         static SceneManager() => Reset();
         internal static int ActiveHandle => s_active;
         internal static SceneInfo Info(int h) => s_loaded.Find(s => s.handle == h);
-        internal static Scene SceneOf(int h) => new Scene(h);
 
         internal static void Reset()
         {
             s_loaded.Clear(); s_pending.Clear(); s_keep = 0;
-            s_active = NewScene("", -1).handle;
+            s_active = NewScene("").handle;
         }
-        static SceneInfo NewScene(string name, int index)
+        static SceneInfo NewScene(string name)
         {
-            var s = new SceneInfo { handle = ++s_next, name = name, buildIndex = index };
+            var s = new SceneInfo { handle = ++s_next, name = name };
             s_loaded.Add(s);
             return s;
         }
@@ -37,18 +36,14 @@ namespace UnityEngine.SceneManagement
             if (go == null) return;
             go = go.Root;
             if (go.m_scene == 0) return;
-            if (s_keep == 0) s_keep = NewScene("DontDestroyOnLoad", -1).handle;
+            if (s_keep == 0) s_keep = NewScene("DontDestroyOnLoad").handle;
             go.m_scene = s_keep;
         }
 
-        public static int sceneCount => s_loaded.Count - (s_keep != 0 ? 1 : 0);
         public static Scene GetActiveScene() => new Scene(s_active);
-        public static bool SetActiveScene(Scene scene) { if (Info(scene.m_handle) == null) return false; s_active = scene.m_handle; return true; }
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode) => s_pending.Add(new Pending { name = sceneName, mode = mode });
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(NameOf(sceneBuildIndex), mode);
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
@@ -56,14 +51,12 @@ namespace UnityEngine.SceneManagement
             s_pending.Add(new Pending { name = sceneName, mode = mode, op = op, wait = 1 });
             return op;
         }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(NameOf(sceneBuildIndex), mode);
-        static string NameOf(int index) => index >= 0 && index < s_builders.Count ? s_builders[index].name : "#" + index;
 
         internal static void ProcessLoads()
         {
             foreach (var p in s_pending.ToArray())
             {
-                if (p.wait > 0 || (p.op != null && !p.op.allowSceneActivation)) { p.wait--; if (p.op != null) p.op.m_progress = 0.9f; continue; }
+                if (p.wait > 0) { p.wait--; continue; }
                 s_pending.Remove(p);
                 LoadNow(p.name, p.mode);
                 if (p.op != null) p.op.m_done = true;
@@ -85,7 +78,7 @@ namespace UnityEngine.SceneManagement
                 s_loaded.RemoveAll(s => s.handle != s_keep);
                 Time.LevelLoaded();
             }
-            var scene = NewScene(name, index);
+            var scene = NewScene(name);
             if (mode == LoadSceneMode.Single) s_active = scene.handle;
             World.Build(scene.handle, s_builders[index].build);
             foreach (var go in new Scene(scene.handle).GetRootGameObjects()) World.Refresh(go);

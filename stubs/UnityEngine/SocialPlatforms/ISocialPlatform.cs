@@ -17,7 +17,6 @@ namespace UnityEngine.SocialPlatforms
     public interface IUserProfile
     {
         string userName { get; }
-        string id { get; }
         Texture2D image { get; }
     }
 
@@ -29,15 +28,15 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IAchievement
     {
-        string id { get; set; }
-        double percentCompleted { get; set; }
+        string id { get; }
+        double percentCompleted { get; }
         bool completed { get; }
         DateTime lastReportedDate { get; }
     }
 
     public interface IAchievementDescription
     {
-        string id { get; set; }
+        string id { get; }
         string title { get; }
         string achievedDescription { get; }
         Texture2D image { get; }
@@ -45,8 +44,6 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IScore
     {
-        string leaderboardID { get; set; }
-        long value { get; set; }
         string userID { get; }
         DateTime date { get; }
         string formattedValue { get; }

@@ -8,6 +8,6 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+        public ButtonClickedEvent onClick => m_OnClick;
     }
 }

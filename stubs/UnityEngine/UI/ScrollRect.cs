@@ -8,13 +8,9 @@ namespace UnityEngine.UI
     {
         Vector2 m_Pos = new Vector2(0f, 1f);
         public RectTransform content { get; set; }
-        public RectTransform viewport { get; set; }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
-        public Vector2 velocity { get; set; }
-        public Vector2 normalizedPosition { get => m_Pos; set => m_Pos = new Vector2(Mathf.Clamp01(value.x), Mathf.Clamp01(value.y)); }
         public float horizontalNormalizedPosition { get => m_Pos.x; set => m_Pos.x = Mathf.Clamp01(value); }
         public float verticalNormalizedPosition { get => m_Pos.y; set => m_Pos.y = Mathf.Clamp01(value); }
-        public void StopMovement() => velocity = Vector2.zero;
     }
 }

@@ -8,28 +8,19 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         float m_MinValue, m_MaxValue = 1f, m_Value;
-        bool m_WholeNumbers;
         SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); } }
-        public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value, true); } }
-        public virtual float value { get => m_Value; set => Set(value, true); }
-        public float normalizedValue
-        {
-            get => Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, m_Value);
-            set => this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value);
-        }
-        public void SetValueWithoutNotify(float input) => Set(input, false);
+        public SliderEvent onValueChanged => m_OnValueChanged;
+        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
+        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
+        public virtual float value { get => m_Value; set => Set(value); }
 
-        void Set(float input, bool notify)
+        void Set(float input)
         {
             float v = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
-            if (m_WholeNumbers) v = Mathf.Round(v);
             if (v == m_Value) return;
             m_Value = v;
-            if (notify) m_OnValueChanged.Invoke(v);
+            m_OnValueChanged.Invoke(v);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace UnityEngine.UI
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         bool m_IsOn;
         ToggleEvent m_OnValueChanged = new ToggleEvent();
-        public ToggleEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public ToggleEvent onValueChanged => m_OnValueChanged;
         public bool isOn
         {
             get => m_IsOn;

@@ -8,7 +8,6 @@ namespace Facebook.Unity.Example
     {
         private static readonly List<string> pressed = new List<string>();
 
-        public string Status { get; protected set; }
         public string LastResponse { get; protected set; }
 
         // Not in the SDK: the host or a test presses the button with this label; the next GUI pass sees it once.
@@ -43,17 +42,14 @@ namespace Facebook.Unity.Example
             }
             if (!string.IsNullOrEmpty(result.Error))
             {
-                Status = "Error - Check log for details";
                 LastResponse = "Error Response:\n" + result.Error;
             }
             else if (result.Cancelled)
             {
-                Status = "Cancelled - Check log for details";
                 LastResponse = "Cancelled Response:\n" + result.RawResult;
             }
             else if (!string.IsNullOrEmpty(result.RawResult))
             {
-                Status = "Success - Check log for details";
                 LastResponse = "Success Response:\n" + result.RawResult;
             }
             else

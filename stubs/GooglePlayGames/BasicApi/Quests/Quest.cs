@@ -1,7 +1,7 @@
 // Stand-in for the Play Games plug-in's quest: one quest of the service, with a milestone counted from one event.
 namespace GooglePlayGames.BasicApi.Quests
 {
-    public enum QuestState { Upcoming = 1, Open = 2, Accepted = 3, Completed = 4, Expired = 5, Failed = 6 }
+    public enum QuestState { Open = 2, Accepted = 3, Completed = 4 }
 
     public class Quest
     {

@@ -20,6 +20,5 @@ namespace GooglePlayGames.BasicApi.SavedGame
         string Filename { get; }
         string Description { get; }
         TimeSpan TotalTimePlayed { get; }
-        DateTime LastModifiedTimestamp { get; }
     }
 }

@@ -28,8 +28,8 @@ namespace GooglePlayGames.BasicApi.SavedGame
             {
                 SavedGameMetadata saved;
                 open = saves.TryGetValue(filename, out saved)
-                    ? new SavedGameMetadata(filename, saved.Description, saved.TotalTimePlayed, saved.LastModifiedTimestamp, true)
-                    : new SavedGameMetadata(filename, string.Empty, TimeSpan.Zero, default(DateTime), true);
+                    ? new SavedGameMetadata(filename, saved.Description, saved.TotalTimePlayed, true)
+                    : new SavedGameMetadata(filename, string.Empty, TimeSpan.Zero, true);
             }
             PlayGamesHelperObject.RunOnGameThread(() => callback(status, open));
         }
@@ -53,8 +53,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 ((SavedGameMetadata)metadata).IsOpen = false;
                 stored = new SavedGameMetadata(metadata.Filename,
                     updateForMetadata.IsDescriptionUpdated ? updateForMetadata.UpdatedDescription : metadata.Description,
-                    updateForMetadata.IsPlayedTimeUpdated ? updateForMetadata.UpdatedPlayedTime.Value : metadata.TotalTimePlayed,
-                    DateTime.Now, false);
+                    updateForMetadata.IsPlayedTimeUpdated ? updateForMetadata.UpdatedPlayedTime.Value : metadata.TotalTimePlayed, false);
                 saves[stored.Filename] = stored;
                 data[stored.Filename] = (byte[])updatedBinaryData.Clone();
             }

@@ -1,16 +1,15 @@
-// Stand-in for the Play Games plug-in's saved-game metadata: one save's name, description, played time and date.
+// Stand-in for the Play Games plug-in's saved-game metadata: one save's name, description and played time.
 using System;
 
 namespace GooglePlayGames.BasicApi.SavedGame
 {
     public class SavedGameMetadata : ISavedGameMetadata
     {
-        internal SavedGameMetadata(string filename, string description, TimeSpan played, DateTime modified, bool open)
+        internal SavedGameMetadata(string filename, string description, TimeSpan played, bool open)
         {
             Filename = filename;
             Description = description;
             TotalTimePlayed = played;
-            LastModifiedTimestamp = modified;
             IsOpen = open;
         }
 
@@ -18,6 +17,5 @@ namespace GooglePlayGames.BasicApi.SavedGame
         public string Filename { get; private set; }
         public string Description { get; private set; }
         public TimeSpan TotalTimePlayed { get; private set; }
-        public DateTime LastModifiedTimestamp { get; private set; }
     }
 }

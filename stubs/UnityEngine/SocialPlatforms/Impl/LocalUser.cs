@@ -6,7 +6,6 @@ namespace UnityEngine.SocialPlatforms.Impl
     public class LocalUser : ILocalUser
     {
         public string userName { get { return "Uninitialized"; } }
-        public string id { get { return "0"; } }
         public Texture2D image { get { return null; } }
         public bool authenticated { get { return false; } }
 
