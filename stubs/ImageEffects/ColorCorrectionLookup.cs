@@ -4,11 +4,9 @@ using UnityEngine;
 namespace UnityStandardAssets.ImageEffects {
 	public class ColorCorrectionLookup : MonoBehaviour {
 		public Texture2D lookupTexture;
-		public string basedOnTempTex = "";
 
 		public void Convert (Texture2D temp2DTex, string path) {
 			lookupTexture = temp2DTex;
-			basedOnTempTex = path;
 		}
 	}
 }

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Coroutine and the yield instructions
-using System;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: GameObject (components, active state, tag, Find)
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {

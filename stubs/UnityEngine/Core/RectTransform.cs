@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: RectTransform (the transform of UI objects)
-using System;
-
 namespace UnityEngine
 {
     public sealed class RectTransform : Transform

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources.Load (text assets from the Resources folder, prefabs the host registered)
+// Stand-in for the Unity engine: Resources.Load (CSV text assets from the Resources folder, prefabs the host registered)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,12 +22,8 @@ namespace UnityEngine
         {
             if (s_registered.TryGetValue(path, out var o) && systemTypeInstance.IsInstanceOfType(o)) return o;
             if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
-            foreach (var ext in new[] { ".txt", ".csv", ".json", ".bytes", ".xml", ".html", ".yaml" })
-            {
-                string f = Path.Combine(Folder, path + ext);
-                if (File.Exists(f)) return new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileName(path) };
-            }
-            return null;
+            string f = Path.Combine(Folder, path + ".csv");
+            return File.Exists(f) ? new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileName(path) } : null;
         }
     }
 }
