@@ -11,7 +11,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public float spatialBlend { get; set; }
 
         static float Now => Time.realtimeSinceStartup;
@@ -30,6 +29,6 @@ namespace UnityEngine
             m_playing = clip != null; m_start = Now + delay;
         }
         public void Stop() => m_playing = false;
-        internal override void OnLive(bool on) { if (on && playOnAwake && clip != null) Play(); if (!on) Stop(); }
+        internal override void OnLive(bool on) { if (on && clip != null) Play(); if (!on) Stop(); }
     }
 }

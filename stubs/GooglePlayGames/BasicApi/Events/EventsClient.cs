@@ -16,15 +16,9 @@ namespace GooglePlayGames.BasicApi.Events
         public void IncrementEvent(string eventId, uint stepsToIncrement)
         {
             if (!platform.Allowed("IncrementEvent", null)) return;
-            counts[eventId] = CurrentCount(eventId) + stepsToIncrement;
-            platform.Quests.Progress(eventId, stepsToIncrement);
-        }
-
-        // Not in the plug-in: the count so far, for the host and tests to read.
-        public ulong CurrentCount(string eventId)
-        {
             ulong count;
-            return counts.TryGetValue(eventId, out count) ? count : 0;
+            counts[eventId] = (counts.TryGetValue(eventId, out count) ? count : 0) + stepsToIncrement;
+            platform.Quests.Progress(eventId, stepsToIncrement);
         }
     }
 }
