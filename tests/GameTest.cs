@@ -74,10 +74,16 @@ public abstract class GameTest : IDisposable
             {
                 RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                 foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy(f.GetValue(null));
+                    if (!f.IsLiteral && (!f.IsInitOnly || f.GetValue(null) is IList || f.GetValue(null) is IDictionary)) initial[f] = Copy(f.GetValue(null));
             }
         }
-        foreach (var kv in initial) kv.Key.SetValue(null, Copy(kv.Value));
+        foreach (var kv in initial)
+        {
+            if (!kv.Key.IsInitOnly) { kv.Key.SetValue(null, Copy(kv.Value)); continue; }
+            // A readonly collection keeps its object: its items go back in place.
+            if (kv.Key.GetValue(null) is IDictionary d) { d.Clear(); foreach (DictionaryEntry e in (IDictionary)kv.Value) d[e.Key] = e.Value; }
+            else { var l = (IList)kv.Key.GetValue(null); if (l.IsFixedSize) continue; l.Clear(); foreach (var item in (IList)kv.Value) l.Add(item); }
+        }
     }
 
     static object Copy(object value)
