@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: JsonUtility (public fields only, like the engine)
+// Stand-in for the Unity engine: JsonUtility (public fields only, unset strings as "", like the engine)
 using System;
 using System.Reflection;
 using System.Text.Json;
@@ -13,7 +13,12 @@ namespace UnityEngine
             IncludeFields = true, WriteIndented = pretty,
             TypeInfoResolver = new DefaultJsonTypeInfoResolver
             {
-                Modifiers = { ti => { for (int i = ti.Properties.Count - 1; i >= 0; i--) if (!(ti.Properties[i].AttributeProvider is FieldInfo)) ti.Properties.RemoveAt(i); } }
+                Modifiers = { ti =>
+                {
+                    for (int i = ti.Properties.Count - 1; i >= 0; i--) if (!(ti.Properties[i].AttributeProvider is FieldInfo)) ti.Properties.RemoveAt(i);
+                    // The engine writes an unset string as "".
+                    foreach (var p in ti.Properties) if (p.PropertyType == typeof(string)) { var get = p.Get; p.Get = o => get(o) ?? ""; }
+                } }
             }
         };
         public static string ToJson(object obj) => ToJson(obj, false);
