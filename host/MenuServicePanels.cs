@@ -211,7 +211,7 @@ namespace Host
             Btn("FBShare", popup, "Share", fa.ShareToFacebook);
             Btn("CloseFBAchievement", popup, "Close", () => popup.gameObject.SetActive(false));
             fa.go = popup.gameObject;
-            Btn("FBShowAchievement", t, "Achievement", () => fa.ShowAchivement("https://saves.example/games_1/com.zombie.fallencity/og/01_ach_firstenc.html"));
+            Btn("FBShowAchievement", t, "Achievement", () => fa.ShowAchivement("https://saves.example/og/achievement.html"));
         }
 
         static void Share(Transform canvas, Transform open, levelHolder lh)

@@ -90,7 +90,7 @@ public class ServiceTests : GameTest
         Assert.False(Find("FBAchievement").activeSelf);
         Run("click FBShowAchievement", "click FBPublish");
         Assert.Equal("Debug.", TextOf("MessageTitle"));
-        Assert.Contains("01_ach_firstenc.html", Graph("/me/achievements"));
+        Assert.Contains("og/achievement.html", Graph("/me/achievements"));
         Run("click MessageYes", "click FBShare");
         Assert.False(Find("MessagePanel").activeSelf);
         Assert.Contains("My High Score", Graph("/me/feed"));
@@ -196,8 +196,14 @@ public class ServiceTests : GameTest
         Get<Purchaser>("Purchaser").ProcessPurchase(new PurchaseEventArgs(store.products.WithID(id)));
     }
 
-    // What the save server holds for the Facebook user "1".
-    static Player Saved() => JsonUtility.FromJson<Player>(new WWW("https://saves.example/db/r.php?k1=aZombieDeadCity&k2=110&k3=score").text);
+    // What the save server holds, as the game reads it back before asking to load it (then cancelled).
+    Player Saved()
+    {
+        Run("click FACEBOOK getScores.buttonReadconfirm", "wait 1");
+        var read = (Player)typeof(getScores).GetField("player", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<getScores>("FACEBOOK"));
+        Run("click MessageNo");
+        return read;
+    }
 
     // Runs the body with the save server stand-in started as its own program on a free port.
     static void WithServer(Action body)
