@@ -8,7 +8,7 @@ using UnityEngine;
 /// <summary>
 /// Game-services sign-in and cloud save, on "GPGinit". The saved game holds the same progress as
 /// getScores's server save (a Player as JSON), named GamePrefs.autosaveName; loading asks which
-/// side to keep and restores it the way getScores does.
+/// side to keep and restores it with getScores.loadingGame.
 /// </summary>
 public class CloudSaver : MonoBehaviour
 {
@@ -205,7 +205,9 @@ public class CloudSaver : MonoBehaviour
                 // Either way the cloud then holds the kept progress, saved by this device.
                 mesagesys._mesagesys.onYes = () =>
                 {
-                    Restore(cloud);
+                    getScores restorer = FindObjectOfType<getScores>();
+                    restorer.player = cloud;
+                    restorer.loadingGame();
                     Save(false);
                 };
                 mesagesys._mesagesys.onNo = () => Save(false);
@@ -257,77 +259,5 @@ public class CloudSaver : MonoBehaviour
         p.savedate = DateTime.Now.ToString("g");
         p.fakeudid = PlayerPrefs.HasKey("fakeudid") ? PlayerPrefs.GetString("fakeudid") : "fakeid" + UnityEngine.Random.Range(1000, 9999);
         return p;
-    }
-
-    // Stores a saved PlayerPrefs string; an empty one keeps what this device has.
-    static bool Put(string key, string value)
-    {
-        if (string.IsNullOrEmpty(value))
-        {
-            return false;
-        }
-        PlayerPrefs.SetString(key, value);
-        return true;
-    }
-
-    static int Int(string value, int otherwise)
-    {
-        int result;
-        return int.TryParse(value, out result) ? result : otherwise;
-    }
-
-    /// <summary>
-    /// getScores.loadingGame's restore: values into GamePrefs, arrays and stars through their
-    /// PlayerPrefs keys, then the mission list rebuilt and everything saved.
-    /// </summary>
-    static void Restore(Player p)
-    {
-        GamePrefs.gold = Int(p.playerCoins, GamePrefs.gold);
-        GamePrefs.money = Int(p.playerCash, GamePrefs.money);
-        GamePrefs.experience = Int(p.playerXp, GamePrefs.experience);
-        GamePrefs.PlayerLevel = (int)(0.1f * Mathf.Sqrt(GamePrefs.experience) + 1);
-        GamePrefs.techLevel = Int(p.techLevel, GamePrefs.techLevel);
-        GamePrefs.currentWeapon1 = Int(p.currentWeapon1, GamePrefs.currentWeapon1);
-        GamePrefs.currentWeapon2 = Int(p.currentWeapon2, GamePrefs.currentWeapon2);
-        if (Put("OwnedWeapons", p.ownedWeapons)) GamePrefs.OwnedWeapons = PlayerPrefsX.GetBoolArray("OwnedWeapons");
-        if (Put("InventoryList", p.tempInventory)) GamePrefs.InventoryList = PlayerPrefsX.GetIntArray("InventoryList");
-        if (Put("WeaponUpgrades1", p.WeaponUpgrades1)) GamePrefs.WeaponUpgrades1 = PlayerPrefsX.GetIntArray("WeaponUpgrades1");
-        if (Put("WeaponUpgrades2", p.WeaponUpgrades2)) GamePrefs.WeaponUpgrades2 = PlayerPrefsX.GetIntArray("WeaponUpgrades2");
-        if (Put("WeaponUpgrades3", p.WeaponUpgrades3)) GamePrefs.WeaponUpgrades3 = PlayerPrefsX.GetIntArray("WeaponUpgrades3");
-        if (Put("WeaponUpgrades4", p.WeaponUpgrades4)) GamePrefs.WeaponUpgrades4 = PlayerPrefsX.GetIntArray("WeaponUpgrades4");
-        if (Put("WeaponUpgrades5", p.WeaponUpgrades5)) GamePrefs.WeaponUpgrades5 = PlayerPrefsX.GetIntArray("WeaponUpgrades5");
-        if (Put("collectedAchivements", p.collectedAchivements)) GamePrefs.collectedAchivements = PlayerPrefsX.GetIntArray("collectedAchivements");
-        Put("star1standard", p.star1);
-        Put("star2standard", p.star2);
-        Put("star3standard", p.star3);
-        Put("star1sniper", p.star1sniper);
-        Put("star2sniper", p.star2sniper);
-        Put("star3sniper", p.star3sniper);
-        Put("star1World4", p.star1world4);
-        Put("star2World4", p.star2world4);
-        Put("star3World4", p.star3world4);
-        // A bought slot stays unlocked; savePrefs joins these with GameSettings.
-        if (p.Slot2 == "1") PlayerPrefs.SetInt("Slot2", 1);
-        if (p.Slot3 == "1") PlayerPrefs.SetInt("Slot3", 1);
-        float.TryParse(p.tsensitivity, out GamePrefs.Tsensitivity);
-        GamePrefs.adverts = Int(p.adverts, GamePrefs.adverts);
-        GamePrefs.unlockedGoldOnly = Int(p.unlockedGoldOnly, GamePrefs.unlockedGoldOnly);
-        GamePrefs.unlockedNonGold = Int(p.unlockedNonGold, GamePrefs.unlockedNonGold);
-        GamePrefs.goldMultiplyer = Int(p.goldMultiplyer, GamePrefs.goldMultiplyer);
-        GamePrefs.moneyMultiplyer = Int(p.moneyMultiplyer, GamePrefs.moneyMultiplyer);
-
-        GamePrefs.missionProgress = GamePrefs.getMissionProgress();
-        GamePrefs.currentMission = GamePrefs.missionProgress;
-        GamePrefs._selectedMission = GamePrefs.missionProgress;
-        PlayerPrefs.SetInt("speedStart", 1);
-        GamePrefs.tutorialMode = false;
-        MenuControl.pause = false;
-        GamePrefs.savePrefs();
-
-        GameObject canvas = GameObject.Find("Canvas");
-        if (canvas && canvas.GetComponent<levelHolder>())
-        {
-            canvas.GetComponent<levelHolder>().destroyButtons();
-        }
     }
 }

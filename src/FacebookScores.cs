@@ -169,7 +169,7 @@ public class getScores : MonoBehaviour
 
     }
 
-    Player player;
+    public Player player;
     IEnumerator savescores(bool showMessage)
     {
         if (!PlayerPrefs.HasKey("iohas"))
@@ -335,7 +335,7 @@ public class getScores : MonoBehaviour
 
 
 
-    void loadingGame()
+    public void loadingGame()
     {
 
         int returnvalue;

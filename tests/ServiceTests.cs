@@ -200,7 +200,7 @@ public class ServiceTests : GameTest
     Player Saved()
     {
         Run("click FACEBOOK getScores.buttonReadconfirm", "wait 1");
-        var read = (Player)typeof(getScores).GetField("player", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<getScores>("FACEBOOK"));
+        var read = Get<getScores>("FACEBOOK").player;
         Run("click MessageNo");
         return read;
     }
