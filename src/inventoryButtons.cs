@@ -170,8 +170,8 @@ public class inventoryButtons : MonoBehaviour
         if (GamePrefs.gold >= slot2GoldPrice)
         {
             GamePrefs.gold -= slot2GoldPrice;
-            // Only sets the in-memory flag; the Slot2 preference read in OnEnable is not written
-            // here.
+            // Only sets the in-memory flag; BuyConfirmation's save then writes it to the Slot2
+            // preference read in OnEnable.
             GameSettings.slot2Unlock = true;
             slot2locked.SetActive(false);
             slot2.interactable = true;
