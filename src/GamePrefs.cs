@@ -82,11 +82,11 @@ public class GamePrefs : MonoBehaviour
         totalMissions = SviLeveli.Length;
         int weapons = WeaponsMax;
         int items = ItemsMax;
-        GameSettings gs = GetComponent<GameSettings>();
-        if (gs)
+        GameSettings settings = GetComponent<GameSettings>();
+        if (settings)
         {
-            weapons = Mathf.Max(weapons, Mathf.Max(Len(gs.weponSettings), Len(gs.WeaponSprites)));
-            items = Mathf.Max(items, Len(gs.InventorySprites));
+            weapons = Mathf.Max(weapons, Mathf.Max(Len(settings.weponSettings), Len(settings.WeaponSprites)));
+            items = Mathf.Max(items, Len(settings.InventorySprites));
         }
         LoadPrefs(weapons, items);
     }
