@@ -34,11 +34,8 @@ namespace Host
             }
             gs.InventorySprites = new Sprite[ItemNames.Length];
             for (int i = 0; i < ItemNames.Length; i++) gs.InventorySprites[i] = SceneKit.Sprite(ItemNames[i]);
-            gs.MoneySprite = SceneKit.Sprite("money");
-            gs.GoldSprite = SceneKit.Sprite("gold");
             gs.unknownZombie = SceneKit.Sprite("unknownzombie");
             gs.AllZombies = ZombiePrefabs.Create();
-            gs.BossPrefabs = ZombiePrefabs.CreateBosses();
             var lut = new Texture2D[3];
             for (int i = 0; i < lut.Length; i++) lut[i] = new Texture2D(256, 16) { name = "lut" + (i + 1) };
             go.GetComponent<ScreenManager>().text2d = lut;

@@ -17,7 +17,6 @@ namespace Host
             var lh = canvasGo.GetComponent<levelHolder>();
             lh.GamePrefsPrefab = (GameObject)Resources.Load("_GamePrefs");
             lh.buttonSprite = new[] { SceneKit.Sprite("missionDone"), SceneKit.Sprite("missionCurrent"), SceneKit.Sprite("missionLocked") };
-            lh.unknownZombie = SceneKit.Sprite("unknownzombie");
             lh.fadein = Fade("FadeIn");
             lh.fadeout = Fade("FadeOut");
 
@@ -90,7 +89,6 @@ namespace Host
             var holder = SceneKit.UI("Missions", scroll.transform);
             var sr = scroll.GetComponent<ScrollRect>();
             sr.content = (RectTransform)holder.transform;
-            sr.vertical = false;
             scroll.GetComponent<scrollRectScript>().scrollRect = sr;
             lh.buttonHolder = holder.transform;
             lh.myPrefab = LevelButton(holder.transform, scroll.GetComponent<scrollRectScript>());
@@ -127,7 +125,6 @@ namespace Host
             var go = SceneKit.UI("Statistics", parent, typeof(AudioSource), typeof(Statistics), typeof(missionScore));
             var t = go.transform;
             var s = go.GetComponent<Statistics>();
-            s.audioCount = SceneKit.Clip("cashCount");
             s.TittleText = SceneKit.Text("Title", t);
             // A count whose result is 0 keeps the label's text.
             Text Count(string name) => SceneKit.Text(name, t, "0");

@@ -147,8 +147,6 @@ namespace Host
             a.inv2Name = SceneKit.Text("Name", a.inventory2Pic.transform);
             a.inv2Quantity = SceneKit.Text("Quantity", a.inventory2Pic.transform);
             foreach (var pic in new[] { a.moneyPic, a.goldPic, a.inventory1Pic, a.inventory2Pic }) pic.SetActive(false);
-            a.rewardPanel = reward.gameObject;
-            a.rewardPanelTittle = reward.titleText;
             return go;
         }
 
@@ -206,7 +204,6 @@ namespace Host
             var fa = fbGo.GetComponent<FBachivements>();
             var popup = SceneKit.UI("FBAchievement", canvas).transform;
             fa.Tittle = SceneKit.Text("FBAchievementTitle", popup);
-            fa.profImage = SceneKit.UI("FBAchievementImage", popup, typeof(RawImage)).GetComponent<RawImage>();
             Btn("FBPublish", popup, "Publish", fa.ClickedPublish);
             Btn("FBShare", popup, "Share", fa.ShareToFacebook);
             Btn("CloseFBAchievement", popup, "Close", () => popup.gameObject.SetActive(false));

@@ -41,9 +41,8 @@ namespace Host
         public static Button Button(string name, Transform parent, string label = null, UnityAction onClick = null)
         {
             var go = UI(name, parent);
-            var image = go.AddComponent<Image>();
+            go.AddComponent<Image>();
             var b = go.AddComponent<Button>();
-            b.targetGraphic = image;
             if (label != null) Text("Text", go.transform, label);
             if (onClick != null) b.onClick.AddListener(onClick);
             return b;
@@ -79,13 +78,6 @@ namespace Host
             var s = UnityEngine.Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
             s.name = name;
             return s;
-        }
-
-        public static Sprite[] Sprites(string prefix, int count)
-        {
-            var a = new Sprite[count];
-            for (int i = 0; i < count; i++) a[i] = Sprite(prefix + i);
-            return a;
         }
 
         public static AudioClip Clip(string name) => AudioClip.Create(name, 44100, 1, 44100, false);

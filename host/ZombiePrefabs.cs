@@ -1,4 +1,4 @@
-// The zombie prefabs (GameSettings.AllZombies, BossPrefabs) and their parts: head, limbs, helmets, blood.
+// The zombie prefabs (GameSettings.AllZombies), the boss and their parts: head, limbs, helmets, blood.
 using UnityEngine;
 using UnityEngine.AI;
 
@@ -7,7 +7,7 @@ namespace Host
     public static class ZombiePrefabs
     {
         public const int Kinds = 6;
-        static GameObject[] zombies, bosses;
+        static GameObject[] zombies;
         static GameObject helmet1, helmet2, helmet3, blood, spark;
 
         public static GameObject[] Create()
@@ -18,12 +18,6 @@ namespace Host
                 for (int i = 0; i < Kinds; i++) zombies[i] = Build(SceneKit.Template("Zombie" + i), 100f + 25f * i, "zombie" + i);
             }
             return zombies;
-        }
-
-        public static GameObject[] CreateBosses()
-        {
-            if (bosses == null || !bosses[0]) bosses = new[] { Boss(SceneKit.Template("Boss")) };
-            return bosses;
         }
 
         public static GameObject Boss(GameObject root)
