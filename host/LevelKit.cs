@@ -32,7 +32,6 @@ namespace Host
                     var s = SceneKit.Obj("Spawner" + w + "_" + j, wm.transform, typeof(NpcSpawner)).GetComponent<NpcSpawner>();
                     s.transform.position = way.GetChild(w).position + offset(w, j);
                     s.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
-                    s.waveManager = wm;
                     wave.NpcSpawners.Add(s);
                     if (j == levelSpawner) wave.SpawnerLevel[j] = 1;
                 }

@@ -10,12 +10,12 @@ public class NpcSpawner : MonoBehaviour {
 	public bool unlimitedSpawning;
 	[HideInInspector]
 	public int spawnedNpcAmt;
-	public WaveManager waveManager;
+	WaveManager waveManager;
 	readonly List<GameObject> active = new List<GameObject> ();
 	float sinceSpawn;
 
 	void Start () {
-		if (!waveManager) waveManager = GetComponentInParent<WaveManager> ();
+		waveManager = GetComponentInParent<WaveManager> ();
 	}
 
 	void Update () {

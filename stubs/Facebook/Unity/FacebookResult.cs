@@ -26,8 +26,6 @@ namespace Facebook.Unity
         public bool Cancelled { get; private set; }
         public string PostId { get { return Value("postId") as string; } }
 
-        public override string ToString() { return RawResult; }
-
         private object Value(string key)
         {
             object value;

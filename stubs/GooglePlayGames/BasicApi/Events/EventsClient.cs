@@ -1,12 +1,9 @@
-// Stand-in for the Play Games plug-in's events client: counts the event steps the signed-in player reported.
-using System.Collections.Generic;
-
+// Stand-in for the Play Games plug-in's events client: the signed-in player's event steps count toward the accepted quests.
 namespace GooglePlayGames.BasicApi.Events
 {
     public class EventsClient
     {
         private readonly PlayGamesPlatform platform;
-        private readonly Dictionary<string, ulong> counts = new Dictionary<string, ulong>();
 
         internal EventsClient(PlayGamesPlatform platform)
         {
@@ -16,8 +13,6 @@ namespace GooglePlayGames.BasicApi.Events
         public void IncrementEvent(string eventId, uint stepsToIncrement)
         {
             if (!platform.Allowed("IncrementEvent", null)) return;
-            ulong count;
-            counts[eventId] = (counts.TryGetValue(eventId, out count) ? count : 0) + stepsToIncrement;
             platform.Quests.Progress(eventId, stepsToIncrement);
         }
     }
