@@ -7,8 +7,6 @@ namespace Host
 {
     public static class CityHugeScene
     {
-        static GameObject targetSprite, offScreenSprite;
-
         public static void Build() => LevelKit.TestLauncher(testrun.LevelTest.StandardMission, BuildLevel);
 
         static GameObject BuildLevel()
@@ -28,8 +26,8 @@ namespace Host
             boss.transform.position = new Vector3(0, 0, 95);
             boss.transform.rotation = Quaternion.Euler(0, 180, 0);
             var marker = boss.AddComponent<Indicator>();
-            marker.TargetSprite = ZombiePrefabs.Shared(ref targetSprite, () => MarkerSprite("BossTarget")).GetComponent<Image>();
-            marker.OffScreenSprite = ZombiePrefabs.Shared(ref offScreenSprite, () => MarkerSprite("BossOffScreen")).GetComponent<Image>();
+            marker.TargetSprite = MarkerSprite("BossTarget");
+            marker.OffScreenSprite = MarkerSprite("BossOffScreen");
             marker.displayOffscreen = true;
             boss.SetActive(false);
             wm.SpecialBoss = boss;
@@ -45,15 +43,15 @@ namespace Host
             var enemy = walker.AddComponent<StatePatternEnemy>();
             enemy.wayPoints = points;
             enemy.eyes = walker.transform.Find("Head");
-            enemy.screamclip = new[] { SceneKit.Clip("scream1"), SceneKit.Clip("scream2") };
+            enemy.screamclip = SceneKit.Clips("scream1", "scream2");
             return level;
         }
 
-        static GameObject MarkerSprite(string name)
+        static Image MarkerSprite(string name) => SceneKit.Prefab(name, () =>
         {
             var go = SceneKit.Template(name, typeof(RectTransform));
             go.AddComponent<Image>().sprite = SceneKit.Sprite(name);
             return go;
-        }
+        }).GetComponent<Image>();
     }
 }

@@ -2,7 +2,6 @@
 // popup prefabs they use, and the handlers the inspector binds to the buttons a player taps.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -11,8 +10,6 @@ namespace Host
 {
     public static class HudBuilder
     {
-        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-
         public static void Build(FPSPlayer player, PlayerWeapons weapons, Camera cam, Camera sniperCam, SmoothMouseLook look, Transform turretAt, GameObject actionCamera)
         {
             var go = SceneKit.UI("HUD Control", null, typeof(Canvas), typeof(AudioSource), typeof(HUDControl), typeof(LevelManger));
@@ -31,12 +28,12 @@ namespace Host
             hud.audioVoiceRadio = SceneKit.UI("VoiceRadio", t, typeof(AudioSource)).GetComponent<AudioSource>();
             hud.noiseItercom = SceneKit.UI("Intercom", t, typeof(AudioSource)).GetComponent<AudioSource>();
             hud.noiseItercom.clip = SceneKit.Clip("radio_noise");
-            hud.gogogSound = Clips("Go go go!", "Move out!");
-            hud.headshotSound = Clips("Headshot!", "Boom, headshot!");
-            hud.killSound = Clips("Got him!", "Target down!");
-            hud.missionSound = Clips("Mission complete!", "Area secured!");
-            hud.dangerSound = Clips("Zombies ahead!", "Watch out!");
-            hud.multySounds = Clips("Multi kill!", "Triple kill!");
+            hud.gogogSound = SceneKit.Clips("Go go go!", "Move out!");
+            hud.headshotSound = SceneKit.Clips("Headshot!", "Boom, headshot!");
+            hud.killSound = SceneKit.Clips("Got him!", "Target down!");
+            hud.missionSound = SceneKit.Clips("Mission complete!", "Area secured!");
+            hud.dangerSound = SceneKit.Clips("Zombies ahead!", "Watch out!");
+            hud.multySounds = SceneKit.Clips("Multi kill!", "Triple kill!");
 
             // HUDOBJ, hidden during the intro: the health bar and number. The controls and items stay (HUDControl.Start
             // reads the grenade and special-ammo counts under them while HUDOBJ is hidden).
@@ -92,28 +89,28 @@ namespace Host
             inv.droneAmmoSlider = ammo.GetComponent<Slider>();
             ammo.SetActive(true);
             // A magazine a mission can empty, so the drone button comes back while drones remain.
-            inv.DronPrefab = Prefab("Drone", () => { var d = SceneKit.Template("Drone", typeof(dronControl)); d.GetComponent<dronControl>().magazine = 20; return d; });
+            inv.DronPrefab = SceneKit.Prefab("Drone", () => { var d = SceneKit.Template("Drone", typeof(dronControl)); d.GetComponent<dronControl>().magazine = 20; return d; });
             hud.grenade = Item(items, "5Grenades", () => hud._corutinestring("_grenade"), out _, out _, out _).gameObject;
             Item(items, "6Mines", null, out _, out _, out _);
             Item(items, "7SpecialAmmo", null, out _, out _, out _);
             // Not the items: HUDControl.Start reads the grenade count under them.
             lm.disableforWorld4 = new[] { hud.MapHUD, turret };
 
-            hud.killPrefab = Prefab("KillPopup", KillPopup);
-            hud.HeadShootPrefab = Prefab("HeadshotPopup", () => Popup("HeadshotPopup", "Headshot!", 2f));
-            hud.MultiKillPrefab = Prefab("MultiKillPopup", () => Popup("MultiKillPopup", "Multi kill!", 2f));
-            hud.bloodSplat = Prefab("BloodSplat", () => Popup("BloodSplat", null, 1f));
-            hud.dangerPrefab = Prefab("DangerPopup", DangerPopup);
-            hud.FadeIN = Prefab("FadeIn", () => Popup("FadeIn", null, 1f));
-            hud.FadeOUT = Prefab("FadeOut", () => Popup("FadeOut", null, 1.5f));
-            hud.StartPause = Prefab("StartPause", () => Popup("StartPause", "Get ready", 2f));
-            hud.MissionSuccsesPrefab = Prefab("MissionComplete", () => Panel("MissionComplete", "You Win"));
-            hud.MissionFailedPrefab = Prefab("MissionFailed", () => Panel("MissionFailed", "Mission failed"));
-            hud.Tutorial1 = Prefab("Tutorial1", () => Tutorial("Tutorial1", "ThrowGrenade", t1 => t1.ThrowGrenade));
-            hud.HealthTut = Prefab("HealthTutorial", () => Tutorial("HealthTutorial", "UseHealth", t1 => t1.useHealth));
-            hud.PauseMenu = Prefab("PauseMenu", PauseMenu);
-            hud.WatterPrefab = Prefab("Water", () => SceneKit.Template("Water", typeof(ParticleSystem)));
-            hud.TurretPrefab = Prefab("mec_Mortimer", Turret);
+            hud.killPrefab = SceneKit.Prefab("KillPopup", KillPopup);
+            hud.HeadShootPrefab = SceneKit.Prefab("HeadshotPopup", () => Popup("HeadshotPopup", "Headshot!", 2f));
+            hud.MultiKillPrefab = SceneKit.Prefab("MultiKillPopup", () => Popup("MultiKillPopup", "Multi kill!", 2f));
+            hud.bloodSplat = SceneKit.Prefab("BloodSplat", () => Popup("BloodSplat", null, 1f));
+            hud.dangerPrefab = SceneKit.Prefab("DangerPopup", DangerPopup);
+            hud.FadeIN = SceneKit.Prefab("FadeIn", () => Popup("FadeIn", null, 1f));
+            hud.FadeOUT = SceneKit.Prefab("FadeOut", () => Popup("FadeOut", null, 1.5f));
+            hud.StartPause = SceneKit.Prefab("StartPause", () => Popup("StartPause", "Get ready", 2f));
+            hud.MissionSuccsesPrefab = SceneKit.Prefab("MissionComplete", () => Panel("MissionComplete", "You Win"));
+            hud.MissionFailedPrefab = SceneKit.Prefab("MissionFailed", () => Panel("MissionFailed", "Mission failed"));
+            hud.Tutorial1 = SceneKit.Prefab("Tutorial1", () => Tutorial("Tutorial1", "ThrowGrenade", t1 => t1.ThrowGrenade));
+            hud.HealthTut = SceneKit.Prefab("HealthTutorial", () => Tutorial("HealthTutorial", "UseHealth", t1 => t1.useHealth));
+            hud.PauseMenu = SceneKit.Prefab("PauseMenu", PauseMenu);
+            hud.WatterPrefab = SceneKit.Prefab("Water", () => SceneKit.Template("Water", typeof(ParticleSystem)));
+            hud.TurretPrefab = SceneKit.Prefab("mec_Mortimer", Turret);
         }
 
         /// A tap on a press-and-hold control: down now, up a frame later (the pointer's down and up events).
@@ -135,11 +132,6 @@ namespace Host
             bar = SceneKit.Inactive(SceneKit.Slider("Bar", b.transform).gameObject);
             return b;
         }
-
-        static AudioClip[] Clips(params string[] names) => Array.ConvertAll(names, SceneKit.Clip);
-
-        static GameObject Prefab(string name, Func<GameObject> make) =>
-            prefabs.TryGetValue(name, out var p) && p ? p : (prefabs[name] = make());
 
         /// A popup that removes itself after its time (real time, so bullet time does not hold it).
         static GameObject Popup(string name, string text, float seconds)

@@ -2,7 +2,6 @@
 // select, results), world select, and the service objects the scripts find by name (GPGinit, FACEBOOK, Ads).
 // The shop and service panels are built by MenuShopPanels and MenuServicePanels.
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Host
@@ -34,14 +33,14 @@ namespace Host
 
             // World buttons hide the mission select and stats bar first, so SelectMapType's showing them again refreshes the stars.
             var worlds = SceneKit.UI("WorldSelect", canvas).transform;
-            Button World(string name, int i) => Btn(name, worlds, name, () => { lh.mainMenu.SetActive(false); lh.hudMenu.SetActive(false); }, () => lh.SelectMapType(i));
+            Button World(string name, int i) => SceneKit.Button(name, worlds, name, () => { lh.mainMenu.SetActive(false); lh.hudMenu.SetActive(false); }, () => lh.SelectMapType(i));
             World("StandardWorld", 0);
             lh.sniperWorldButton = World("SniperWorld", 1).gameObject;
             lh.World4Button = World("World4", 3).gameObject;
             lh.sniperWorldButton.GetComponent<Button>().interactable = false;
             lh.World4Button.GetComponent<Button>().interactable = false;
 
-            var video = Btn("VideoReward", canvas, null, lh._ShowRewardVideoHome);
+            var video = SceneKit.Button("VideoReward", canvas, null, lh._ShowRewardVideoHome);
             lh.VideoRewardCount = SceneKit.Text("Count", video.transform);
             lh.VideoRewardMainButton = SceneKit.Inactive(video.gameObject);
 
@@ -51,7 +50,7 @@ namespace Host
             SceneKit.Obj("Ads", null, typeof(androidCall));
             var music = SceneKit.Obj("Music", null, typeof(AudioSource), typeof(musicManager)).GetComponent<musicManager>();
             music.source = music.GetComponent<AudioSource>();
-            music.music = new[] { SceneKit.Clip("missionMusic"), SceneKit.Clip("menuMusic") };
+            music.music = SceneKit.Clips("missionMusic", "menuMusic");
             City();
 
             MenuShopPanels.Build(canvas);
@@ -92,8 +91,8 @@ namespace Host
             scroll.GetComponent<scrollRectScript>().scrollRect = sr;
             lh.buttonHolder = holder.transform;
             lh.myPrefab = LevelButton(holder.transform, scroll.GetComponent<scrollRectScript>());
-            Btn("Play", menu, "Play", lh._FadeOut, lh.PlaySelectedMission);
-            lh.VideoRewardMissionSelectButton = SceneKit.Inactive(Btn("VideoRewardMission", menu, "Watch video", lh._ShowRewardVideoHome).gameObject);
+            SceneKit.Button("Play", menu, "Play", lh._FadeOut, lh.PlaySelectedMission);
+            lh.VideoRewardMissionSelectButton = SceneKit.Inactive(SceneKit.Button("VideoRewardMission", menu, "Watch video", lh._ShowRewardVideoHome).gameObject);
             return menu.gameObject;
         }
 
@@ -146,12 +145,12 @@ namespace Host
             s.str1 = Star("Str1");
             s.str2 = Star("Str2");
             s.str3 = Star("Str3");
-            var video = Btn("RewardVideo", t, null, s._ShowRewardVideo);
+            var video = SceneKit.Button("RewardVideo", t, null, s._ShowRewardVideo);
             s.rewardVideoTEXT = SceneKit.Text("Text", video.transform);
             s.rewardVideoButt = SceneKit.Inactive(video.gameObject);
             s.videorewardplus = SceneKit.UI("VideoRewardPlus", t);
             s.plusrewardVideoTEXT = SceneKit.Text("Text", s.videorewardplus.transform);
-            go.GetComponent<missionScore>().buton_ = Btn("Continue", t, "Continue", () => go.SetActive(false));
+            go.GetComponent<missionScore>().buton_ = SceneKit.Button("Continue", t, "Continue", () => go.SetActive(false));
             return SceneKit.Inactive(go);
         }
 
@@ -176,20 +175,12 @@ namespace Host
 
         internal static Texture2D Tex(string name) => new Texture2D(4, 4) { name = name };
 
-        // A button with the listeners the inspector would bind, in order.
-        internal static Button Btn(string name, Transform parent, string label, params UnityAction[] on)
-        {
-            var b = SceneKit.Button(name, parent, label);
-            foreach (var a in on) b.onClick.AddListener(a);
-            return b;
-        }
-
         // An inactive panel, a button that opens it and one inside that closes it.
         internal static GameObject Panel(string name, Transform parent, Transform opener, params System.Type[] components)
         {
             var go = SceneKit.UI(name, parent, components);
-            if (opener != null) Btn("Open" + name, opener, name, () => go.SetActive(true));
-            Btn("Close" + name, go.transform, "Close", () => go.SetActive(false));
+            if (opener != null) SceneKit.Button("Open" + name, opener, name, () => go.SetActive(true));
+            SceneKit.Button("Close" + name, go.transform, "Close", () => go.SetActive(false));
             return SceneKit.Inactive(go);
         }
     }

@@ -36,7 +36,7 @@ namespace Host
                 q.Add("QuestGold", "Gold digger", "Earn 50 gold", "https://quests.example/gold.png", "QUEST_ID_PLACEHOLDER_1", 50);
                 q.Add("QuestKills", "Zombie hunter", "Kill 100 zombies", "https://quests.example/kills.png", "QUEST_ID_KILLS", 100);
             });
-            var login = Btn("LoginGPG", canvas, "SIGN IN", hud.GPGauth);
+            var login = SceneKit.Button("LoginGPG", canvas, "SIGN IN", hud.GPGauth);
             login.gameObject.AddComponent<RawImage>();
             gpg.GPGButton = login.GetComponentInChildren<Text>(true);
 
@@ -48,14 +48,14 @@ namespace Host
             var achGo = Achievements(canvas, reward);
             lb.achivemetsPanel = achGo;
             var google = SceneKit.UI("GooglePanel", canvas).transform;
-            Btn("Leaderboard", google, "Leaderboard", hud.leaderboardShow);
-            Btn("AchievementsUI", google, "Achievements", hud.achivementsShow);
-            Btn("ScoreRank", google, "Scores", gpg.scoreRank);
-            Btn("CloudSave", google, "Save", hud.GPGsaveToCloud);
-            Btn("CloudLoad", google, "Load", hud.GPGloadFromCloud);
-            Btn("SavedGames", google, "Saved games", hud.gpgShowSavesUI);
-            Btn("QuestsUI", google, "Quests", hud.gpgQuestUI);
-            Btn("OpenAchievements", google, "My achievements", () => achGo.SetActive(true));
+            SceneKit.Button("Leaderboard", google, "Leaderboard", hud.leaderboardShow);
+            SceneKit.Button("AchievementsUI", google, "Achievements", hud.achivementsShow);
+            SceneKit.Button("ScoreRank", google, "Scores", gpg.scoreRank);
+            SceneKit.Button("CloudSave", google, "Save", hud.GPGsaveToCloud);
+            SceneKit.Button("CloudLoad", google, "Load", hud.GPGloadFromCloud);
+            SceneKit.Button("SavedGames", google, "Saved games", hud.gpgShowSavesUI);
+            SceneKit.Button("QuestsUI", google, "Quests", hud.gpgQuestUI);
+            SceneKit.Button("OpenAchievements", google, "My achievements", () => achGo.SetActive(true));
             lh.GooglePanel = SceneKit.Inactive(google.gameObject);
             lh.questsGO = Quests(canvas, achGo);
 
@@ -68,9 +68,9 @@ namespace Host
             sg.techmultiplierMultyplierInput = Field("TechMultiplier", sg.weponmult);
             sg.zmulti = SceneKit.Toggle("ZombieX2", settings);
             sg.zmulti.onValueChanged.AddListener(on => sg.hitpoints2());
-            Btn("ControlsSimple", settings, "Simple", () => lh._ControlsSetup(1));
-            Btn("ControlsJoystick", settings, "Joystick", () => lh._ControlsSetup(2));
-            lb.butLog = Btn("SignIn", settings, null, lb.Singin);
+            SceneKit.Button("ControlsSimple", settings, "Simple", () => lh._ControlsSetup(1));
+            SceneKit.Button("ControlsJoystick", settings, "Joystick", () => lh._ControlsSetup(2));
+            lb.butLog = SceneKit.Button("SignIn", settings, null, lb.Singin);
             lb.statusTxtSettings = SceneKit.Text("SignInText", lb.butLog.transform, "Login");
 
             Facebook(canvas, open);
@@ -123,7 +123,7 @@ namespace Host
             a.achImage = SceneKit.UI("AchievementImage", t, typeof(RawImage)).GetComponent<RawImage>();
             a.achivementDummy = SceneKit.UI("AchievementDummy", t);
             // The trophy button cloned per completed achievement; a tap collects its reward once.
-            var b = Btn("Trophy", t, null);
+            var b = SceneKit.Button("Trophy", t);
             var tr = b.gameObject.AddComponent<GPGtrophy>();
             b.onClick.AddListener(tr.rewardForThisAch);
             tr.AchImg = SceneKit.UI("TrophyImage", b.transform, typeof(RawImage)).GetComponent<RawImage>();
@@ -161,8 +161,8 @@ namespace Host
             q.Qholder = SceneKit.UI("QuestHolder", scroll.transform).transform;
             q.questtransform = (RectTransform)q.Qholder;
             q.qpanel.content = q.questtransform;
-            q.achivementNewButton = Btn("NewAchievements", t, "+0 New achievement", () => achievements.SetActive(true)).gameObject;
-            var p = Btn("QuestButton", t, null);
+            q.achivementNewButton = SceneKit.Button("NewAchievements", t, "+0 New achievement", () => achievements.SetActive(true)).gameObject;
+            var p = SceneKit.Button("QuestButton", t);
             var lerp = p.gameObject.AddComponent<colorLerp>();
             lerp.colors = new[] { Color.white, Color.black };
             lerp.enabled = false;
@@ -182,16 +182,16 @@ namespace Host
             var panel = Panel("Facebook", canvas, open, typeof(FBbuttons));
             var t = panel.transform;
             var fb = panel.GetComponent<FBbuttons>();
-            var login = Btn("LoginFacebook", t, null, fb.LoginLogutBtn);
+            var login = SceneKit.Button("LoginFacebook", t, null, fb.LoginLogutBtn);
             fb.logintext = SceneKit.Text("Text", login.transform);
             fb.FBnotLogin = SceneKit.UI("FBLoggedOut", t);
             fb.FBLogin = SceneKit.UI("FBLoggedIn", t);
             var inn = fb.FBLogin.transform;
-            Btn("FBInbox", inn, "Inbox", fb.ShowInbox);
-            Btn("FBFriends", inn, "Friends", fb.ShowFriends);
+            SceneKit.Button("FBInbox", inn, "Inbox", fb.ShowInbox);
+            SceneKit.Button("FBFriends", inn, "Friends", fb.ShowFriends);
             fb.saveloadbutton = SceneKit.UI("FBSaveLoad", inn);
-            Btn("FBSave", fb.saveloadbutton.transform, "Save", fb.messagedialogsave);
-            Btn("FBLoad", fb.saveloadbutton.transform, "Load", fb.messageReadConfirm);
+            SceneKit.Button("FBSave", fb.saveloadbutton.transform, "Save", fb.messagedialogsave);
+            SceneKit.Button("FBLoad", fb.saveloadbutton.transform, "Load", fb.messageReadConfirm);
             fb.FBinboxNotif = SceneKit.UI("FBInboxNotice", inn);
             fb.logreward = SceneKit.Text("FBLoginReward", t, "Log in for a reward").gameObject;
             test.friendsText = SceneKit.Text("FBFriendsList", inn);
@@ -199,16 +199,16 @@ namespace Host
 
             var avatar = SceneKit.UI("FBAvatar", t, typeof(RawImage), typeof(testavatar));
             avatar.GetComponent<testavatar>().urlstring = "https://graph.example/me/picture.png";
-            Btn("FBAvatarRefresh", t, "Picture", avatar.GetComponent<testavatar>().RefreshS);
+            SceneKit.Button("FBAvatarRefresh", t, "Picture", avatar.GetComponent<testavatar>().RefreshS);
 
             var fa = fbGo.GetComponent<FBachivements>();
             var popup = SceneKit.UI("FBAchievement", canvas).transform;
             fa.Tittle = SceneKit.Text("FBAchievementTitle", popup);
-            Btn("FBPublish", popup, "Publish", fa.ClickedPublish);
-            Btn("FBShare", popup, "Share", fa.ShareToFacebook);
-            Btn("CloseFBAchievement", popup, "Close", () => popup.gameObject.SetActive(false));
+            SceneKit.Button("FBPublish", popup, "Publish", fa.ClickedPublish);
+            SceneKit.Button("FBShare", popup, "Share", fa.ShareToFacebook);
+            SceneKit.Button("CloseFBAchievement", popup, "Close", () => popup.gameObject.SetActive(false));
             fa.go = popup.gameObject;
-            Btn("FBShowAchievement", t, "Achievement", () => fa.ShowAchivement("https://saves.example/og/achievement.html"));
+            SceneKit.Button("FBShowAchievement", t, "Achievement", () => fa.ShowAchivement("https://saves.example/og/achievement.html"));
         }
 
         static void Share(Transform canvas, Transform open, levelHolder lh)
@@ -218,12 +218,12 @@ namespace Host
             var s = go.GetComponent<shareScript>();
             s.VIDEOREWARDTEXT = SceneKit.Text("VideoRewardAmount", t);
             s.VideoRewardCount = SceneKit.Text("VideoRewardTimes", t);
-            s.videorewardButton = Btn("ShareVideoReward", t, "Watch video", lh._ShowRewardVideoHome).gameObject;
-            s.shareButton = Btn("ShareText", t, "Share", s.shareText).gameObject;
-            Btn("SharePicture", t, "Share picture", s.sharePicture);
-            s.ratebutton = Btn("RateGame", t, "Rate", s._rateUs).gameObject;
-            s.SHARETW = Btn("ShareTwitter", t, "Twitter", () => s.ShareToTW("")).gameObject;
-            s.SHAREGPLUS = Btn("ShareGplus", t, "Other", () => s.ShareToGplus("")).gameObject;
+            s.videorewardButton = SceneKit.Button("ShareVideoReward", t, "Watch video", lh._ShowRewardVideoHome).gameObject;
+            s.shareButton = SceneKit.Button("ShareText", t, "Share", s.shareText).gameObject;
+            SceneKit.Button("SharePicture", t, "Share picture", s.sharePicture);
+            s.ratebutton = SceneKit.Button("RateGame", t, "Rate", s._rateUs).gameObject;
+            s.SHARETW = SceneKit.Button("ShareTwitter", t, "Twitter", () => s.ShareToTW("")).gameObject;
+            s.SHAREGPLUS = SceneKit.Button("ShareGplus", t, "Other", () => s.ShareToGplus("")).gameObject;
         }
 
         static void Rate(Transform canvas)
@@ -232,9 +232,9 @@ namespace Host
             var r = go.GetComponent<rateShare>();
             r.daysUntilPrompt = 3;
             var popup = SceneKit.UI("RateUs", go.transform);
-            Btn("RateLater", popup.transform, "Later", r.later, () => popup.SetActive(false));
-            Btn("RateNever", popup.transform, "Never", r.never, () => popup.SetActive(false));
-            Btn("RateNow", popup.transform, "Rate", r._rateUs, () => popup.SetActive(false));
+            SceneKit.Button("RateLater", popup.transform, "Later", r.later, () => popup.SetActive(false));
+            SceneKit.Button("RateNever", popup.transform, "Never", r.never, () => popup.SetActive(false));
+            SceneKit.Button("RateNow", popup.transform, "Rate", r._rateUs, () => popup.SetActive(false));
             r.RateUs = SceneKit.Inactive(popup);
         }
     }

@@ -14,10 +14,10 @@ namespace Host
             var open = SceneKit.UI("ShopButtons", canvas).transform;
             var purchaser = SceneKit.Obj("Purchaser", null, typeof(Purchaser)).GetComponent<Purchaser>();
             var buyGold = Panel("BuyGoldPanel", canvas, open);
-            foreach (int q in new[] { 20, 120, 350, 650, 2200, 10000 }) Btn("Gold" + q, buyGold.transform, q + " gold", () => purchaser.buyGoldSwitcher(q));
-            Btn("RestorePurchases", buyGold.transform, "Restore", purchaser.RestorePurchases);
+            foreach (int q in new[] { 20, 120, 350, 650, 2200, 10000 }) SceneKit.Button("Gold" + q, buyGold.transform, q + " gold", () => purchaser.buyGoldSwitcher(q));
+            SceneKit.Button("RestorePurchases", buyGold.transform, "Restore", purchaser.RestorePurchases);
             var buyMoney = Panel("BuyMoneyPanel", canvas, open);
-            foreach (int q in new[] { 2000, 12000, 35000, 65000, 220000, 1000000 }) Btn("Money" + q, buyMoney.transform, q + " cash", () => purchaser.buyMoneySwitcher(q));
+            foreach (int q in new[] { 2000, 12000, 35000, 65000, 220000, 1000000 }) SceneKit.Button("Money" + q, buyMoney.transform, q + " cash", () => purchaser.buyMoneySwitcher(q));
 
             var confirm = SceneKit.UI("BuyConfirmation", canvas, typeof(BuyConfirmation));
             var bc = confirm.GetComponent<BuyConfirmation>();
@@ -38,8 +38,8 @@ namespace Host
             var armory = Panel("Armory", canvas, open).transform;
             // Equips go to the primary slot while PrimaryBlink is shown, otherwise to the backup slot.
             var blink = SceneKit.UI("PrimaryBlink", armory);
-            Btn("PrimarySlot", armory, "Primary", () => blink.SetActive(true));
-            Btn("BackupSlot", armory, "Backup", () => blink.SetActive(false));
+            SceneKit.Button("PrimarySlot", armory, "Primary", () => blink.SetActive(true));
+            SceneKit.Button("BackupSlot", armory, "Backup", () => blink.SetActive(false));
 
             var statsGo = SceneKit.UI("StatsPanel", armory, typeof(Animator), typeof(WeaponStats));
             EngineHost.AddClip(statsGo, "StatsPanel", 0.5f, null);
@@ -55,11 +55,11 @@ namespace Host
             st.underPwrd = SceneKit.Inactive(SceneKit.UI("StatsUnderPowered", s));
             st.upgradePanel = SceneKit.UI("UpgradePanel", s);
             var up = st.upgradePanel.transform;
-            var upgradeDamage = Btn("UpgradeDamage", up, "Tech", () => st.UpgradeButton(1));
-            st.upgrade2 = Btn("UpgradeSpeed", up, "Speed", () => st.UpgradeButton(2));
-            st.upgrade3 = Btn("UpgradeMagazine", up, "Magazine", () => st.UpgradeButton(3));
-            st.upgrade4 = Btn("UpgradeMilitary", up, "Military", () => st.UpgradeButton(4));
-            st.upgrade5 = Btn("UpgradePrecision", up, "Precision", () => st.UpgradeButton(5));
+            var upgradeDamage = SceneKit.Button("UpgradeDamage", up, "Tech", () => st.UpgradeButton(1));
+            st.upgrade2 = SceneKit.Button("UpgradeSpeed", up, "Speed", () => st.UpgradeButton(2));
+            st.upgrade3 = SceneKit.Button("UpgradeMagazine", up, "Magazine", () => st.UpgradeButton(3));
+            st.upgrade4 = SceneKit.Button("UpgradeMilitary", up, "Military", () => st.UpgradeButton(4));
+            st.upgrade5 = SceneKit.Button("UpgradePrecision", up, "Precision", () => st.UpgradeButton(5));
             // Stat bars: sliderCalc on the speed, SlidePlay stepping blocks for the magazine and playing its clip for the grade.
             var speedBar = SceneKit.Slider("SpeedBar", s, 0, 1);
             speedBar.gameObject.AddComponent<sliderCalc>().referenceText = st.speed;
@@ -77,9 +77,9 @@ namespace Host
             // The upgrade dialog: its first Text is the question _Upgrade writes.
             var uc = SceneKit.UI("UpgradeConfirm", armory);
             SceneKit.Text("Message", uc.transform);
-            var goldUp = Btn("UpgradeForGold", uc.transform, null, () => st.UpgradeForGold(0));
-            var moneyUp = Btn("UpgradeForMoney", uc.transform, null, () => st.UpgradeForMoney(0));
-            Btn("CancelUpgrade", uc.transform, "Cancel", () => uc.SetActive(false));
+            var goldUp = SceneKit.Button("UpgradeForGold", uc.transform, null, () => st.UpgradeForGold(0));
+            var moneyUp = SceneKit.Button("UpgradeForMoney", uc.transform, null, () => st.UpgradeForMoney(0));
+            SceneKit.Button("CancelUpgrade", uc.transform, "Cancel", () => uc.SetActive(false));
             var priceGold = SceneKit.Text("Price", goldUp.transform);
             var priceMoney = SceneKit.Text("Price", moneyUp.transform);
             SceneKit.Inactive(uc);
@@ -106,13 +106,13 @@ namespace Host
                 ws.c5step = steps.c5step;
                 ws.Tittle = SceneKit.Text("Title", e.transform);
                 // The price panel: a tap on it buys with gold, as its gold button does.
-                var buy = Btn("BuyPanelButton", e.transform, null, ws._BuyForGold);
+                var buy = SceneKit.Button("BuyPanelButton", e.transform, null, ws._BuyForGold);
                 var bp = buy.gameObject.AddComponent<BuyArmoryPanel>();
-                bp.goldButton = Btn("BuyForGold", buy.transform, null);
+                bp.goldButton = SceneKit.Button("BuyForGold", buy.transform);
                 bp.goldPrice = SceneKit.Text("Price", bp.goldButton.transform);
-                bp.moneyButton = Btn("BuyForMoney", buy.transform, null);
+                bp.moneyButton = SceneKit.Button("BuyForMoney", buy.transform);
                 bp.moneyPrice = SceneKit.Text("Price", bp.moneyButton.transform);
-                var equip = Btn("EquipPanelButton", e.transform, "Equip");
+                var equip = SceneKit.Button("EquipPanelButton", e.transform, "Equip");
                 equip.gameObject.AddComponent<BuyArmoryPanel>().equipButton = equip;
                 ws.BuyPanelButton = buy.gameObject;
                 ws.EquipPanelButton = equip.gameObject;
@@ -132,7 +132,7 @@ namespace Host
                 setups[w - 1] = ws;
                 if (w > 1) SceneKit.Inactive(e);
                 // A weapon's icon shows its entry and hides the others.
-                Btn("Select" + w, pick, names[w], () => e.SetActive(true), () => { foreach (var x in setups) x.SwitchSecundary(weaponSetup.BackupWeapon); });
+                SceneKit.Button("Select" + w, pick, names[w], () => e.SetActive(true), () => { foreach (var x in setups) x.SwitchSecundary(weaponSetup.BackupWeapon); });
             }
             return entries;
         }
@@ -159,7 +159,7 @@ namespace Host
             weponlist first = null;
             for (int n = 1; n < player.weaponOrder.Length; n++)
             {
-                var b = Btn("List" + n, list, null);
+                var b = SceneKit.Button("List" + n, list);
                 var wl = b.gameObject.AddComponent<weponlist>();
                 b.onClick.AddListener(wl.selectWeapon);
                 SceneKit.Text("Title", b.transform);
@@ -174,10 +174,10 @@ namespace Host
                 first ??= wl;
             }
             // The stats' buttons act on the selected weapon (currentWeaponList) whichever entry they call.
-            Btn("Buy", stats, "Buy", first.buyWeapon);
-            Btn("Upgrade", stats, "Upgrade", first.upgrade);
-            Btn("Equip", stats, "Equip", first.equip);
-            Btn("EquipBackup", list, "Equip backup", first.equipBackup);
+            SceneKit.Button("Buy", stats, "Buy", first.buyWeapon);
+            SceneKit.Button("Upgrade", stats, "Upgrade", first.upgrade);
+            SceneKit.Button("Equip", stats, "Equip", first.equip);
+            SceneKit.Button("EquipBackup", list, "Equip backup", first.equipBackup);
         }
 
         static void WeaponTest(Transform canvas, Transform open, GameObject[] entries, GameObject buyGold)
@@ -191,14 +191,14 @@ namespace Host
             wt.currentWeaponImage = SceneKit.Image("WeaponImage", t);
             wt.showStats = SceneKit.UI("TestStats", t);
             wt.buyGold = buyGold;
-            Btn("ShowOffer", t, "Offer", wt.showStatsss);
-            Btn("PlayTest", t, "Test it", wt.PlayTestMission);
+            SceneKit.Button("ShowOffer", t, "Offer", wt.showStatsss);
+            SceneKit.Button("PlayTest", t, "Test it", wt.PlayTestMission);
             var offer = SceneKit.UI("SpecialOffer", t).transform;
             wt.offerName = SceneKit.Text("OfferName", offer);
             wt.offerImage = SceneKit.Image("OfferImage", offer);
             wt.oldPrice = SceneKit.Text("OldPrice", offer);
             wt.newPrice = SceneKit.Text("NewPrice", offer);
-            Btn("BuyOffer", offer, "Buy", wt.Buy);
+            SceneKit.Button("BuyOffer", offer, "Buy", wt.Buy);
             wt.specialOfferPanel = SceneKit.Inactive(offer.gameObject);
             var cd = go.GetComponent<countdowntimer>();
             cd.objectToDisable = SceneKit.UI("Timer", t);
@@ -214,7 +214,7 @@ namespace Host
             ib.MoreGold = buyGold;
             var slotPanel = SceneKit.UI("SlotPanel", t, typeof(slotpanel));
             var sp = slotPanel.GetComponent<slotpanel>();
-            for (int n = 1; n <= 3; n++) { int k = n; Btn("EquipSlot" + n, slotPanel.transform, "Slot " + n, () => sp.equpSave(k)); }
+            for (int n = 1; n <= 3; n++) { int k = n; SceneKit.Button("EquipSlot" + n, slotPanel.transform, "Slot " + n, () => sp.equpSave(k)); }
             SceneKit.Inactive(slotPanel);
 
             var names = GamePrefsPrefab.ItemNames;
@@ -231,12 +231,12 @@ namespace Host
                 inv.notequipable = i == 7;
                 SceneKit.Text("Name", e.transform, names[i]);
                 var buy = SceneKit.UI("Buy", e.transform, typeof(BuyArmoryPanel)).GetComponent<BuyArmoryPanel>();
-                buy.goldButton = Btn("BuyGold", buy.transform, null);
+                buy.goldButton = SceneKit.Button("BuyGold", buy.transform);
                 buy.goldPrice = SceneKit.Text("Price", buy.goldButton.transform);
-                buy.moneyButton = Btn("BuyMoney", buy.transform, null);
+                buy.moneyButton = SceneKit.Button("BuyMoney", buy.transform);
                 buy.moneyPrice = SceneKit.Text("Price", buy.moneyButton.transform);
                 buy.quantityText = SceneKit.Text("Quantity", buy.transform);
-                var equip = Btn("Equip", e.transform, null);
+                var equip = SceneKit.Button("Equip", e.transform);
                 var ep = equip.gameObject.AddComponent<BuyArmoryPanel>();
                 ep.equipButton = equip;
                 ep.countText = SceneKit.Text("Count", equip.transform);
@@ -263,8 +263,8 @@ namespace Host
             ib.slot2 = Slot(2, out ib.Slot2Sprite, out ib.NameSlot2, out ib.quantitySlot2);
             ib.slot3 = Slot(3, out ib.Slot3Sprite, out ib.NameSlot3, out ib.quantitySlot3);
             ib.slot2.interactable = ib.slot3.interactable = false;
-            ib.slot2locked = Btn("Slot2Locked", t, "Unlock slot 2", ib.UnlockSlot2).gameObject;
-            ib.slot3locked = Btn("Slot3Locked", t, "Unlock slot 3", ib.UnlockSlot3).gameObject;
+            ib.slot2locked = SceneKit.Button("Slot2Locked", t, "Unlock slot 2", ib.UnlockSlot2).gameObject;
+            ib.slot3locked = SceneKit.Button("Slot3Locked", t, "Unlock slot 3", ib.UnlockSlot3).gameObject;
 
             var panel = SceneKit.UI("InventoryPanel", t, typeof(InventoryPanel));
             var close = new GameObject[names.Length];
@@ -279,10 +279,10 @@ namespace Host
             var tu = go.GetComponent<tutorial>();
             var hint = SceneKit.Text("TutorialHint", go.transform, "Open the armory and buy your second weapon");
             hint.gameObject.AddComponent<textType>();
-            tu.tutorialElements = new[] { hint.gameObject, Btn("TutorialBuy", go.transform, "Buy", tu.useBuy).gameObject,
-                Btn("TutorialEquip", go.transform, "Equip", tu.useEquip).gameObject };
+            tu.tutorialElements = new[] { hint.gameObject, SceneKit.Button("TutorialBuy", go.transform, "Buy", tu.useBuy).gameObject,
+                SceneKit.Button("TutorialEquip", go.transform, "Equip", tu.useEquip).gameObject };
             tu.startpanel = SceneKit.Inactive(SceneKit.UI("TutorialDone", go.transform));
-            Btn("SkipTutorial", go.transform, "Skip", tu.skiptutorial);
+            SceneKit.Button("SkipTutorial", go.transform, "Skip", tu.skiptutorial);
         }
     }
 }

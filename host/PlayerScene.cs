@@ -6,8 +6,6 @@ namespace Host
 {
     public static class PlayerScene
     {
-        public const int Weapons = 18;
-
         public static void Build()
         {
             var player = SceneKit.Obj("FPS Player", null, typeof(FPSPlayer), typeof(InputControl), typeof(PointWalker),
@@ -36,8 +34,8 @@ namespace Host
             look.Ember = SceneKit.Obj("Ember", rig.transform, typeof(ParticleSystem));
 
             var weapons = SceneKit.Obj("FPS Weapons", cam.transform, typeof(PlayerWeapons)).GetComponent<PlayerWeapons>();
-            weapons.weaponOrder = new GameObject[Weapons];
-            for (int i = 0; i < Weapons; i++)
+            weapons.weaponOrder = new GameObject[GamePrefsPrefab.WeaponNames.Length];
+            for (int i = 0; i < weapons.weaponOrder.Length; i++)
             {
                 var w = SceneKit.Obj("Weapon" + i, weapons.transform, typeof(WeaponBehavior));
                 w.GetComponent<WeaponBehavior>().weaponNumber = i;
@@ -53,8 +51,7 @@ namespace Host
 
             var music = SceneKit.Obj("Music", null, typeof(AudioSource), typeof(musicManager)).GetComponent<musicManager>();
             music.source = music.GetComponent<AudioSource>();
-            music.music = new[] { SceneKit.Clip("music_silence"), SceneKit.Clip("music_menu"), SceneKit.Clip("music_mission"),
-                SceneKit.Clip("music_action"), SceneKit.Clip("music_win"), SceneKit.Clip("music_fail") };
+            music.music = SceneKit.Clips("music_silence", "music_menu", "music_mission", "music_action", "music_win", "music_fail");
             SceneKit.Obj("AudioPool", null, typeof(PlayAudioAtPos), typeof(AudioSource), typeof(AudioSource), typeof(AudioSource));
 
             HudBuilder.Build(player.GetComponent<FPSPlayer>(), weapons, cam.GetComponent<Camera>(), sniperCam, look, turretAt, actionCamera);

@@ -1,5 +1,6 @@
 // Small helpers the scene builders share: plain objects, UI widgets, templates and blank placeholder art.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -8,6 +9,8 @@ namespace Host
 {
     public static class SceneKit
     {
+        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+
         public static GameObject Obj(string name, Transform parent, params Type[] components)
         {
             var go = new GameObject(name, components);
@@ -38,13 +41,14 @@ namespace Host
             return i;
         }
 
-        public static Button Button(string name, Transform parent, string label = null, UnityAction onClick = null)
+        /// A button with the listeners the inspector would bind, in order.
+        public static Button Button(string name, Transform parent, string label = null, params UnityAction[] onClick)
         {
             var go = UI(name, parent);
             go.AddComponent<Image>();
             var b = go.AddComponent<Button>();
             if (label != null) Text("Text", go.transform, label);
-            if (onClick != null) b.onClick.AddListener(onClick);
+            foreach (var a in onClick) if (a != null) b.onClick.AddListener(a);
             return b;
         }
 
@@ -72,6 +76,10 @@ namespace Host
         /// A prefab: a hierarchy outside every scene, cloned by Instantiate.
         public static GameObject Template(string name, params Type[] components) => EngineHost.CreateTemplate(name, components);
 
+        /// A prefab asset made once and shared by the scenes that use it (made again if a reset dropped it).
+        public static GameObject Prefab(string name, Func<GameObject> make) =>
+            prefabs.TryGetValue(name, out var p) && p ? p : (prefabs[name] = make());
+
         /// Missing art: a blank sprite with the name the code expects.
         public static Sprite Sprite(string name)
         {
@@ -81,5 +89,7 @@ namespace Host
         }
 
         public static AudioClip Clip(string name) => AudioClip.Create(name, 44100, 1, 44100, false);
+
+        public static AudioClip[] Clips(params string[] names) => Array.ConvertAll(names, Clip);
     }
 }

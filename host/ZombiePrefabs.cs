@@ -7,16 +7,11 @@ namespace Host
     public static class ZombiePrefabs
     {
         public const int Kinds = 6;
-        static GameObject[] zombies;
-        static GameObject helmet1, helmet2, helmet3, blood, spark;
 
         public static GameObject[] Create()
         {
-            if (zombies == null || !zombies[0])
-            {
-                zombies = new GameObject[Kinds];
-                for (int i = 0; i < Kinds; i++) zombies[i] = Build(SceneKit.Template("Zombie" + i), 100f + 25f * i, "zombie" + i);
-            }
+            var zombies = new GameObject[Kinds];
+            for (int i = 0; i < Kinds; i++) zombies[i] = SceneKit.Prefab("Zombie" + i, () => Build(SceneKit.Template("Zombie" + i), 100f + 25f * i, "zombie" + i));
             return zombies;
         }
 
@@ -39,11 +34,11 @@ namespace Host
             var damage = root.AddComponent<CharacterDamage>();
             damage.hitPoints = hitPoints;
             damage.anfas = SceneKit.Sprite(portrait);
-            damage.helmet1 = Shared(ref helmet1, () => Helmet("Helmet1"));
-            damage.helmet2 = Shared(ref helmet2, () => Helmet("Helmet2"));
-            damage.helmet3 = Shared(ref helmet3, () => Helmet("Helmet3"));
-            damage.blood = damage.ParticleFlow = Shared(ref blood, () => Particle("Blood"));
-            damage.ParticleHit = Shared(ref spark, () => Particle("HitSpark"));
+            damage.helmet1 = Helmet("Helmet1");
+            damage.helmet2 = Helmet("Helmet2");
+            damage.helmet3 = Helmet("Helmet3");
+            damage.blood = damage.ParticleFlow = Particle("Blood");
+            damage.ParticleHit = Particle("HitSpark");
             root.AddComponent<AI>();
             root.AddComponent<NPCAttack>().damage = 3f;
             var agent = root.AddComponent<NavMeshAgent>();
@@ -69,16 +64,13 @@ namespace Host
             return go;
         }
 
-        static GameObject Helmet(string name)
+        static GameObject Helmet(string name) => SceneKit.Prefab(name, () =>
         {
             var go = SceneKit.Template(name, typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), typeof(helmet));
             go.GetComponent<AudioSource>().clip = SceneKit.Clip("helmet_hit");
             return go;
-        }
+        });
 
-        static GameObject Particle(string name) => SceneKit.Template(name, typeof(ParticleSystem), typeof(destroyParticle));
-
-        /// A prefab asset made once and shared (made again if a reset dropped it).
-        internal static GameObject Shared(ref GameObject slot, System.Func<GameObject> make) => slot ? slot : (slot = make());
+        static GameObject Particle(string name) => SceneKit.Prefab(name, () => SceneKit.Template(name, typeof(ParticleSystem), typeof(destroyParticle)));
     }
 }
