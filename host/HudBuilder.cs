@@ -41,17 +41,16 @@ namespace Host
             hud.HUDOBJ = main;
             hud.HealthSlider = SceneKit.Slider("Health", main.transform, 0, 100, 100);
             hud.playerEnergy = SceneKit.Text("Energy", main.transform, "0");
-            var m = t;
-            hud.grenadeText = SceneKit.Inactive(SceneKit.Text("GrenadeTimer", m).gameObject);
-            hud.sniperzoomreticle = SceneKit.Inactive(SceneKit.UI("SniperReticle", m, typeof(Image)));
-            hud.zoomslider = SceneKit.Slider("ZoomSlider", m, 5, 40, 20);
+            hud.grenadeText = SceneKit.Inactive(SceneKit.Text("GrenadeTimer", t).gameObject);
+            hud.sniperzoomreticle = SceneKit.Inactive(SceneKit.UI("SniperReticle", t, typeof(Image)));
+            hud.zoomslider = SceneKit.Slider("ZoomSlider", t, 5, 40, 20);
             hud.zoomslider.onValueChanged.AddListener(v => hud.ValueChangeCheck());
-            hud.timerObject = SceneKit.Inactive(SceneKit.UI("Timer", m));
+            hud.timerObject = SceneKit.Inactive(SceneKit.UI("Timer", t));
             SceneKit.Text("Time", hud.timerObject.transform);
             SceneKit.Slider("Bar", hud.timerObject.transform);
 
             // The default touch controls; the joystick layout is the other set LevelManger chooses between.
-            var c = SceneKit.UI("Controls", m).transform;
+            var c = SceneKit.UI("Controls", t).transform;
             // The fire button is the one autofire hides (HUDControl.autofireButton).
             var fire = SceneKit.Button("Fire", c, "Fire");
             Tap(fire, hud, () => hud.Fire(true), () => hud.Fire(false));
@@ -59,7 +58,7 @@ namespace Host
             Tap(SceneKit.Button("Reload", c, "Reload"), hud, () => hud.Reload(true), () => hud.Reload(false));
             SceneKit.Button("Zoom", c, "Zoom", hud.Zoom);
             SceneKit.Button("Pause", c, "II", hud.ShowPauseMenu);
-            hud.specialAmmoPanel = SceneKit.Button("SpecialAmmo", m, "0", () => hud._SpecAmmoBB(true)).gameObject;
+            hud.specialAmmoPanel = SceneKit.Button("SpecialAmmo", t, "0", () => hud._SpecAmmoBB(true)).gameObject;
             var turret = SceneKit.Button("Turret", c, "Turret", hud.callTurret).gameObject;
             SceneKit.Button("Turn180", c, "180", look.turn180);
             SceneKit.Button("TurnLeft", c, "<", look.turnleft90);
@@ -72,12 +71,12 @@ namespace Host
             lm.secundary = backup.GetComponent<Image>();
             lm.BackupWeaponName = backup.GetComponentInChildren<Text>();
             lm.defaultControls = c.gameObject;
-            lm.joystickControls = SceneKit.Inactive(SceneKit.UI("JoystickControls", m));
+            lm.joystickControls = SceneKit.Inactive(SceneKit.UI("JoystickControls", t));
             lm.actioncamera = actionCamera;
             lm.GamePrefsPrefab = Resources.Load("_GamePrefs") as GameObject;
 
             // The in-mission items: child n is item n (1-based), the slots' items are shown.
-            var items = SceneKit.UI("Items", m);
+            var items = SceneKit.UI("Items", t);
             var inv = items.AddComponent<InventoryControl>();
             inv.inentory = items.transform;
             inv.SpecialAmmo = hud.specialAmmoPanel;
