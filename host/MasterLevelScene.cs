@@ -1,6 +1,6 @@
 // Builds the _MasterLevel menu scene: the Canvas (levelHolder, loginButton), the screen panels (stats bar, mission
-// select, results), world select, and the service objects the scripts find by name (GPGinit, FACEBOOK, Ads).
-// The shop and service panels are built by MenuShopPanels and MenuServicePanels.
+// select, results), world select, the Ads object the scripts find by name, the music and the city behind the menu.
+// The shop and service panels (with GPGinit and FACEBOOK) are built by MenuShopPanels and MenuServicePanels.
 using UnityEngine;
 using UnityEngine.UI;
 
