@@ -126,7 +126,6 @@ namespace Host
             var culture = System.Globalization.CultureInfo.InvariantCulture;
             if (type == typeof(string)) return arg;
             if (type == typeof(bool)) return arg == "1" || arg.Equals("true", StringComparison.OrdinalIgnoreCase);
-            if (type.IsEnum) return Enum.Parse(type, arg, true);
             if (typeof(UnityEngine.Object).IsAssignableFrom(type)) { var go = Find(arg); return type == typeof(GameObject) ? go : go.GetComponent(type); }
             return System.Convert.ChangeType(arg, type, culture);
         }
