@@ -1,4 +1,4 @@
-// Stand-in for the Play Games plug-in's platform: a local player signs in and out; achievements, scores, events, quests and saves are kept in memory.
+// Stand-in for the Play Games plug-in's platform: a local player signs in and out; achievements, scores, quests (advanced by events) and saves are kept in memory.
 using System;
 using System.Collections.Generic;
 using System.Linq;
