@@ -1,8 +1,7 @@
 // Builds the _MasterLevel menu scene: the Canvas (levelHolder, loginButton), the screen panels (stats bar, mission
-// select, results), world select, and the service objects the scripts find by name (GPGinit, FACEBOOK, Ads).
-// The shop and service panels are built by MenuShopPanels and MenuServicePanels.
+// select, results), world select, the Ads object the scripts find by name, the music and the city behind the menu.
+// The shop and service panels (with GPGinit and FACEBOOK) are built by MenuShopPanels and MenuServicePanels.
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Host
@@ -17,7 +16,6 @@ namespace Host
             var lh = canvasGo.GetComponent<levelHolder>();
             lh.GamePrefsPrefab = (GameObject)Resources.Load("_GamePrefs");
             lh.buttonSprite = new[] { SceneKit.Sprite("missionDone"), SceneKit.Sprite("missionCurrent"), SceneKit.Sprite("missionLocked") };
-            lh.unknownZombie = SceneKit.Sprite("unknownzombie");
             lh.fadein = Fade("FadeIn");
             lh.fadeout = Fade("FadeOut");
 
@@ -35,14 +33,14 @@ namespace Host
 
             // World buttons hide the mission select and stats bar first, so SelectMapType's showing them again refreshes the stars.
             var worlds = SceneKit.UI("WorldSelect", canvas).transform;
-            Button World(string name, int i) => Btn(name, worlds, name, () => { lh.mainMenu.SetActive(false); lh.hudMenu.SetActive(false); }, () => lh.SelectMapType(i));
+            Button World(string name, int i) => SceneKit.Button(name, worlds, name, () => { lh.mainMenu.SetActive(false); lh.hudMenu.SetActive(false); }, () => lh.SelectMapType(i));
             World("StandardWorld", 0);
             lh.sniperWorldButton = World("SniperWorld", 1).gameObject;
             lh.World4Button = World("World4", 3).gameObject;
             lh.sniperWorldButton.GetComponent<Button>().interactable = false;
             lh.World4Button.GetComponent<Button>().interactable = false;
 
-            var video = Btn("VideoReward", canvas, null, lh._ShowRewardVideoHome);
+            var video = SceneKit.Button("VideoReward", canvas, null, lh._ShowRewardVideoHome);
             lh.VideoRewardCount = SceneKit.Text("Count", video.transform);
             lh.VideoRewardMainButton = SceneKit.Inactive(video.gameObject);
 
@@ -52,7 +50,7 @@ namespace Host
             SceneKit.Obj("Ads", null, typeof(androidCall));
             var music = SceneKit.Obj("Music", null, typeof(AudioSource), typeof(musicManager)).GetComponent<musicManager>();
             music.source = music.GetComponent<AudioSource>();
-            music.music = new[] { SceneKit.Clip("missionMusic"), SceneKit.Clip("menuMusic") };
+            music.music = SceneKit.Clips("missionMusic", "menuMusic");
             City();
 
             MenuShopPanels.Build(canvas);
@@ -90,12 +88,11 @@ namespace Host
             var holder = SceneKit.UI("Missions", scroll.transform);
             var sr = scroll.GetComponent<ScrollRect>();
             sr.content = (RectTransform)holder.transform;
-            sr.vertical = false;
             scroll.GetComponent<scrollRectScript>().scrollRect = sr;
             lh.buttonHolder = holder.transform;
             lh.myPrefab = LevelButton(holder.transform, scroll.GetComponent<scrollRectScript>());
-            Btn("Play", menu, "Play", lh._FadeOut, lh.PlaySelectedMission);
-            lh.VideoRewardMissionSelectButton = SceneKit.Inactive(Btn("VideoRewardMission", menu, "Watch video", lh._ShowRewardVideoHome).gameObject);
+            SceneKit.Button("Play", menu, "Play", lh._FadeOut, lh.PlaySelectedMission);
+            lh.VideoRewardMissionSelectButton = SceneKit.Inactive(SceneKit.Button("VideoRewardMission", menu, "Watch video", lh._ShowRewardVideoHome).gameObject);
             return menu.gameObject;
         }
 
@@ -127,7 +124,6 @@ namespace Host
             var go = SceneKit.UI("Statistics", parent, typeof(AudioSource), typeof(Statistics), typeof(missionScore));
             var t = go.transform;
             var s = go.GetComponent<Statistics>();
-            s.audioCount = SceneKit.Clip("cashCount");
             s.TittleText = SceneKit.Text("Title", t);
             // A count whose result is 0 keeps the label's text.
             Text Count(string name) => SceneKit.Text(name, t, "0");
@@ -149,12 +145,12 @@ namespace Host
             s.str1 = Star("Str1");
             s.str2 = Star("Str2");
             s.str3 = Star("Str3");
-            var video = Btn("RewardVideo", t, null, s._ShowRewardVideo);
+            var video = SceneKit.Button("RewardVideo", t, null, s._ShowRewardVideo);
             s.rewardVideoTEXT = SceneKit.Text("Text", video.transform);
             s.rewardVideoButt = SceneKit.Inactive(video.gameObject);
             s.videorewardplus = SceneKit.UI("VideoRewardPlus", t);
             s.plusrewardVideoTEXT = SceneKit.Text("Text", s.videorewardplus.transform);
-            go.GetComponent<missionScore>().buton_ = Btn("Continue", t, "Continue", () => go.SetActive(false));
+            go.GetComponent<missionScore>().buton_ = SceneKit.Button("Continue", t, "Continue", () => go.SetActive(false));
             return SceneKit.Inactive(go);
         }
 
@@ -179,20 +175,12 @@ namespace Host
 
         internal static Texture2D Tex(string name) => new Texture2D(4, 4) { name = name };
 
-        // A button with the listeners the inspector would bind, in order.
-        internal static Button Btn(string name, Transform parent, string label, params UnityAction[] on)
-        {
-            var b = SceneKit.Button(name, parent, label);
-            foreach (var a in on) b.onClick.AddListener(a);
-            return b;
-        }
-
         // An inactive panel, a button that opens it and one inside that closes it.
         internal static GameObject Panel(string name, Transform parent, Transform opener, params System.Type[] components)
         {
             var go = SceneKit.UI(name, parent, components);
-            if (opener != null) Btn("Open" + name, opener, name, () => go.SetActive(true));
-            Btn("Close" + name, go.transform, "Close", () => go.SetActive(false));
+            if (opener != null) SceneKit.Button("Open" + name, opener, name, () => go.SetActive(true));
+            SceneKit.Button("Close" + name, go.transform, "Close", () => go.SetActive(false));
             return SceneKit.Inactive(go);
         }
     }
