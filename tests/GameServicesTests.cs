@@ -112,8 +112,7 @@ public class GameServicesTests : GameTest
     public void QuestsAreListedWithTheirBannersAndAButtonShowsItsQuest()
     {
         StartMenu();
-        string png = Path.Combine(Path.GetTempPath(), "banner-" + Guid.NewGuid().ToString("N") + ".png");
-        File.WriteAllBytes(png, new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 24, 0, 0, 0, 12 });
+        string png = Png(24, 12);
         Gpg.Quests.Add("QuestPng", "Sharpshooter", "Ten headshots", new Uri(png).AbsoluteUri, "QUEST_ID_HEADSHOTS", 10);
         SignIn();
         Wait(4);

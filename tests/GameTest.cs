@@ -1,5 +1,6 @@
 // Shared start for the tests: a fresh world and prefs file, the host's scene builders and typed
-// commands, and the scripts' static state as it was when the program started.
+// commands, the scripts' static state as it was when the program started, and the helpers several
+// test files use.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,8 +8,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using Host;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -17,6 +20,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     static Dictionary<FieldInfo, object> initial;
+    static readonly float frameStep = EngineHost.FrameStep;
     protected readonly StringWriter Output = new StringWriter();
     protected readonly Commands Commands;
     readonly string prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
@@ -27,6 +31,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("PREFS_FILE", prefsFile);
         Environment.SetEnvironmentVariable("WWW_BASE_URL", null);
         RestoreStatics();
+        EngineHost.FrameStep = frameStep;
         Console.SetOut(Output);
         EngineHost.Reset(true);
         Scenes.RegisterAll();
@@ -62,6 +67,27 @@ public abstract class GameTest : IDisposable
     protected static T Get<T>(string name) => Commands.Find(name).GetComponent<T>();
     protected static string TextOf(string name) => Get<Text>(name).text;
     protected string Log => Output.ToString();
+    protected int TimesLogged(string text) => Regex.Matches(Log, Regex.Escape(text)).Count;
+    protected static string Scene => SceneManager.GetActiveScene().name;
+    protected static GameObject[] All(string name) => EngineHost.AllObjects.Where(g => g.name == name).ToArray();
+
+    /// Runs frames until done() holds, for at most the given seconds; whether it holds.
+    protected static bool WaitFor(Func<bool> done, float seconds)
+    {
+        for (float t = 0; t < seconds && !done(); t += EngineHost.FrameStep) EngineHost.Frame();
+        return done();
+    }
+
+    /// A picture file as the engine reads it: the PNG signature and a header with its size.
+    protected static string Png(int w, int h)
+    {
+        var b = new byte[33];
+        new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R' }.CopyTo(b, 0);
+        b[18] = (byte)(w >> 8); b[19] = (byte)w; b[22] = (byte)(h >> 8); b[23] = (byte)h;
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+        File.WriteAllBytes(file, b);
+        return file;
+    }
 
     static void RestoreStatics()
     {

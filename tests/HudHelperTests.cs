@@ -15,22 +15,9 @@ public class HudHelperTests : GameTest
         Wait(8);
     }
 
-    static GameObject[] All(string name) => EngineHost.AllObjects.Where(g => g.name == name).ToArray();
-
     static void Near(Color want, Color got)
     {
         Assert.Equal(want.r, got.r, 3); Assert.Equal(want.g, got.g, 3); Assert.Equal(want.b, got.b, 3); Assert.Equal(want.a, got.a, 3);
-    }
-
-    // A picture file as the engine reads it: the PNG signature and a header with its size.
-    static string Png(int w, int h)
-    {
-        var b = new byte[33];
-        new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R' }.CopyTo(b, 0);
-        b[18] = (byte)(w >> 8); b[19] = (byte)w; b[22] = (byte)(h >> 8); b[23] = (byte)h;
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
-        File.WriteAllBytes(file, b);
-        return file;
     }
 
     [Fact]

@@ -16,11 +16,11 @@ public class MenuTests : GameTest
     {
         EngineHost.LoadFirstScene("Intro");
         Run("wait 1", "click Intro introControl._cancelIntro", "wait 12");
-        Assert.Equal("Intro", SceneManager.GetActiveScene().name);
+        Assert.Equal("Intro", Scene);
         PlayerPrefs.SetInt("experience", 2500);
         PlayerPrefs.SetString("initialvalues", "InitialHitPoints,InitialWeaponDamage\n300,10\n");
         Restart();
-        Assert.Single(EngineHost.AllObjects, g => g.name == "_GamePrefs");
+        Assert.Single(All("_GamePrefs"));
         Assert.Equal(60, EngineHost.AllObjects.Count(g => g.GetComponent<levelButton>() && g.activeSelf));
         Assert.Equal(10, Get<levelButton>("Level10").ButtonInt);
         Assert.Equal(1, Get<levelButton>("Level11").ButtonInt);
@@ -163,15 +163,10 @@ public class MenuTests : GameTest
         Assert.Equal("buildings_q3", Get<MeshRenderer>("MenuCity/Buildings").sharedMaterial.name);
         var street = Get<MeshRenderer>("MenuCity/Street").sharedMaterials;
         Assert.Equal("streetRoad_q3 streetSide_q3", street[0].name + " " + street[2].name);
-        float step = EngineHost.FrameStep;
-        try
-        {
-            EngineHost.FrameStep = 1 / 20f;
-            Wait(2.6f);
-            Assert.Equal(3, GameSettings.graphicsQ);
-            Wait(1);
-        }
-        finally { EngineHost.FrameStep = step; }
+        EngineHost.FrameStep = 1 / 20f;
+        Wait(2.6f);
+        Assert.Equal(3, GameSettings.graphicsQ);
+        Wait(1);
         Assert.Equal(0, GameSettings.graphicsQ);
         Assert.Equal(0, PlayerPrefs.GetInt("graphicsQq"));
         SceneManager.LoadScene("_MasterLevel");

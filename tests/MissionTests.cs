@@ -1,13 +1,10 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // The mission HUD, the mission's end and the results screen, from the menu through the scenes the host builds.
 public class MissionTests : GameTest
 {
-    static int Count(string name) => EngineHost.AllObjects.Count(g => g.name == name);
-    static string Scene => SceneManager.GetActiveScene().name;
     static FPSPlayer Player => Get<FPSPlayer>("FPS Player");
 
     // From the menu into a mission, past the intro.
@@ -52,12 +49,12 @@ public class MissionTests : GameTest
         for (int i = 0; i < 300; i++)
         {
             EngineHost.Frame();
-            kill |= Count("KillPopup(Clone)") > 0;
-            head |= Count("HeadshotPopup(Clone)") > 0;
+            kill |= All("KillPopup(Clone)").Length > 0;
+            head |= All("HeadshotPopup(Clone)").Length > 0;
         }
         Assert.True(kill && head && HUDControl.headShootCount > 0);
         Run("click \"HUD Control\" HUDControl.Fire false", "wait 3");
-        Assert.Equal(0, Count("KillPopup(Clone)") + HUDControl.multiKill);
+        Assert.Equal(0, All("KillPopup(Clone)").Length + HUDControl.multiKill);
 
         Wait(10);
         Run("click 5Grenades");
@@ -68,7 +65,7 @@ public class MissionTests : GameTest
         Run("key Escape", "wait 0.1");
         EngineHost.PauseApp(true);
         Wait(0.1f);
-        Assert.Equal(1, Count("PauseMenu"));
+        Assert.Single(All("PauseMenu"));
     }
 
     [Fact]

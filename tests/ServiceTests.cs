@@ -25,7 +25,7 @@ public class ServiceTests : GameTest
         Assert.Contains("InitiatePurchase fps001_coins_2", Log);
         Assert.Equal("Sorry! Your Purchase has failed. No charges were made", TextOf("MessageText"));
         Run("click MessageYes", "click Purchaser Purchaser.buyMoneySwitcher 7", "click OpenBuyMoneyPanel", "click Money2000");
-        Assert.Equal(3, Log.Split("Purchasing product").Length); // two buys reached the store, the unknown quantity none
+        Assert.Equal(2, TimesLogged("Purchasing product")); // two buys reached the store, the unknown quantity none
         Assert.Equal(0, GamePrefs.gold + GamePrefs.money);
         Deliver("fps001_coins_2");
         Restart();

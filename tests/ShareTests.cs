@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -6,7 +5,6 @@ using Xunit;
 
 public class ShareTests : GameTest
 {
-    int Count(string s) => Regex.Matches(Log, Regex.Escape(s)).Count;
     bool Interactable(string name) => Get<Button>(name).interactable;
 
     [Fact]
@@ -22,10 +20,10 @@ public class ShareTests : GameTest
         Assert.False(Find("ShareVideoReward").activeSelf);
         Run("click ShareText", "click SharePicture", "click ShareTwitter", "click ShareTwitter", "click ShareGplus", "click RateGame", "click RateGame");
         Assert.Equal(gold + 4, GamePrefs.gold);
-        Assert.Equal(2, Count("startActivity(android.content.Intent.createChooser)"));
-        Assert.Equal(2, Count("OpenURL: http://twitter.com/intent/tweet?text="));
-        Assert.Equal(1, Count("OpenURL: https://plus.google.com/share"));
-        Assert.Equal(2, Count("OpenURL: market://"));
+        Assert.Equal(2, TimesLogged("startActivity(android.content.Intent.createChooser)"));
+        Assert.Equal(2, TimesLogged("OpenURL: http://twitter.com/intent/tweet?text="));
+        Assert.Equal(1, TimesLogged("OpenURL: https://plus.google.com/share"));
+        Assert.Equal(2, TimesLogged("OpenURL: market://"));
 
         Run("click Ads androidCall.rewardVideoState 1", "click CloseShare", "click OpenShare");
         Wait(4);
@@ -48,7 +46,7 @@ public class ShareTests : GameTest
         Run("click Ads androidCall.rewardVideoState 1");
         Wait(11);
         Assert.True(Find("VideoReward").activeSelf && Find("VideoRewardMission").activeSelf);
-        Assert.Equal(1, Count("flurryMap(RewardDugmePrikazano!!pozicija***main)"));
+        Assert.Equal(1, TimesLogged("flurryMap(RewardDugmePrikazano!!pozicija***main)"));
         Run("click VideoReward");
         Assert.False(Find("VideoReward").activeSelf);
         Assert.Contains("showVideoForBroji(True, main)", Log);
@@ -76,7 +74,7 @@ public class ShareTests : GameTest
         StartMenu();
         if (net) Run("click Ads androidCall.netState 1");
         EngineHost.FrameStep = 0.5f;
-        try { Wait(80); } finally { EngineHost.FrameStep = 1f / 30; }
+        Wait(80);
         SceneManager.LoadScene("_MasterLevel");
         Wait(1);
         Assert.Equal(answer != null, Find("RateUs").activeSelf);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -137,7 +136,7 @@ public class ShopTests : GameTest
         Run("click PlayTest");
         Assert.Matches("^5:59:5[0-9]$", TextOf("TimeLeft"));
         Wait(10);
-        Assert.Equal(("TESTRANGE", GamePrefs.GameState.TestWeapon), (SceneManager.GetActiveScene().name, GamePrefs._gameState));
+        Assert.Equal(("TESTRANGE", GamePrefs.GameState.TestWeapon), (Scene, GamePrefs._gameState));
 
         PlayerPrefs.SetString("timerCountdown", DateTime.Now.AddHours(-1).ToBinary().ToString());
         Restart();

@@ -3,20 +3,12 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 public class WaveTests : GameTest
 {
-    static string Scene => SceneManager.GetActiveScene().name;
     static WaveManager Waves => UnityEngine.Object.FindObjectOfType<WaveManager>();
-
-    static bool WaitFor(Func<bool> done, float seconds)
-    {
-        for (float t = 0; t < seconds && !done(); t += EngineHost.FrameStep) EngineHost.Frame();
-        return done();
-    }
 
     /// A saved game with `won` missions won, a second weapon, and medkits, adrenaline and drones in the slots.
     void SavedGame(int won)
