@@ -29,7 +29,7 @@ public class MissionTests : GameTest
         Assert.Same(Find("IntroCam"), hud.IntroCam);
         // First mission: one grenade and item 1, equipped.
         Assert.Equal(new[] { 1, 1, 1, 5 }, new[] { GamePrefs.InventoryList[1], GamePrefs.InventoryList[5], GamePrefs.inventorySlot1, GamePrefs.inventorySlot2 });
-        while (!hud.HUDOBJ.activeSelf) EngineHost.Frame();
+        Assert.True(WaitFor(() => hud.HUDOBJ.activeSelf, 5));
         EngineHost.Frame();
         Assert.InRange(int.Parse(TextOf("Energy")), 1, 109);
         Wait(1);
