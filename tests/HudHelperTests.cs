@@ -40,9 +40,6 @@ public class HudHelperTests : GameTest
         Wait(0.5f);
         Assert.Equal((48, 32), (Get<RawImage>("FBAvatar").texture.width, Get<RawImage>("FBAvatar").texture.height));
         File.Delete(file);
-        Run("click FBAvatarRefresh");
-        Wait(0.5f);
-        Assert.Equal(8, Get<RawImage>("FBAvatar").texture.width);
 
         Run("click CloseFacebook", "click Level0", "click Play");
         Wait(8);

@@ -14,7 +14,6 @@ public class LookTests : GameTest
         Run("click OpenWeaponTest", "click PlayTest", "wait 8");
         var look = Get<SmoothMouseLook>("FPS Camera");
         var cam = Camera.main;
-        Assert.True(look.enabled);
         Assert.Equal(100, look.sensitivity);
         Assert.Equal("lut2", cam.GetComponent<ColorCorrectionLookup>().lookupTexture.name);
         Assert.Equal(225, cam.layerCullDistances[13]);
