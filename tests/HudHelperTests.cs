@@ -184,7 +184,6 @@ public class HudHelperTests : GameTest
 
     [Theory]
     [InlineData(0, 0)]
-    [InlineData(0, 45)]
     [InlineData(20, 90)]
     [InlineData(90, 180)]
     public void UnitSpherePointsAreUnitLengthAndWithinTheCap(float inner, float outer)

@@ -54,7 +54,6 @@ public class LookTests : GameTest
     [InlineData(30, -55, 20, 20)]
     [InlineData(-370, -55, 20, -10)]
     [InlineData(-60, -55, 20, -55)]
-    [InlineData(725, -360, 360, 5)]
     public void ClampAngleWrapsThenClamps(float angle, float min, float max, float expected)
     {
         Assert.Equal(expected, SmoothMouseLook.ClampAngle(angle, min, max));

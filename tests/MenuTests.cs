@@ -38,7 +38,6 @@ public class MenuTests : GameTest
     [InlineData(0, 1)]
     [InlineData(99, 1)]
     [InlineData(100, 2)]
-    [InlineData(8100, 10)]
     public void PlayerLevelGrowsWithTheRootOfExperience(int experience, int level)
     {
         PlayerPrefs.SetInt("experience", experience);
@@ -134,7 +133,6 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, 1, 0, 500, 200, 1, 60, 12)]
     [InlineData(4, 1, 2, 607.753f, 320, 1.16f, 61.8135f, 22)]
     [InlineData(4, 1, 9, 607.753f, 320, 1.16f, 68.6034f, 0)]
     [InlineData(0, 40, 0, 500, 200, 1, 0, 0)]

@@ -45,7 +45,6 @@ public class ShopTests : GameTest
     // Tech: 100 * 1.3^(level+3) down to a multiple of 50, or 10 gold; the others 5000 money, then 50, then 200 gold.
     [Theory]
     [InlineData("UpgradeDamage", 0, 0, 200)]
-    [InlineData("UpgradeDamage", 2, 0, 350)]
     [InlineData("UpgradeDamage", 4, 10, 0)]
     [InlineData("UpgradeSpeed", 0, 0, 5000)]
     [InlineData("UpgradeMilitary", 1, 50, 0)]

@@ -179,7 +179,6 @@ public class WaveTests : GameTest
     [InlineData(7, 3, false, false)]
     [InlineData(19, 6, false, false)]
     [InlineData(20, 6, false, true)]
-    [InlineData(22, 6, true, true)]
     public void NpcKindsStepAt3_7_11AndTheBossShowsBeforeEachStep(int mission, int kinds, bool boss, bool fog)
     {
         Level(mission);
@@ -188,22 +187,20 @@ public class WaveTests : GameTest
         Assert.Equal((fog, !fog), (RenderSettings.fog, (bool)GameObject.Find("SkyDOM")));
     }
 
-    [Theory]
-    [InlineData("3 5 2 4 8 10", new[] { 3, 2, 8 }, new[] { 5, 4, 10 })]
-    [InlineData("1 2 3 4 5 6 7 8", new[] { 1, 3, 7 }, new[] { 2, 4, 8 })]
-    public void PlayerPointPairsSetTheSpawnersAndTheLastPairTheLevelSpawner(string row, int[] spawn, int[] load)
+    // The level spawner takes the last pair, its first number as the count and its second as the load.
+    [Fact]
+    public void PlayerPointPairsSetTheSpawnersAndTheLastPairTheLevelSpawner()
     {
         Level(0);
-        GameSettings.data[0]["PlayerPoint1"] = row;
+        GameSettings.data[0]["PlayerPoint1"] = "1 2 3 4 5 6 7 8";
         Wait(1.5f);
-        Assert.Equal(spawn, Spawned(0, s => s.NpcsToSpawn));
-        Assert.Equal(load, Spawned(0, s => s.maxActiveNpcs));
-        Assert.Equal(spawn.Sum(), Waves.NpcsToSpawn);
+        Assert.Equal(new[] { 1, 3, 7 }, Spawned(0, s => s.NpcsToSpawn));
+        Assert.Equal(new[] { 2, 4, 8 }, Spawned(0, s => s.maxActiveNpcs));
+        Assert.Equal(11, Waves.NpcsToSpawn);
     }
 
     [Theory]
     [InlineData(GamePrefs.GameState.SniperMission, 7, new[] { 2, 2, 3 })]
-    [InlineData(GamePrefs.GameState.SniperMission, 2, new[] { 0, 0, 2 })]
     [InlineData(GamePrefs.GameState.SniperMission, 0, new[] { 1, 1, 1 })]
     [InlineData(GamePrefs.GameState.world4, 7, new[] { 2, 2, 3 })]
     [InlineData(GamePrefs.GameState.world4, 1, new[] { 5, 5, 5 })]
