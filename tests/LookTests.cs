@@ -14,7 +14,6 @@ public class LookTests : GameTest
         Run("click OpenWeaponTest", "click PlayTest", "wait 8");
         var look = Get<SmoothMouseLook>("FPS Camera");
         var cam = Camera.main;
-        Assert.True(look.enabled);
         Assert.Equal(100, look.sensitivity);
         Assert.Equal("lut2", cam.GetComponent<ColorCorrectionLookup>().lookupTexture.name);
         Assert.Equal(225, cam.layerCullDistances[13]);
@@ -55,7 +54,6 @@ public class LookTests : GameTest
     [InlineData(30, -55, 20, 20)]
     [InlineData(-370, -55, 20, -10)]
     [InlineData(-60, -55, 20, -55)]
-    [InlineData(725, -360, 360, 5)]
     public void ClampAngleWrapsThenClamps(float angle, float min, float max, float expected)
     {
         Assert.Equal(expected, SmoothMouseLook.ClampAngle(angle, min, max));

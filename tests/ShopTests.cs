@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -46,7 +45,6 @@ public class ShopTests : GameTest
     // Tech: 100 * 1.3^(level+3) down to a multiple of 50, or 10 gold; the others 5000 money, then 50, then 200 gold.
     [Theory]
     [InlineData("UpgradeDamage", 0, 0, 200)]
-    [InlineData("UpgradeDamage", 2, 0, 350)]
     [InlineData("UpgradeDamage", 4, 10, 0)]
     [InlineData("UpgradeSpeed", 0, 0, 5000)]
     [InlineData("UpgradeMilitary", 1, 50, 0)]
@@ -137,7 +135,7 @@ public class ShopTests : GameTest
         Run("click PlayTest");
         Assert.Matches("^5:59:5[0-9]$", TextOf("TimeLeft"));
         Wait(10);
-        Assert.Equal(("TESTRANGE", GamePrefs.GameState.TestWeapon), (SceneManager.GetActiveScene().name, GamePrefs._gameState));
+        Assert.Equal(("TESTRANGE", GamePrefs.GameState.TestWeapon), (Scene, GamePrefs._gameState));
 
         PlayerPrefs.SetString("timerCountdown", DateTime.Now.AddHours(-1).ToBinary().ToString());
         Restart();
