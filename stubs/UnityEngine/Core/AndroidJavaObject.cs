@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine: the Android bridge (only writes what was asked to the log)
-using System;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         internal readonly string m_class;
         public AndroidJavaObject(string className, params object[] args)
@@ -19,10 +18,8 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) => Log(m_class + "." + methodName + "(" + Args(args) + ")");
         public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return Result<T>(m_class + "." + methodName); }
-        public void CallStatic(string methodName, params object[] args) => Log(m_class + "." + methodName + "(" + Args(args) + ")");
-        public T CallStatic<T>(string methodName, params object[] args) { CallStatic(methodName, args); return Result<T>(m_class + "." + methodName); }
+        public T CallStatic<T>(string methodName, params object[] args) { Call(methodName, args); return Result<T>(m_class + "." + methodName); }
         public T GetStatic<T>(string fieldName) { Log(m_class + "." + fieldName); return Result<T>(m_class + "." + fieldName); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

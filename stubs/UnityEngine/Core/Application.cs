@@ -5,10 +5,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-        internal static void RaiseLog(string msg, string trace, LogType type) => logMessageReceived?.Invoke(msg, trace, type);
-
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
     }

@@ -16,13 +16,7 @@ namespace UnityEngine
         internal static Object Instantiate(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null)
-            {
-                var copy = original.CloneAsset();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<(Component, Component)>();
             var clone = CloneTree(src, map, pairs);

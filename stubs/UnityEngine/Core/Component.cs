@@ -14,7 +14,6 @@ namespace UnityEngine
 
         internal virtual void Activate() { }
         internal virtual void Deactivate() { }
-        internal virtual void OnRemoved() { }
 
         public T GetComponent<T>() => m_go.GetComponent<T>();
         public Component GetComponent(string type) => m_go.GetComponent(type);

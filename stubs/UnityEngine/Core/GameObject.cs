@@ -15,7 +15,6 @@ namespace UnityEngine
         [NonSerialized] internal List<AnimationClip> m_clips = new List<AnimationClip>();
         string m_tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, (Type[])null) { }
         public GameObject(string name, params Type[] components) : this(name, World.SceneForNewObjects(), false)
         {

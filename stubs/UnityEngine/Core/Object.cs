@@ -27,16 +27,6 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Object ob ? this == ob : o == null && m_destroyed;
         public override int GetHashCode() => m_id;
 
-        internal Object CloneAsset()
-        {
-            var c = (Object)MemberwiseClone();
-            c.m_destroyed = false;
-            c.m_id = ++s_nextId;
-            c.AfterAssetClone();
-            return c;
-        }
-        internal virtual void AfterAssetClone() { }
-
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) World.QueueDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
@@ -44,15 +34,11 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => SceneManagement.SceneManager.KeepOnLoad(target);
 
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false, null, null);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, null, false, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Instantiate(original, parent, false, position, rotation);
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false, null, null);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent, worldPositionStays, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Instantiate(original, null, false, position, rotation);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false, position, rotation);
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type)

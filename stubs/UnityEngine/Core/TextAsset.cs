@@ -6,10 +6,7 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
         public string text => Encoding.UTF8.GetString(m_bytes);
-        public override string ToString() => text;
     }
 }

@@ -214,7 +214,6 @@ namespace UnityEngine
         {
             c.m_destroyed = true;
             if (c is MonoBehaviour mb) { foreach (var r in mb.m_routines.ToArray()) Stop(r); CancelInvoke(mb, null); }
-            c.OnRemoved();
         }
 
         static void RunDestroys()

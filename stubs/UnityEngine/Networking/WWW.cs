@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient s_http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task m_task;
@@ -51,7 +51,6 @@ namespace UnityEngine
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
         public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes);
         public override bool keepWaiting => !isDone;
-        public void Dispose() { }
 
         public static string EscapeURL(string s) => Networking.UnityWebRequest.EscapeURL(s);
     }

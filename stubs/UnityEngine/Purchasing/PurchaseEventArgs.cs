@@ -9,10 +9,5 @@ namespace UnityEngine.Purchasing
         }
 
         public Product purchasedProduct { get; private set; }
-
-        public override string ToString()
-        {
-            return "PurchaseEventArgs(" + (purchasedProduct == null ? "null" : purchasedProduct.definition.id) + ")";
-        }
     }
 }

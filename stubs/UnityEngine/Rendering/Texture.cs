@@ -21,7 +21,6 @@ namespace UnityEngine
             m_width = width; m_height = height;
             m_pixels = new Color[Math.Max(0, width * height)];
         }
-        internal override void AfterAssetClone() => m_pixels = (Color[])m_pixels.Clone();
 
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < m_width && y < m_height) m_pixels[y * m_width + x] = color; }
         public Color GetPixel(int x, int y) => m_pixels.Length == 0 ? Color.clear : m_pixels[Mathf.Clamp(y, 0, m_height - 1) * m_width + Mathf.Clamp(x, 0, m_width - 1)];
