@@ -65,7 +65,7 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) Frame();
         }
 
-        public static void PressKey(KeyCode key) => Input.Press(Input.Key(key));
+        public static void PressKey(KeyCode key) => Input.Press(key);
 
         public static AnimationClip AddClip(GameObject go, string clipName, float length, string endEventMethod, Vector3 rootSpeed = default)
         {

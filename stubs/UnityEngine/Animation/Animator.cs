@@ -37,13 +37,11 @@ namespace UnityEngine
             }
         }
 
-        IEnumerable<AnimationClip> Clips => runtimeAnimatorController?.m_clips ?? (IEnumerable<AnimationClip>)new AnimationClip[0];
-
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
         public void Play(string stateName, int layer, float normalizedTime)
         {
             m_state = stateName;
-            var clip = ClipRun.Find(Clips, stateName);
+            var clip = ClipRun.Find(gameObject.m_clips, stateName);
             if (clip == null) { m_run = null; return; }
             float t = float.IsInfinity(normalizedTime) ? 0f : normalizedTime * clip.m_length;
             m_run = new ClipRun { clip = clip, time = t };
@@ -66,7 +64,7 @@ namespace UnityEngine
         internal override void OnLive(bool on)
         {
             if (!on) { m_run = null; return; }
-            foreach (var c in Clips) { Play(c.name); break; }
+            if (gameObject.m_clips.Count > 0) Play(gameObject.m_clips[0].name);
         }
 
         void ITick.Tick()

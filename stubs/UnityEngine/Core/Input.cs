@@ -5,15 +5,15 @@ namespace UnityEngine
 {
     public static class Input
     {
-        static HashSet<string> s_pending = new HashSet<string>(), s_down = new HashSet<string>(), s_up = new HashSet<string>();
+        static HashSet<KeyCode> s_pending = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
 
-        internal static void Press(string id) => s_pending.Add(id);
-        internal static void NextFrame() { s_up = s_down; s_down = s_pending; s_pending = new HashSet<string>(); }
+        internal static void Press(KeyCode key) => s_pending.Add(key);
+        internal static void NextFrame() { s_up = s_down; s_down = s_pending; s_pending = new HashSet<KeyCode>(); }
         internal static void Reset() { s_pending.Clear(); s_down.Clear(); s_up.Clear(); }
-        internal static string Key(KeyCode k) => "key:" + k;
 
-        public static bool GetKeyUp(KeyCode key) => s_up.Contains(Key(key));
-        public static bool GetButton(string buttonName) => s_down.Contains("button:" + buttonName);
+        public static bool GetKeyUp(KeyCode key) => s_up.Contains(key);
+        // The host presses keys only: no button or axis is ever held.
+        public static bool GetButton(string buttonName) => false;
         public static float GetAxis(string axisName) => 0f;
     }
 }

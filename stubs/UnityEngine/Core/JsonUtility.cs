@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: JsonUtility (public fields only, unset strings as "", like the engine)
-using System;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization.Metadata;
@@ -8,9 +7,9 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        static JsonSerializerOptions Options(bool pretty) => new JsonSerializerOptions
+        static readonly JsonSerializerOptions s_options = new JsonSerializerOptions
         {
-            IncludeFields = true, WriteIndented = pretty,
+            IncludeFields = true,
             TypeInfoResolver = new DefaultJsonTypeInfoResolver
             {
                 Modifiers = { ti =>
@@ -21,10 +20,7 @@ namespace UnityEngine
                 } }
             }
         };
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), Options(prettyPrint));
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-        public static object FromJson(string json, Type type) =>
-            string.IsNullOrEmpty(json) ? null : JsonSerializer.Deserialize(json, type, Options(false));
+        public static string ToJson(object obj) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), s_options);
+        public static T FromJson<T>(string json) => string.IsNullOrEmpty(json) ? default : JsonSerializer.Deserialize<T>(json, s_options);
     }
 }

@@ -29,8 +29,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) World.QueueDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { if (!IsNull(obj)) World.DestroyNow(obj); }
+        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) World.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) => SceneManagement.SceneManager.KeepOnLoad(target);
 
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null, null);
@@ -40,10 +39,9 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Instantiate(original, null, false, position, rotation);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false, position, rotation);
 
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (var o in FindAll(type)) return o;
+            foreach (var o in FindAll(typeof(T))) return (T)o;
             return null;
         }
         public static T[] FindObjectsOfType<T>() where T : Object { var l = new List<T>(); foreach (var o in FindAll(typeof(T))) l.Add((T)o); return l.ToArray(); }

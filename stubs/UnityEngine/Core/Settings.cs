@@ -4,9 +4,9 @@ namespace UnityEngine
     public static class QualitySettings
     {
         static int s_level = 5;
-        public static string[] names => new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
         public static int GetQualityLevel() => s_level;
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) => s_level = Mathf.Clamp(index, 0, names.Length - 1);
+        // The engine's six default levels: 0 to 5.
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) => s_level = Mathf.Clamp(index, 0, 5);
     }
 
     public static class RenderSettings

@@ -7,6 +7,5 @@ namespace UnityEngine
     public class Material : Object
     {
         public Material(Shader shader) { name = shader != null ? shader.name : ""; }
-        public Material(Material source) { name = source.name; }
     }
 }

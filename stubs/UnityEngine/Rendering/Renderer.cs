@@ -1,12 +1,10 @@
 // Stand-in for the Unity engine: Renderer, MeshRenderer, SkinnedMeshRenderer (keep materials and enabled; draw nothing)
-using System;
 
 namespace UnityEngine
 {
     public class Renderer : Component
     {
         Material[] m_materials = new Material[0];
-        [NonSerialized] bool m_instanced;
         public bool enabled { get; set; } = true;
 
         public bool isVisible
@@ -26,15 +24,8 @@ namespace UnityEngine
             set { if (m_materials.Length == 0) m_materials = new Material[1]; m_materials[0] = value; }
         }
         public Material[] sharedMaterials { get => (Material[])m_materials.Clone(); set => m_materials = (Material[])(value ?? new Material[0]).Clone(); }
-        public Material material { get { Instance(); return sharedMaterial; } set { sharedMaterial = value; m_instanced = true; } }
-        public Material[] materials { get { Instance(); return sharedMaterials; } set { sharedMaterials = value; m_instanced = true; } }
-        void Instance()
-        {
-            if (m_instanced) return;
-            m_instanced = true;
-            for (int i = 0; i < m_materials.Length; i++)
-                if (m_materials[i] != null) m_materials[i] = new Material(m_materials[i]) { name = m_materials[i].name + " (Instance)" };
-        }
+        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
+        public Material[] materials { get => sharedMaterials; set => sharedMaterials = value; }
     }
 
     public class MeshRenderer : Renderer { }

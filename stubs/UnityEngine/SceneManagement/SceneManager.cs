@@ -73,7 +73,7 @@ namespace UnityEngine.SceneManagement
             }
             if (mode == LoadSceneMode.Single)
             {
-                foreach (var go in World.LiveObjects().ToArrayList())
+                foreach (var go in new List<GameObject>(World.LiveObjects()))
                     if (!go.m_destroyed && go.m_transform.m_parent == null && go.m_scene != s_keep) World.DestroyNow(go);
                 s_loaded.RemoveAll(s => s.handle != s_keep);
                 Time.LevelLoaded();
@@ -83,7 +83,5 @@ namespace UnityEngine.SceneManagement
             World.Build(scene.handle, s_builders[index].build);
             foreach (var go in new Scene(scene.handle).GetRootGameObjects()) World.Refresh(go);
         }
-
-        static List<GameObject> ToArrayList(this IEnumerable<GameObject> e) => new List<GameObject>(e);
     }
 }
