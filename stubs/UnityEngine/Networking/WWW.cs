@@ -14,7 +14,6 @@ namespace UnityEngine
         byte[] m_bytes = new byte[0];
         string m_error;
 
-
         public WWW(string url)
         {
             m_task = Task.Run(() => Fetch(url));

@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP's purchase event: public so that only a test can deliver a purchase.
+// Stand-in for Unity IAP's purchase event: the store never sends one, as nothing is paid; only a test builds one.
 namespace UnityEngine.Purchasing
 {
     public class PurchaseEventArgs

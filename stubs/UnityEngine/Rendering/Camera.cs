@@ -32,5 +32,6 @@ namespace UnityEngine
         {
             Vector3 s = WorldToScreenPoint(p);
             return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }    }
+        }
+    }
 }
