@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP's purchase event: public so that only a test can deliver a purchase.
+// Stand-in for Unity IAP's purchase event: the store never sends one, as nothing is paid; only a test builds one.
 namespace UnityEngine.Purchasing
 {
     public class PurchaseEventArgs
@@ -9,10 +9,5 @@ namespace UnityEngine.Purchasing
         }
 
         public Product purchasedProduct { get; private set; }
-
-        public override string ToString()
-        {
-            return "PurchaseEventArgs(" + (purchasedProduct == null ? "null" : purchasedProduct.definition.id) + ")";
-        }
     }
 }
