@@ -33,7 +33,7 @@ public abstract class GameTest : IDisposable
         RestoreStatics();
         EngineHost.FrameStep = frameStep;
         Console.SetOut(Output);
-        EngineHost.Reset(true);
+        EngineHost.Reset();
         Scenes.RegisterAll();
         Commands = new Commands(Output);
     }
@@ -56,7 +56,7 @@ public abstract class GameTest : IDisposable
     {
         PlayerPrefs.Save();
         RestoreStatics();
-        EngineHost.Reset(true);
+        EngineHost.Reset();
         Scenes.RegisterAll();
         StartMenu();
     }
@@ -95,7 +95,7 @@ public abstract class GameTest : IDisposable
         {
             initial = new Dictionary<FieldInfo, object>();
             var types = typeof(GamePrefs).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()
-                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("UnityEngine.SocialPlatforms") || t.Namespace.StartsWith("UnityEngine.Purchasing")) || t == typeof(Social)));
+                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("UnityEngine.SocialPlatforms") || t.Namespace.StartsWith("UnityEngine.Purchasing")) || t == typeof(Social) || t == typeof(QualitySettings) || t == typeof(RenderSettings)));
             foreach (var t in types.Where(t => !t.ContainsGenericParameters))
             {
                 RuntimeHelpers.RunClassConstructor(t.TypeHandle);

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine: EngineHost, the host program's entry points (the only non-engine names)
 //
-//   Reset(bool clearRegistrations = false)  fresh world: every live object dropped without messages, time 0,
-//                                           timeScale 1, Random seeded with 0, input cleared, PlayerPrefs
-//                                           reloaded from PREFS_FILE; templates/registrations kept unless asked.
+//   Reset()                                 fresh world: every object, template and registration dropped without
+//                                           messages, time 0, timeScale 1, Random seeded with 0, input cleared,
+//                                           PlayerPrefs reloaded from PREFS_FILE.
 //   RegisterScene(name, build)              builder for SceneManager.LoadScene(name). Objects a builder makes
 //                                           get Awake/OnEnable after it returns (inspector fields can be set first).
 //   RegisterPrefab(path, template)          what Resources.Load(path) returns.
@@ -29,10 +29,11 @@ namespace UnityEngine
     {
         public static float FrameStep = 1f / 30f;
 
-        public static void Reset(bool clearRegistrations = false)
+        public static void Reset()
         {
-            World.Reset(!clearRegistrations);
-            if (clearRegistrations) { SceneManager.s_builders.Clear(); Resources.s_registered.Clear(); }
+            World.Reset();
+            SceneManager.s_builders.Clear();
+            Resources.s_registered.Clear();
             SceneManager.Reset();
             Time.Reset();
             Input.Reset();

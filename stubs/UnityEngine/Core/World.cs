@@ -282,17 +282,14 @@ namespace UnityEngine
                 if (!mb.m_destroyed && mb.m_awoken && mb.m_go.IsLiveActive) Call(mb, mb.Msgs.OnApplicationPause, paused);
         }
 
-        internal static void Reset(bool keepTemplates)
+        internal static void Reset()
         {
-            foreach (var go in s_objects.ToArray())
+            foreach (var go in s_objects)
             {
-                if (keepTemplates && go.Root.m_scene == 0) continue;
                 go.m_destroyed = true;
                 foreach (var c in go.m_comps) { c.m_destroyed = true; if (c is MonoBehaviour mb) mb.m_routines.Clear(); }
             }
-            foreach (var go in s_objects)
-                if (!go.m_destroyed) go.m_transform.m_children.RemoveAll(t => t.m_destroyed || t.m_go.m_destroyed);
-            s_objects.RemoveAll(g => g.m_destroyed);
+            s_objects.Clear();
             s_behaviours.RemoveAll(b => b.m_destroyed);
             s_tickers.RemoveAll(b => b.m_destroyed);
             s_startQueue.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroys.Clear();

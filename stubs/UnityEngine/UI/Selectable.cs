@@ -8,7 +8,6 @@ namespace UnityEngine.UI
     {
         bool m_Interactable = true;
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-        public Graphic targetGraphic { get; set; }
         public virtual bool IsInteractable() => m_Interactable;
     }
 }
