@@ -26,7 +26,7 @@ namespace Host
             {
                 switch (words[0])
                 {
-                    case "quit": return false;
+                    case "quit": EngineHost.PauseApp(true); return false;
                     case "wait": EngineHost.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                     case "click": Click(Need(words, 1), words.Count > 2 ? words[2] : null, words.Count > 3 ? words[3] : null); break;
                     case "type": Type(Need(words, 1), words.Count > 2 ? words[2] : ""); break;

@@ -29,7 +29,7 @@ namespace Host
             var hud = HudMenu(panels);
             mc.hudMenu = lh.hudMenu = hud.gameObject;
             mc.mainMenu = lh.mainMenu = MissionSelect(panels, lh);
-            mc.statistics = StatisticsPanel(panels);
+            mc.statistics = StatisticsPanel(panels, hud.gameObject);
 
             // World buttons hide the mission select and stats bar first, so SelectMapType's showing them again refreshes the stars.
             var worlds = SceneKit.UI("WorldSelect", canvas).transform;
@@ -119,7 +119,7 @@ namespace Host
             return SceneKit.Inactive(go);
         }
 
-        static GameObject StatisticsPanel(Transform parent)
+        static GameObject StatisticsPanel(Transform parent, GameObject hud)
         {
             var go = SceneKit.UI("Statistics", parent, typeof(AudioSource), typeof(Statistics), typeof(missionScore));
             var t = go.transform;
@@ -150,7 +150,8 @@ namespace Host
             s.rewardVideoButt = SceneKit.Inactive(video.gameObject);
             s.videorewardplus = SceneKit.UI("VideoRewardPlus", t);
             s.plusrewardVideoTEXT = SceneKit.Text("Text", s.videorewardplus.transform);
-            go.GetComponent<missionScore>().buton_ = SceneKit.Button("Continue", t, "Continue", () => go.SetActive(false));
+            // Continue closes the results and shows the stats bar again, so it reads the level they gave.
+            go.GetComponent<missionScore>().buton_ = SceneKit.Button("Continue", t, "Continue", () => go.SetActive(false), () => hud.SetActive(false), () => hud.SetActive(true));
             return SceneKit.Inactive(go);
         }
 

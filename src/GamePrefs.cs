@@ -91,6 +91,12 @@ public class GamePrefs : MonoBehaviour
         LoadPrefs(weapons, items);
     }
 
+    // The app going to the background (or being left) keeps what was earned.
+    void OnApplicationPause(bool paused)
+    {
+        if (paused) savePrefs();
+    }
+
     static int Len(System.Array a)
     {
         return a == null ? 0 : a.Length;

@@ -137,12 +137,15 @@ public class shareScript : MonoBehaviour
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", new object[]{intentObject, "Share Via"});
         currentActivity.Call("startActivity", jChooser);
-        // The flag is set after the chooser opens, whether or not anything was shared, and only
-        // greys out the button on the next OnEnable; calling this again still adds gold.
-        PlayerPrefs.SetInt("brojshare", 1);
-        PlayerPrefs.Save();
+        // The flag is set after the chooser opens, whether or not anything was shared, and greys
+        // out the button on the next OnEnable; the gold is given the first time only.
+        if (PlayerPrefs.GetInt("brojshare") != 1)
+        {
+            PlayerPrefs.SetInt("brojshare", 1);
+            PlayerPrefs.Save();
 
-        GamePrefs.gold += 1;
+            GamePrefs.gold += 1;
+        }
 
     }
 

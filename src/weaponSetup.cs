@@ -393,13 +393,14 @@ public class weaponSetup : MonoBehaviour {
         {
             UpgradeConfirm.GetComponentInChildren<Text>().text = "Upgrade Tech level?";
             // Tech price is 100 * 1.3^(level+3), rounded down to a multiple of 50. Level 0: 219.7
-            // becomes 200. Level 2: 371.3 becomes 350. The gold price stays 10.
+            // becomes 200. Level 2: 371.3 becomes 350. The gold price is always 10.
             float _m = 100 * Mathf.Pow(1.3f, (upgradeCount1+3));
             _m = ((int)_m / 50) * 50;
             moneyUpgrade = (int)_m;
             goldUpgrade = 10;
 
             UpgradePriceMoney.text = _m.ToString("N");
+            UpgradePriceGold.text = goldUpgrade.ToString();
             goldUpgradeB.SetActive(true);
             moneyUpgradeB.SetActive(true);
         }

@@ -71,10 +71,11 @@ public class MissionTests : GameTest
     [Fact]
     public void WinningAMissionSavesStarsAndShowsTheResults()
     {
+        androidCall.imaRewardVideo = true;
         Play(0, 0);
         Player.goodeMode(true);
-        Run("click Primary", "click \"HUD Control\" HUDControl.Fire true", "wait 105");
-        Assert.Equal("_MasterLevel", Scene);
+        Run("click Primary", "click \"HUD Control\" HUDControl.Fire true");
+        Assert.True(WaitFor(() => Scene == "_MasterLevel", 120));
         Assert.True(GamePrefs.star1[0] && GamePrefs.star3[0]);
         Assert.Equal(1, GamePrefs.missionProgress);
         Wait(4);
@@ -83,8 +84,18 @@ public class MissionTests : GameTest
         Assert.Equal(GamePrefs.money.ToString(), TextOf("MoneyEarned"));
         Assert.Equal(2, GamePrefs.gold);
         Assert.True(GamePrefs.EnemiesKilledLastMission > 10 && GamePrefs.MultiKillsLastMission > 0 && GamePrefs.money > 0);
+        // The video offered after the mission pays half the mission's cash once it is watched.
+        int money = GamePrefs.money;
+        Run("click RewardVideo");
+        Assert.Equal(money + money / 2, GamePrefs.money);
+        Assert.Equal("+ " + money / 2, TextOf("VideoRewardPlus/Text"));
+        Assert.True(Find("VideoRewardPlus").activeSelf);
+        Assert.Equal("1", TextOf("HUDMenu/Level"));
         Run("click Continue");
         Assert.Contains("LevelEnd!!_endWith***_A_000_win", Log);
+        // The stats bar shows the level the results gave.
+        Assert.Equal(GamePrefs.PlayerLevel.ToString(), TextOf("HUDMenu/Level"));
+        Assert.True(GamePrefs.PlayerLevel > 1);
     }
 
     [Theory]

@@ -18,9 +18,9 @@ public class ShareTests : GameTest
         string amount = TextOf("VideoRewardAmount");
         Assert.InRange(float.Parse(amount), 60, 180);
         Assert.False(Find("ShareVideoReward").activeSelf);
-        Run("click ShareText", "click SharePicture", "click ShareTwitter", "click ShareTwitter", "click ShareGplus", "click RateGame", "click RateGame");
+        Run("click ShareText", "click ShareText", "click SharePicture", "click ShareTwitter", "click ShareTwitter", "click ShareGplus", "click RateGame", "click RateGame");
         Assert.Equal(gold + 4, GamePrefs.gold);
-        Assert.Equal(2, TimesLogged("startActivity(android.content.Intent.createChooser)"));
+        Assert.Equal(3, TimesLogged("startActivity(android.content.Intent.createChooser)"));
         Assert.Equal(2, TimesLogged("OpenURL: http://twitter.com/intent/tweet?text="));
         Assert.Equal(1, TimesLogged("OpenURL: https://plus.google.com/share"));
         Assert.Equal(2, TimesLogged("OpenURL: market://"));
@@ -36,13 +36,19 @@ public class ShareTests : GameTest
     }
 
     [Fact]
-    public void VideoButtonsShowWhileAVideoIsReadyAndTheRewardShowsThePanel()
+    public void VideoButtonsShowWhileAVideoIsReadyAndAWatchedVideoPaysForItsPlace()
     {
+        PlayerPrefs.SetInt("videoreward", 2);
         StartMenu();
+        int money = GamePrefs.money, gold = GamePrefs.gold;
         Wait(5);
         Assert.False(Find("VideoReward").activeSelf);
         Run("click VideoReward");
         Assert.Contains("VideoReward is not active", Log);
+        // No video is ready, so none is shown and nothing is paid.
+        Get<androidCall>("Ads").showVideoForBroji(true, "main");
+        Assert.Equal((money, gold, 2), (GamePrefs.money, GamePrefs.gold, PlayerPrefs.GetInt("videoreward")));
+
         Run("click Ads androidCall.rewardVideoState 1");
         Wait(11);
         Assert.True(Find("VideoReward").activeSelf && Find("VideoRewardMission").activeSelf);
@@ -50,14 +56,15 @@ public class ShareTests : GameTest
         Run("click VideoReward");
         Assert.False(Find("VideoReward").activeSelf);
         Assert.Contains("showVideoForBroji(True, main)", Log);
+        Assert.Equal("Cash +1\nGold +1", TextOf("Rewards"));
+        Assert.True(Find("RewardPanel").activeSelf);
+        Assert.Equal((money + 1, gold + 1, 1), (GamePrefs.money, GamePrefs.gold, PlayerPrefs.GetInt("videoreward")));
         Wait(5);
         Assert.False(Find("VideoRewardMission").activeSelf);
 
-        int money = GamePrefs.money, gold = GamePrefs.gold;
-        Run("click Canvas levelHolder.rewardForVideo");
-        Assert.Equal("Cash +1\nGold +1", TextOf("Rewards"));
-        Assert.True(Find("RewardPanel").activeSelf);
-        Assert.Equal((money + 1, gold + 1), (GamePrefs.money, GamePrefs.gold));
+        // The last counted video of the five also pays 2 gold, and the count starts again.
+        Run("click Ads androidCall.rewardVideoState 1", "wait 5", "click VideoRewardMission");
+        Assert.Equal((money + 2, gold + 4, 5), (GamePrefs.money, GamePrefs.gold, PlayerPrefs.GetInt("videoreward")));
     }
 
     [Theory]

@@ -54,7 +54,9 @@ public class ShopTests : GameTest
         Menu(1000, 10000);
         var stat = button == "UpgradeSpeed" ? GamePrefs.WeaponUpgrades2 : button == "UpgradeMilitary" ? GamePrefs.WeaponUpgrades4 : GamePrefs.WeaponUpgrades5;
         if (button == "UpgradeDamage") GamePrefs.techLevel = level; else stat[1] = level;
-        Run("click OpenArmory", "click " + button, gold > 0 ? "click UpgradeForGold" : "click UpgradeForMoney", "wait 0.2");
+        Run("click OpenArmory", "click " + button);
+        if (gold > 0) Assert.Equal(gold.ToString(), TextOf("UpgradeForGold/Price"));
+        Run(gold > 0 ? "click UpgradeForGold" : "click UpgradeForMoney", "wait 0.2");
         Assert.Equal((1000 - gold, 10000 - money), (GamePrefs.gold, GamePrefs.money));
         Assert.Equal(level + 1, button == "UpgradeDamage" ? GamePrefs.techLevel : stat[1]);
     }
@@ -177,6 +179,15 @@ public class ShopTests : GameTest
         Run("click OpenItems");
         Assert.Equal((false, true, 5, 2), (Shown("Slot2Locked"), Shown("Slot3Locked"), GamePrefs.gold, GamePrefs.inventorySlot2));
         Assert.True(Get<Toggle>("Slot2").interactable);
+    }
+
+    [Fact]
+    public void WhatIsBoughtAndEarnedIsKeptWhenTheGameIsLeft()
+    {
+        Menu(100, 0);
+        Run("click OpenItems", "click Item1/Buy/BuyGold", "click CloseItems", "click OpenShare", "click ShareText", "quit");
+        Restart();
+        Assert.Equal((99, 1), (GamePrefs.gold, GamePrefs.InventoryList[1]));
     }
 
     [Fact]

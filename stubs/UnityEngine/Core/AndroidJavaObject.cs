@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: the Android bridge (only writes what was asked to the log)
+// Stand-in for the Unity engine: the Android bridge (writes what was asked to the log), and for the ads
+// plug-in behind it, which answers showVideoForBroji as a video watched to the end
 using System.Linq;
 
 namespace UnityEngine
@@ -16,7 +17,12 @@ namespace UnityEngine
         static void Log(string s) => Debug.Log("Android: " + s);
         static T Result<T>(string what) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(what, true) : default;
 
-        public void Call(string methodName, params object[] args) => Log(m_class + "." + methodName + "(" + Args(args) + ")");
+        public void Call(string methodName, params object[] args)
+        {
+            Log(m_class + "." + methodName + "(" + Args(args) + ")");
+            // The ads plug-in: a rewarded video is shown at once and reported watched to the game's "Ads" object.
+            if (methodName == "showVideoForBroji") GameObject.Find("Ads")?.SendMessage("videoWatched", args[1], SendMessageOptions.RequireReceiver);
+        }
         public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return Result<T>(m_class + "." + methodName); }
         public T CallStatic<T>(string methodName, params object[] args) { Call(methodName, args); return Result<T>(m_class + "." + methodName); }
         public T GetStatic<T>(string fieldName) { Log(m_class + "." + fieldName); return Result<T>(m_class + "." + fieldName); }
