@@ -143,11 +143,16 @@ namespace Host
             var names = GamePrefsPrefab.WeaponNames;
             var player = SceneKit.Obj("PlayerPreview", list, typeof(PlayerWeapons)).GetComponent<PlayerWeapons>();
             player.weaponOrder = new GameObject[4];
+            var damage = csvReader.Read(((TextAsset)Resources.Load("initialvalues")).text);
             for (int i = 0; i < player.weaponOrder.Length; i++)
             {
                 var wb = SceneKit.Obj(names[i], player.transform, typeof(WeaponBehavior)).GetComponent<WeaponBehavior>();
                 wb.weaponNumber = i;
                 wb.haveWeapon = i == 1;
+                // Each weapon's stats as set in its inspector: damage from initialvalues, the rest from its first upgrade step.
+                var steps = GamePrefsPrefab.Steps(i);
+                wb.damage = System.Convert.ToSingle(damage[i]["InitialWeaponDamage"]);
+                (wb.fireRate, wb.bulletsPerClip, wb.reloadTime, wb.range) = (steps.c2step[0], steps.c3step[0], steps.c4step[0], steps.c5step[0]);
                 player.weaponOrder[i] = wb.gameObject;
             }
             var cam = SceneKit.Obj("WeaponCam", list, typeof(SimpleRotate));
@@ -156,7 +161,7 @@ namespace Host
             var prim = SceneKit.Image("PrimaryIcon", list);
             var img = new Sprite[names.Length];
             for (int i = 1; i < names.Length; i++) img[i] = SceneKit.Sprite(names[i]);
-            weponlist first = null;
+            var entries = new System.Collections.Generic.List<weponlist>();
             for (int n = 1; n < player.weaponOrder.Length; n++)
             {
                 var b = SceneKit.Button("List" + n, list);
@@ -171,13 +176,14 @@ namespace Host
                 wl.PlayerObj = player.gameObject;
                 wl.Equiped = SceneKit.Inactive(SceneKit.UI("Equiped", b.transform));
                 wl.Owned = SceneKit.UI("Owned", b.transform);
-                first ??= wl;
+                entries.Add(wl);
             }
-            // The stats' buttons act on the selected weapon (currentWeaponList) whichever entry they call.
-            SceneKit.Button("Buy", stats, "Buy", first.buyWeapon);
-            SceneKit.Button("Upgrade", stats, "Upgrade", first.upgrade);
-            SceneKit.Button("Equip", stats, "Equip", first.equip);
-            SceneKit.Button("EquipBackup", list, "Equip backup", first.equipBackup);
+            // The stats' buttons act for the selected entry (the first before one is selected).
+            weponlist Selected() => entries.Find(e => e.weaponNum == GamePrefs.currentWeaponList) ?? entries[0];
+            SceneKit.Button("Buy", stats, "Buy", () => Selected().buyWeapon());
+            SceneKit.Button("Upgrade", stats, "Upgrade", () => Selected().upgrade());
+            SceneKit.Button("Equip", stats, "Equip", () => Selected().equip());
+            SceneKit.Button("EquipBackup", list, "Equip backup", () => Selected().equipBackup());
         }
 
         static void WeaponTest(Transform canvas, Transform open, GameObject[] entries, GameObject buyGold)

@@ -111,12 +111,14 @@ public class ShopTests : GameTest
     {
         StartMenu();
         Run("click OpenWeaponList", "click List3", "wait 0.3");
-        Assert.Equal(("SMG", true, false), (TextOf("ListStats/name"), Shown("ListStats/Buy"), Shown("ListStats/Upgrade")));
+        Assert.Equal(("SMG", true, false, "90", "16"), (TextOf("ListStats/name"), Shown("ListStats/Buy"), Shown("ListStats/Upgrade"), TextOf("c1"), TextOf("c3")));
         Run("click ListStats/Buy", "click List3", "wait 0.3", "click ListStats/Equip");
-        Assert.Equal((3, 3), (GamePrefs.currentWeapon1, PlayerPrefs.GetInt("firstWeapon")));
+        Assert.Equal((3, 3, "SMG"), (GamePrefs.currentWeapon1, PlayerPrefs.GetInt("firstWeapon"), Get<Image>("PrimaryIcon").sprite.name));
         Run("click ListStats/Upgrade", "wait 0.3");
-        Assert.Equal(("40", "35", "105", "0.2"), (TextOf("c1"), TextOf("c3"), TextOf("c5"), TextOf("c2")));
-        Run("click List1", "wait 0.3", "click EquipBackup", "click List2", "wait 0.3");
+        Assert.Equal(("100", "21", "5.5", "0.3", false), (TextOf("c1"), TextOf("c3"), TextOf("c5"), TextOf("c2"), Shown("ListStats/Equip")));
+        Run("click List1", "wait 0.3");
+        Assert.Equal(("60", "12"), (TextOf("c1"), TextOf("c3")));
+        Run("click EquipBackup", "click List2", "wait 0.3");
         Assert.Equal((3, 1), (GamePrefs.currentWeapon1, GamePrefs.currentWeapon2));
         GamePrefs.savePrefs();
         Restart();
