@@ -157,6 +157,9 @@ public class GameServicesTests : GameTest
         Assert.Equal("Sign in to use cloud saves", TextOf("MessageText"));
         Run("click MessageYes");
         SignIn();
+        Run("click SavedGames");
+        Wait(0.1f);
+        Assert.False(Find("MessagePanel").activeSelf);
         int gold = GamePrefs.gold, money = GamePrefs.money, items = GamePrefs.InventoryList[1];
         Run("click OpenGift");
         Wait(1.1f);
@@ -174,5 +177,10 @@ public class GameServicesTests : GameTest
         Run("click CloudSave");
         Wait(0.1f);
         Assert.Equal("Game saved", TextOf("MessageTitle"));
+        GamePrefs.gold = 1;
+        Run("click MessageYes", "click SavedGames");
+        Wait(0.1f);
+        Run("click MessageYes");
+        Assert.Equal(gold + 5, GamePrefs.gold);
     }
 }

@@ -12,6 +12,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
         private readonly bool enabled;
         private readonly Dictionary<string, SavedGameMetadata> saves = new Dictionary<string, SavedGameMetadata>();
         private readonly Dictionary<string, byte[]> data = new Dictionary<string, byte[]>();
+        private string newest;
 
         internal SavedGameClient(PlayGamesPlatform platform, bool enabled)
         {
@@ -56,6 +57,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
                     updateForMetadata.IsPlayedTimeUpdated ? updateForMetadata.UpdatedPlayedTime.Value : metadata.TotalTimePlayed, false);
                 saves[stored.Filename] = stored;
                 data[stored.Filename] = (byte[])updatedBinaryData.Clone();
+                newest = stored.Filename;
             }
             PlayGamesHelperObject.RunOnGameThread(() => callback(status, stored));
         }
@@ -64,9 +66,12 @@ namespace GooglePlayGames.BasicApi.SavedGame
             Action<SelectUIStatus, ISavedGameMetadata> callback)
         {
             SelectUIStatus status = !enabled ? SelectUIStatus.InternalError
-                : !platform.IsAuthenticated() ? SelectUIStatus.AuthenticationError : SelectUIStatus.UserClosedUI;
-            if (status == SelectUIStatus.UserClosedUI) Debug.Log(uiTitle + ": " + string.Join(", ", saves.Keys) + " (the stand-in UI draws nothing, nothing is chosen)");
-            PlayGamesHelperObject.RunOnGameThread(() => callback(status, null));
+                : !platform.IsAuthenticated() ? SelectUIStatus.AuthenticationError
+                : newest == null ? SelectUIStatus.UserClosedUI : SelectUIStatus.SavedGameSelected;
+            // The stand-in's list draws nothing: the player chooses the newest save, or closes it when there is none.
+            SavedGameMetadata chosen = status == SelectUIStatus.SavedGameSelected ? saves[newest] : null;
+            if (chosen != null || status == SelectUIStatus.UserClosedUI) Debug.Log(uiTitle + ": " + string.Join(", ", saves.Keys) + " (chosen: " + (newest ?? "none") + ")");
+            PlayGamesHelperObject.RunOnGameThread(() => callback(status, chosen));
         }
 
         private SavedGameRequestStatus Check(bool input)
