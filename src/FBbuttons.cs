@@ -21,6 +21,14 @@ public class FBbuttons : MonoBehaviour {
         setupButtons();
     }
 
+    // The state the panel shows; a login or logout (its answer may come later) redraws it at once.
+    bool shownLoggedIn;
+
+    void Update()
+    {
+        if (FB.IsLoggedIn != shownLoggedIn) setupButtons();
+    }
+
     public void saveFBgame(bool yes)
     {
         if (yes)
@@ -44,6 +52,7 @@ public class FBbuttons : MonoBehaviour {
 	void setupButtons()
     {
 		   
+        shownLoggedIn = FB.IsLoggedIn;
         if (!FB.IsLoggedIn)
         {
             

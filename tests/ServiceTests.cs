@@ -78,9 +78,9 @@ public class ServiceTests : GameTest
         Run("click OpenFacebook");
         Assert.Equal("Login with Facebook", TextOf("LoginFacebook/Text"));
         Assert.False(Find("FBLoggedIn").activeSelf);
-        Run("click LoginFacebook", "click CloseFacebook", "click OpenFacebook");
+        Run("click LoginFacebook");
         Assert.Equal(("1", 1), (PlayerPrefs.GetString("iohas"), PlayerPrefs.GetInt("loginfb")));
-        Assert.Equal("Logout from Facebook", TextOf("LoginFacebook/Text"));
+        Assert.Equal(("Logout from Facebook", true), (TextOf("LoginFacebook/Text"), Find("FBLoggedIn").activeSelf));
         FB.API("/me/friends", HttpMethod.POST, null, new Dictionary<string, string> { { "name", "Ann" } });
         Run("click FBFriends", "click FBInbox");
         Assert.Equal("Ann", TextOf("FBFriendsList"));
@@ -99,9 +99,9 @@ public class ServiceTests : GameTest
         Wait(0.1f);
         Assert.Contains("The order was not paid.", Find("FACEBOOK").GetComponent<MenuBase>().LastResponse);
 
-        Run("click LoginFacebook", "click CloseFacebook", "click OpenFacebook");
+        Run("click LoginFacebook");
         Assert.False(PlayerPrefs.HasKey("iohas"));
-        Assert.True(Find("FBLoggedOut").activeSelf);
+        Assert.Equal(("Login with Facebook", true), (TextOf("LoginFacebook/Text"), Find("FBLoggedOut").activeSelf));
     }
 
     [Fact]
