@@ -1,4 +1,4 @@
-// The host's typed commands: wait, click, type, key, show, quit.
+// The host's typed commands: wait, click, type, key, axis, show, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,8 +31,9 @@ namespace Host
                     case "click": Click(Need(words, 1), words.Count > 2 ? words[2] : null, words.Count > 3 ? words[3] : null); break;
                     case "type": Type(Need(words, 1), words.Count > 2 ? words[2] : ""); break;
                     case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), Need(words, 1), true)); EngineHost.Frame(); break;
+                    case "axis": EngineHost.SetAxis(Need(words, 1), float.Parse(Need(words, 2), System.Globalization.CultureInfo.InvariantCulture)); break;
                     case "show": Show(Find(Need(words, 1)).transform, 0); break;
-                    default: output.WriteLine("unknown command: " + words[0] + " (wait, click, type, key, show, quit)"); break;
+                    default: output.WriteLine("unknown command: " + words[0] + " (wait, click, type, key, axis, show, quit)"); break;
                 }
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
@@ -114,6 +115,8 @@ namespace Host
             if (button != null) parts.Add(button.interactable ? "button" : "button(disabled)");
             var image = go.GetComponent<Image>();
             if (image != null && image.sprite != null) parts.Add("sprite=" + image.sprite.name);
+            if (go.GetComponent<Camera>() != null) parts.Add("angles=" + go.transform.eulerAngles);
+            foreach (var audio in go.GetComponents<AudioSource>()) if (audio.isPlaying) parts.Add("playing=" + audio.clip.name);
             var raw = go.GetComponent<RawImage>();
             if (raw != null && raw.texture != null) parts.Add("texture=" + raw.texture.name + "(" + raw.texture.width + "x" + raw.texture.height + ")");
             output.WriteLine(new string(' ', depth * 2) + go.name + ": " + string.Join(" ", parts));

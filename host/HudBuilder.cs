@@ -72,6 +72,14 @@ namespace Host
             lm.BackupWeaponName = backup.GetComponentInChildren<Text>();
             lm.defaultControls = c.gameObject;
             lm.joystickControls = SceneKit.Inactive(SceneKit.UI("JoystickControls", t));
+            // The joystick layout: the sticks (the input's axes) walk and look; its buttons are the mission's others.
+            var j = lm.joystickControls.transform;
+            Tap(SceneKit.Button("Fire", j, "Fire"), hud, () => hud.Fire(true), () => hud.Fire(false));
+            Tap(SceneKit.Button("Reload", j, "Reload"), hud, () => hud.Reload(true), () => hud.Reload(false));
+            SceneKit.Button("Zoom", j, "Zoom", hud.Zoom);
+            SceneKit.Button("Pause", j, "II", hud.ShowPauseMenu);
+            SceneKit.Button("Primary", j, "Primary", lm.PrimaryWeapon);
+            SceneKit.Button("Secondary", j, "Secondary", lm.backupWeapon);
             lm.actioncamera = actionCamera;
             lm.GamePrefsPrefab = Resources.Load("_GamePrefs") as GameObject;
 

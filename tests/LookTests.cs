@@ -12,6 +12,7 @@ public class LookTests : GameTest
         StartMenu();
         GamePrefs.Tsensitivity = 2;
         Run("click OpenWeaponTest", "click PlayTest", "wait 8");
+        Get<FPSPlayer>("FPS Player").goodeMode(true);
         var look = Get<SmoothMouseLook>("FPS Camera");
         var cam = Camera.main;
         Assert.Equal(100, look.sensitivity);
@@ -22,6 +23,9 @@ public class LookTests : GameTest
         Assert.Equal(180, look.transform.eulerAngles.y, 0);
         Run("click TurnLeft", "wait 1");
         Assert.Equal(90, look.transform.eulerAngles.y, 0);
+        // The look stick (the input's horizontal axis) held for a second turns 2 x sensitivity degrees a frame.
+        Run("axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 1");
+        Assert.Equal(210, look.transform.eulerAngles.y, 0);
         // The stick held up, then down: the pitch stops at 20 above and 55 below.
         var stick = new VirtualAxis("Vertical") { Value = 1 };
         CnInputManager.RegisterVirtualAxis(stick);

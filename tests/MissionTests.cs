@@ -68,6 +68,23 @@ public class MissionTests : GameTest
         Assert.Single(All("PauseMenu"));
     }
 
+    // With the joystick controls the player walks: the next wave waits until he has walked to the next waypoint.
+    [Fact]
+    public void AJoystickMissionsSecondWaveComesWhenThePlayerWalksToTheNextWaypoint()
+    {
+        StartMenu();
+        Run("click OpenSettings", "click ControlsJoystick", "click CloseSettings", "click Level0", "click Play", "wait 8",
+            "click Primary", "click \"HUD Control\" HUDControl.Fire true");
+        Assert.True(WaitFor(() => PointWalker.startMoving, 60));
+        Wait(5);
+        Assert.Equal(0, WaveManager.currentway);
+        Run("axis MoveVertical 1");
+        Assert.True(WaitFor(() => PointWalker.finished, 10));
+        Run("axis MoveVertical 0");
+        Assert.True(WaitFor(() => WaveManager.currentway == 1, 2));
+        Assert.InRange(Player.transform.position.z, 28.5f, 30f);
+    }
+
     [Fact]
     public void WinningAMissionSavesStarsAndShowsTheResults()
     {

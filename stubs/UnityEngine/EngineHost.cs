@@ -11,6 +11,7 @@
 //   LoadFirstScene(name)                    loads a scene at once (Single).
 //   Frame() / Run(seconds)                  one frame of FrameStep seconds (default 1/30) / frames for seconds.
 //   PressKey(key)                           down during the next frame only (up the frame after).
+//   SetAxis(name, value)                    what Input.GetAxis(name) answers from now on (a stick held).
 //   AddClip(go, clip, length, endMethod[, rootSpeed])  an animation clip on the object; an Animator/Animation
 //                                           playing it calls endMethod on the object's scripts after length
 //                                           seconds. The first clip is the default state, played on enable.
@@ -67,6 +68,8 @@ namespace UnityEngine
         }
 
         public static void PressKey(KeyCode key) => Input.Press(key);
+
+        public static void SetAxis(string name, float value) => Input.SetAxis(name, value);
 
         public static AnimationClip AddClip(GameObject go, string clipName, float length, string endEventMethod, Vector3 rootSpeed = default)
         {
