@@ -192,7 +192,7 @@ namespace Host
             return go;
         }
 
-        static void Resume() => UnityEngine.Object.Destroy(GameObject.Find("PauseMenu"));
+        static void Resume() => GameObject.Find("HUD Control").GetComponent<HUDControl>().HidePauseMenu();
 
         static void Quit() => GameObject.Find("HUD Control").GetComponent<LevelManger>().EndLevel();
 

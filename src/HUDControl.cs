@@ -781,7 +781,7 @@ public class HUDControl : MonoBehaviour
 			{
 				ShowPauseMenu();
 			}else
-				Destroy(GameObject.Find("PauseMenu"));
+				HidePauseMenu();
 		}
 		if ((int)GamePrefs._gameState == 0)
 		{
@@ -1059,6 +1059,13 @@ public class HUDControl : MonoBehaviour
 		// The instance is named so that GameObject.Find("PauseMenu") can detect an open menu. That
 		// lookup is what prevents a second copy from being created.
 		go.name = "PauseMenu";
+		// Time stands still while the menu is open; closing it or leaving the level lets it run again.
+		Time.timeScale = 0;
+	}
+	public void HidePauseMenu()
+	{
+		Destroy(GameObject.Find("PauseMenu"));
+		Time.timeScale = 1;
 	}
 	public void ShowSaveMePanel()
 	{

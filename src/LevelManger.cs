@@ -100,6 +100,7 @@ public class LevelManger : MonoBehaviour
         // Leaving early counts as a failure; the loading screen reads this flag to tint its
         // background red.
         GamePrefs.lastMissionFailed = true;
+        Time.timeScale = 1;
         SceneManager.LoadScene("_MasterLevel");
     }
     public void PrimaryWeapon()

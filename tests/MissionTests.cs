@@ -68,6 +68,22 @@ public class MissionTests : GameTest
         Assert.Single(All("PauseMenu"));
     }
 
+    [Fact]
+    public void ThePauseMenuStopsTimeUntilItIsResumedOrClosed()
+    {
+        Play(0, 0);
+        foreach (var close in new[] { "click Resume", "key Escape" })
+        {
+            Run("key Escape", "wait 0.1");
+            float health = Player.hitPoints, time = Time.time;
+            Wait(20);
+            Assert.Equal((0f, health, time), (Time.timeScale, Player.hitPoints, Time.time));
+            Run(close, "wait 0.1");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Empty(All("PauseMenu"));
+        }
+    }
+
     // With the joystick controls the player walks: the next wave waits until he has walked to the next waypoint.
     [Fact]
     public void AJoystickMissionsSecondWaveComesWhenThePlayerWalksToTheNextWaypoint()

@@ -40,6 +40,8 @@ public class FPSPlayer : MonoBehaviour {
 	}
 
 	void Update () {
+		// A paused game (time scale 0) stays paused.
+		if (Time.timeScale == 0f) return;
 		bool slow = allowBulletTime && bulletTimeActive;
 		if (slow) Time.timeScale = bulletTimeSpeed;
 		else if (slowed) Time.timeScale = 1f;
