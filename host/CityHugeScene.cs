@@ -37,7 +37,7 @@ namespace Host
             var points = new Transform[3];
             var round = new[] { new Vector3(-12, 0, 40), new Vector3(12, 0, 40), new Vector3(0, 0, 58) };
             for (int i = 0; i < 3; i++) (points[i] = SceneKit.Obj("Patrol" + i, patrol).transform).position = round[i];
-            var walker = ZombiePrefabs.Build(SceneKit.Obj("PatrolZombie", null), 100f, "zombie0");
+            var walker = ZombiePrefabs.Build(SceneKit.Obj("PatrolZombie", null), 0, "zombie0");
             walker.transform.position = new Vector3(-12, 0, 75);
             walker.GetComponent<AI>().enabled = false;
             var enemy = walker.AddComponent<StatePatternEnemy>();

@@ -39,6 +39,8 @@ namespace Host
             {
                 var w = SceneKit.Obj("Weapon" + i, weapons.transform, typeof(WeaponBehavior));
                 w.GetComponent<WeaponBehavior>().weaponNumber = i;
+                // The damage the armory gives a weapon not upgraded (weaponSetup: 100 x 1.5^0), against the settings' zombies.
+                w.GetComponent<WeaponBehavior>().damage = 100f;
                 weapons.weaponOrder[i] = w;
             }
             var ik = body.GetComponent<IKcontrol>();

@@ -11,28 +11,28 @@ namespace Host
         public static GameObject[] Create()
         {
             var zombies = new GameObject[Kinds];
-            for (int i = 0; i < Kinds; i++) zombies[i] = SceneKit.Prefab("Zombie" + i, () => Build(SceneKit.Template("Zombie" + i), 100f + 25f * i, "zombie" + i));
+            for (int i = 0; i < Kinds; i++) zombies[i] = SceneKit.Prefab("Zombie" + i, () => Build(SceneKit.Template("Zombie" + i), i, "zombie" + i));
             return zombies;
         }
 
         public static GameObject Boss(GameObject root)
         {
-            Build(root, 1500f, "boss");
+            Build(root, 0, "boss").GetComponent<CharacterDamage>().hitPoints = 1500f;
             root.AddComponent<bossControll>();
             root.GetComponent<NPCAttack>().damage = 15f;
             root.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
             return root;
         }
 
-        /// A zombie on the given root: body collider, damage, brain, attack, agent, animator with a walking
+        /// A zombie of a kind on the given root: body collider, damage, brain, attack, agent, animator with a walking
         /// clip (root motion), a head that takes headshots and limbs that take a quarter of the hit points.
-        public static GameObject Build(GameObject root, float hitPoints, string portrait)
+        public static GameObject Build(GameObject root, int kind, string portrait)
         {
             var t = root.transform;
             var body = root.AddComponent<CapsuleCollider>();
             body.center = new Vector3(0f, 0.9f, 0f); body.height = 1.8f; body.radius = 0.4f;
             var damage = root.AddComponent<CharacterDamage>();
-            damage.hitPoints = hitPoints;
+            damage.zombieNum = kind;
             damage.anfas = SceneKit.Sprite(portrait);
             damage.helmet1 = Helmet("Helmet1");
             damage.helmet2 = Helmet("Helmet2");

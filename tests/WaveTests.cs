@@ -44,6 +44,7 @@ public class WaveTests : GameTest
         Run("click Level12");
         Assert.Contains("Level12 has no interactable button", Log);
         Play("Level2");
+        Get<FPSPlayer>("FPS Player").goodeMode(true);
         Assert.NotNull(Find("WayPoints").GetComponent<WaypointGroup>());
         // Row "3 2 4 2 3 2 4 2 1 1": a pair per spawner, the level spawner (the third) from the last pair; staggered.
         Assert.Equal(new[] { 3, 4, 1 }, Spawned(0, s => s.NpcsToSpawn));
@@ -95,15 +96,16 @@ public class WaveTests : GameTest
         Assert.Equal(hp, body.hitPoints);
 
         var z = CharacterDamage.Living().First(c => c.hitPoints >= 100);
+        float full = z.hitPoints;
         Part<HITligaments>(z, "LeftArm").ApplyDamage(10);
-        Assert.Equal(75f, z.hitPoints);
+        Assert.Equal(full * 0.75f, z.hitPoints);
         Part<HITligaments>(z, "LeftLeg").ApplyDamage(10);
-        Assert.Equal(56.25f, z.hitPoints);
+        Assert.Equal(full * 0.5625f, z.hitPoints);
         Assert.Equal(0.3f * 2.5f, z.GetComponent<UnityEngine.AI.NavMeshAgent>().speed, 3);
         z.GetComponent<AI>().PlayDead = true;
         Part<HITligaments>(z, "RightArm").ApplyDamage(10);
         Assert.False(z.GetComponent<AI>().PlayDead);
-        Assert.Equal(56.25f, z.hitPoints);
+        Assert.Equal(full * 0.5625f, z.hitPoints);
         int kills = HUDControl.zombieCount, results = GamePrefs.EnemiesKilledLastMission, heads = GamePrefs.headshotsLastMission;
         for (int i = 0; i < 2; i++) Part<headShot>(z, "Head").ApplyDamage(10, Vector3.zero, Vector3.zero, null, true);
         Assert.Equal(0f, z.hitPoints);
@@ -185,6 +187,23 @@ public class WaveTests : GameTest
         bool shows = (bool)typeof(WaveManager).GetField("showspecialboss", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Waves);
         Assert.Equal((kinds, kinds - 1, boss), (WaveManager.newNPCtotal, currentMissionValues.lastboss, shows));
         Assert.Equal((fog, !fog), (RenderSettings.fog, (bool)GameObject.Find("SkyDOM")));
+    }
+
+    // The settings' X2 and zombie multiplier give the spawned zombies their hit points by kind ((100 + 50 x kind + 400)
+    // x 2 x 1.1^mission); the boss keeps its own.
+    [Fact]
+    public void ZombieHitPointsFollowTheSettingsAndTheBossKeepsItsOwn()
+    {
+        StartMenu();
+        Run("click OpenSettings", "click ZombieX2", "type ZombieMultiplier 1.1", "click CloseSettings");
+        GamePrefs.currentMission = 3;
+        Get<ScreenManager>("_GamePrefs").StartLoading("CityHuge");
+        Assert.True(WaitFor(() => CharacterDamage.Living().Count(z => z.name.StartsWith("Zombie")) >= 4, 30));
+        foreach (var z in CharacterDamage.Living().Where(z => z.name.StartsWith("Zombie")))
+            Assert.Equal((500 + 50 * (z.name[6] - '0')) * 2 * Mathf.Pow(1.1f, 3), z.hitPoints, 2);
+        var boss = Find("SpecialBoss");
+        boss.SetActive(true);
+        Assert.Equal(1500f, boss.GetComponent<CharacterDamage>().hitPoints);
     }
 
     // The level spawner takes the last pair, its first number as the count and its second as the load.

@@ -1,9 +1,11 @@
-// Stand-in for the first-person controller asset: an NPC's hit points and its one death, counted in the game's kill totals.
+// Stand-in for the first-person controller asset: an NPC's hit points (a zombie's from the game's settings for its kind)
+// and its one death, counted in the game's kill totals.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class CharacterDamage : MonoBehaviour {
 	public float hitPoints = 100f;
+	public int zombieNum;
 	public GameObject blood;
 	public GameObject helmet1;
 	public GameObject helmet2;
@@ -17,6 +19,11 @@ public class CharacterDamage : MonoBehaviour {
 	// The living NPCs in the scene (a copy, so damage may be dealt while walking it).
 	public static List<CharacterDamage> Living () {
 		return living.FindAll (c => c && c.gameObject.activeInHierarchy);
+	}
+
+	// On waking, before any hit can reach it; the boss keeps its own hit points.
+	void Awake () {
+		if (!GetComponent<bossControll> ()) hitPoints = GameSettings.ZombieHitpoints (hitPoints, zombieNum);
 	}
 
 	void OnEnable () {
