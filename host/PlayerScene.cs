@@ -41,6 +41,7 @@ namespace Host
                 w.GetComponent<WeaponBehavior>().weaponNumber = i;
                 // The damage the armory gives a weapon not upgraded (weaponSetup: 100 x 1.5^0), against the settings' zombies.
                 w.GetComponent<WeaponBehavior>().damage = 100f;
+                w.GetComponent<WeaponBehavior>().fireSnd = SceneKit.Clip("shot" + i);
                 weapons.weaponOrder[i] = w;
             }
             var ik = body.GetComponent<IKcontrol>();

@@ -72,9 +72,10 @@ public class HudHelperTests : GameTest
         Get<FPSPlayer>("FPS Player").ApplyDamage(5);
         Wait(0.1f);
         Assert.NotEmpty(All("BloodSplat(Clone)"));
-        var audio = PlayAudioAtPos.instance.PlayClipAt(SceneKit.Clip("shot"), Vector3.zero, 0.7f, 1f, 1f);
-        Assert.Contains(audio, Find("AudioPool").GetComponents<AudioSource>());
-        Assert.True(audio.isPlaying && audio.volume == 0.7f && audio.spatialBlend == 1f && audio.pitch >= 0.9f && audio.pitch < 1.5f);
+        // A shot sounds through the audio pool.
+        Run("click Primary", "click Fire");
+        var audio = Find("AudioPool").GetComponents<AudioSource>().Single(a => a.isPlaying);
+        Assert.True(audio.clip.name == "shot1" && audio.volume == 1f && audio.spatialBlend == 0f && audio.pitch >= 0.9f && audio.pitch < 1.5f);
 
         Time.timeScale = 0;
         Wait(1.1f);

@@ -136,13 +136,14 @@ public class MissionTests : GameTest
         else
         {
             Play(0, 0);
-            if (how == "die") Run("click \"FPS Player\" FPSPlayer.ApplyDamage 1000", "wait 10");
+            if (how == "die") Run("click \"FPS Player\" FPSPlayer.ApplyDamage 1000", "click Primary", "click \"HUD Control\" HUDControl.Fire true", "wait 10");
             else Run("key Escape", "wait 0.1", "click Quit");
         }
         Assert.Equal("_MasterLevel", Scene);
         Assert.Equal(how != "range", GamePrefs.lastMissionFailed);
         Assert.Equal(0, GamePrefs.getStarsCount());
         Assert.Equal(0, GamePrefs.missionProgress);
+        Assert.Equal(0, currentMissionValues.bulletsFiredLastMission); // a dead player's weapon stays silent
         Wait(3);
         Assert.Equal(how == "range" ? "Mission 0  score" : "Mission failed", TextOf("Statistics/Title"));
         if (how != "quit") return;

@@ -1,4 +1,5 @@
-// Stand-in for the first-person controller asset: a weapon that fires along the view, reloads and counts shots and hits.
+// Stand-in for the first-person controller asset: a weapon that fires along the view while the player lives, sounds its
+// shot through the game's audio pool, reloads and counts shots and hits.
 using UnityEngine;
 
 public class WeaponBehavior : MonoBehaviour {
@@ -9,6 +10,7 @@ public class WeaponBehavior : MonoBehaviour {
 	public int bulletsPerClip = 30;
 	public float reloadTime = 1.5f;
 	public float range = 100f;
+	public AudioClip fireSnd;
 	int bulletsLeft = -1;
 	float nextFire, reloadEnd = -1f;
 	const float partRadius = 0.3f, bodyRadius = 0.4f, bodyHeight = 1.8f;
@@ -17,7 +19,7 @@ public class WeaponBehavior : MonoBehaviour {
 		PlayerWeapons weapons = GetComponentInParent<PlayerWeapons> ();
 		InputControl input = weapons && weapons.FPSPlayerComponent ? weapons.FPSPlayerComponent.GetComponent<InputControl> () : null;
 		Camera cam = Camera.main;
-		if (!input || !cam) return;
+		if (!input || !cam || weapons.FPSPlayerComponent.hitPoints <= 0f) return;
 		if (bulletsLeft < 0) bulletsLeft = bulletsPerClip;
 		if (reloadEnd >= 0f) {
 			if (Time.time < reloadEnd) return;
@@ -38,6 +40,7 @@ public class WeaponBehavior : MonoBehaviour {
 		bulletsLeft--;
 		currentMissionValues.bulletsFiredLastMission++;
 		GamePrefs.firedBullets++;
+		if (fireSnd && PlayAudioAtPos.instance) PlayAudioAtPos.instance.PlayClipAt (fireSnd, origin, 1f, 0f, 1f);
 		float dmg = damage;
 		if (GamePrefs._UseSpecialAmmo && GamePrefs.InventoryList[7] > 0) {
 			dmg *= 2f;
