@@ -57,7 +57,7 @@ namespace Host
                 var button = go.GetComponent<Button>();
                 var toggle = go.GetComponent<Toggle>();
                 if (button != null && button.IsInteractable()) button.onClick.Invoke();
-                else if (toggle != null) toggle.isOn = !toggle.isOn;
+                else if (toggle != null && toggle.IsInteractable()) toggle.isOn = !toggle.isOn;
                 else throw new InvalidOperationException(name + " has no interactable button");
             }
             else

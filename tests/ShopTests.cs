@@ -174,7 +174,8 @@ public class ShopTests : GameTest
         Assert.True(Shown("InventoryPanel/Show5") && !Shown("InventoryPanel/Show0"));
 
         Restart();
-        Run("click OpenItems");
+        Run("click OpenItems", "click Slot3");
+        Assert.Contains("Slot3 has no interactable button", Log);
         Assert.Equal((false, true, 5, 2), (Shown("Slot2Locked"), Shown("Slot3Locked"), GamePrefs.gold, GamePrefs.inventorySlot2));
         Assert.True(Get<Toggle>("Slot2").interactable);
     }
