@@ -69,6 +69,39 @@ public class MissionTests : GameTest
     }
 
     [Fact]
+    public void ThePauseMenuStopsTimeUntilItIsResumedOrClosed()
+    {
+        Play(0, 0);
+        foreach (var close in new[] { "click Resume", "key Escape" })
+        {
+            Run("key Escape", "wait 0.1");
+            float health = Player.hitPoints, time = Time.time;
+            Wait(20);
+            Assert.Equal((0f, health, time), (Time.timeScale, Player.hitPoints, Time.time));
+            Run(close, "wait 0.1");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Empty(All("PauseMenu"));
+        }
+    }
+
+    // With the joystick controls the player walks: the next wave waits until he has walked to the next waypoint.
+    [Fact]
+    public void AJoystickMissionsSecondWaveComesWhenThePlayerWalksToTheNextWaypoint()
+    {
+        StartMenu();
+        Run("click OpenSettings", "click ControlsJoystick", "click CloseSettings", "click Level0", "click Play", "wait 8",
+            "click Primary", "click \"HUD Control\" HUDControl.Fire true");
+        Assert.True(WaitFor(() => PointWalker.startMoving, 60));
+        Wait(5);
+        Assert.Equal(0, WaveManager.currentway);
+        Run("axis MoveVertical 1");
+        Assert.True(WaitFor(() => PointWalker.finished, 10));
+        Run("axis MoveVertical 0");
+        Assert.True(WaitFor(() => WaveManager.currentway == 1, 2));
+        Assert.InRange(Player.transform.position.z, 28.5f, 30f);
+    }
+
+    [Fact]
     public void WinningAMissionSavesStarsAndShowsTheResults()
     {
         androidCall.imaRewardVideo = true;
@@ -114,13 +147,14 @@ public class MissionTests : GameTest
         else
         {
             Play(0, 0);
-            if (how == "die") Run("click \"FPS Player\" FPSPlayer.ApplyDamage 1000", "wait 10");
+            if (how == "die") Run("click \"FPS Player\" FPSPlayer.ApplyDamage 1000", "click Primary", "click \"HUD Control\" HUDControl.Fire true", "wait 10");
             else Run("key Escape", "wait 0.1", "click Quit");
         }
         Assert.Equal("_MasterLevel", Scene);
         Assert.Equal(how != "range", GamePrefs.lastMissionFailed);
         Assert.Equal(0, GamePrefs.getStarsCount());
         Assert.Equal(0, GamePrefs.missionProgress);
+        Assert.Equal(0, currentMissionValues.bulletsFiredLastMission); // a dead player's weapon stays silent
         Wait(3);
         Assert.Equal(how == "range" ? "Mission 0  score" : "Mission failed", TextOf("Statistics/Title"));
         if (how != "quit") return;
