@@ -243,7 +243,7 @@ public class getScores : MonoBehaviour
         string inputKey1 = "aZombieDeadCity";
         string inputKey2 = "1" + PlayerPrefs.GetString("iohas") + "0";
         string inputKey3 = "score";
-        WWW webRequest = new WWW("https://saves.example/db/w.php?k1=" + inputKey1 + "&k2=" + inputKey2 + "&k3=" + inputKey3+ "&data=" + playerToJason);
+        WWW webRequest = new WWW("https://saves.example/db/w.php?k1=" + inputKey1 + "&k2=" + inputKey2 + "&k3=" + inputKey3+ "&data=" + WWW.EscapeURL(playerToJason));
 
         yield return webRequest;
         if (!string.IsNullOrEmpty(webRequest.error))

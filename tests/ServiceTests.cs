@@ -144,6 +144,7 @@ public class ServiceTests : GameTest
             GamePrefs.gold = 5;
             Run("click MessageYes", "click FBLoad");
             Assert.Equal("Load game", TextOf("MessageTitle"));
+            Assert.Contains(PlayerPrefs.GetString("lastsavedate"), TextOf("MessageText"));
             Assert.Equal(5, GamePrefs.gold);
             Run("click MessageYes");
             Assert.Equal(77, GamePrefs.gold);
