@@ -427,7 +427,7 @@ public class getScores : MonoBehaviour
 
 
 
-        if(player.star1sniper.Length>0){
+        if(!string.IsNullOrEmpty(player.star1sniper)){
 
             PlayerPrefs.SetString("star1sniper", player.star1sniper);
             PlayerPrefs.SetString("star2sniper", player.star2sniper);
@@ -451,7 +451,7 @@ public class getScores : MonoBehaviour
         }
 
 
-        if(player.star1world4.Length>0){
+        if(!string.IsNullOrEmpty(player.star1world4)){
 
             PlayerPrefs.SetString("star1World4", player.star1world4);
             PlayerPrefs.SetString("star2World4", player.star2world4);

@@ -183,6 +183,25 @@ public class ServiceTests : GameTest
         });
     }
 
+    [Fact]
+    public void ASaveFromBeforeTheSniperAndWorld4StarsLoadsWhole()
+    {
+        WithServer(() =>
+        {
+            StartMenu();
+            PlayerPrefsX.SetBoolArray("star1standard", Enumerable.Range(0, 60).Select(m => m < 2).ToArray());
+            Run("click OpenFacebook", "click LoginFacebook", "click FBSave", "wait 1", "click MessageYes");
+            // The same save as one written before the sniper and world-4 stars were kept.
+            string db = Environment.GetEnvironmentVariable("WWW_BASE_URL") + "/db/", keys = "?k1=aZombieDeadCity&k2=110&k3=score";
+            var http = new System.Net.Http.HttpClient();
+            string old = System.Text.RegularExpressions.Regex.Replace(http.GetStringAsync(db + "r.php" + keys).Result, "\"star.(sniper|world4)\":\"[^\"]*\",", "");
+            http.GetStringAsync(db + "w.php" + keys + "&data=" + Uri.EscapeDataString(old)).Wait();
+            Run("click FBLoad", "click MessageYes");
+            Assert.DoesNotContain("NullReferenceException", Log);
+            Assert.Equal((2, 2), (GamePrefs.missionProgress, GamePrefs.currentMission));
+        });
+    }
+
     static string Graph(string path)
     {
         string answer = null;
