@@ -140,7 +140,7 @@ public class getScores : MonoBehaviour
 
                     if (PlayerPrefs.GetString("fakeudid")!= tempudid)
                     {
-                        string currentplayer = "XP: " + GamePrefs.PlayerLevel + "\nGold: " + GamePrefs.gold + "\nCash: " + GamePrefs.money;
+                        string currentplayer = "XP: " + GamePrefs.experience + "\nGold: " + GamePrefs.gold + "\nCash: " + GamePrefs.money;
                         string cloutplayer = "XP: " + player.playerXp + "\nGold: " + player.playerCoins + "\nCash: " + player.playerCash;
 
                         mesagesys._mesagesys.resolveSaveConflict(currentplayer,System.DateTime.Now.ToString("g"),cloutplayer,player.savedate);
@@ -210,6 +210,7 @@ public class getScores : MonoBehaviour
         playerInstance.Slot2 = PlayerPrefs.GetInt("Slot2").ToString();
         playerInstance.Slot3 = PlayerPrefs.GetInt("Slot3").ToString();
         playerInstance.collectedAchivements = PlayerPrefs.GetString("collectedAchivements");
+        playerInstance.autosavename = GamePrefs.autosaveName;
         playerInstance.tsensitivity = GamePrefs.Tsensitivity.ToString();
         playerInstance.star1sniper = PlayerPrefs.GetString("star1sniper");
         playerInstance.star2sniper = PlayerPrefs.GetString("star2sniper");
@@ -323,7 +324,9 @@ public class getScores : MonoBehaviour
 
         if (showMessage)
         {
-            mesagesys._mesagesys.askMsg("Load from last save?\n" + player.savedate + "\n Level = " + GamePrefs.PlayerLevel + "  Gold = " + player.playerCoins + "  Cash = " + player.playerCash, "Load game", "Load", null);
+            int savedXp;
+            int.TryParse(player.playerXp, out savedXp);
+            mesagesys._mesagesys.askMsg("Load from last save?\n" + player.savedate + "\n Level = " + (int)(0.1f * Mathf.Sqrt(savedXp) + 1) + "  Gold = " + player.playerCoins + "  Cash = " + player.playerCash, "Load game", "Load", null);
             mesagesys._mesagesys.onYes = () =>
             {
                 loadingGame();
