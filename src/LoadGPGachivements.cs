@@ -147,6 +147,11 @@ public class LoadGPGachivements : MonoBehaviour
         int taci = 0;
         nti = 0;
         yield return new WaitForSeconds(0.025f);
+        // The descriptions load asynchronously (oneTime); waits until they have arrived.
+        while (achievementDescriptions == null)
+        {
+            yield return new WaitForSeconds(0.1f);
+        }
         string myAchievements = "My achievements:\n";
         foreach (IAchievement achievement in achievementDescriptions)
         {
@@ -173,11 +178,13 @@ public class LoadGPGachivements : MonoBehaviour
             if (description.id == achId)
             {
                 yield return description.image;
-                // Waits in 0.1 second steps until the icon has downloaded before the button is
-                // made.
-                while (description.image == null)
+                // Waits in 0.1 second steps, for at most 10 seconds, until the icon has downloaded
+                // before the button is made; an icon that never comes leaves the button without one.
+                float waited = 0f;
+                while (description.image == null && waited < 10f)
                 {
                     yield return new WaitForSeconds(0.1f);
+                    waited += 0.1f;
                 }
                 achTittle.text = description.title;
                 achDescript.text = description.achievedDescription;

@@ -73,6 +73,18 @@ public class GameServicesTests : GameTest
         Assert.Equal(money + 20000, GamePrefs.money);
     }
 
+    [Fact]
+    public void AchievementsOpenedBeforeTheirListHasLoadedAreListedWhenItArrives()
+    {
+        StartMenu();
+        Run("click LoginGPG");
+        GPGinit.ReportAchivement(100, "ACHIEVEMENT_ID_1");
+        Find("AchievementsPanel").SetActive(true);
+        Wait(3);
+        Assert.Equal(1, Find("AchievementRoom").transform.childCount);
+        Assert.Equal(1, PlayerPrefs.GetInt("finishAch"));
+    }
+
     [Theory]
     [InlineData(0f, 10f, 5f, true, "NOT_ON_THE_SERVICE", -1.0, -1f)]
     [InlineData(5f, 20f, 0f, true, "ACHIEVEMENT_ID_1", 25.0, -1f)]
