@@ -123,7 +123,9 @@ public class quests : MonoBehaviour {
            
             yield return www;
             Debug.LogWarning(www.size + "qsize");
-            pImg.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            Texture2D banner = www.texture;
+            pImg.sprite = Sprite.Create(banner, new Rect(0, 0, banner.width, banner.height), new Vector2(0, 0));
+            www.Dispose();
 
 
             pName.text = name;
@@ -190,7 +192,7 @@ public class quests : MonoBehaviour {
     public void IncrementQuestHackUI()
     {
         GPGinit.incrementQuest("QUEST_ID_PLACEHOLDER_1", 25);
-        Debug.Log("Increment quest id: " + accid);
+        Debug.Log("Increment quest id: " + "QUEST_ID_PLACEHOLDER_1");
         resetQuest();
     }
     public void ShowQuestUI(string questID)

@@ -30,8 +30,12 @@ public class testavatar : MonoBehaviour
         if (!string.IsNullOrEmpty(www.error))
         {
             yield return new WaitForSeconds(0.25f);
+            Destroy(tex);
+            www.Dispose();
+            yield break;
         }
         www.LoadImageIntoTexture(tex);
+        www.Dispose();
         // Uploads the pixels to the GPU, and the true argument also rebuilds the mipmaps.
         tex.Apply(true);
         // This object must carry a RawImage component, because the downloaded picture is shown

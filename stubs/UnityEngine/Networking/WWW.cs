@@ -49,6 +49,8 @@ namespace UnityEngine
         public string text => Encoding.UTF8.GetString(bytes);
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
         public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes);
+        // Frees the downloaded data, as the engine frees its native buffers.
+        public void Dispose() { Complete(); m_bytes = new byte[0]; }
         public override bool keepWaiting => !isDone;
 
         public static string EscapeURL(string s) => Networking.UnityWebRequest.EscapeURL(s);
