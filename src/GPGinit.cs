@@ -117,6 +117,7 @@ public class GPGinit : MonoBehaviour
                 {
                     GPGButton.text = "Welcome " + Social.localUser.userName;
                     NameHolder = Social.localUser.userName;
+                    StartCoroutine(KeepCheckingAvatar());
                 }
                 else
                 {
@@ -128,9 +129,8 @@ public class GPGinit : MonoBehaviour
             GPGButton.text = "Signing out.";
             ((PlayGamesPlatform)Social.Active).SignOut();
         }
-        // This runs before the authentication callback returns, so it captures the interim label
-        // text rather than the user name.
-        NameHolder = GPGButton.text.ToString();   
+        // The user name once signed in (the callback sets it when it returns later); empty otherwise.
+        NameHolder = Social.localUser.userName;   
     }
 
     #region Achievements
