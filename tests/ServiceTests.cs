@@ -144,6 +144,7 @@ public class ServiceTests : GameTest
             GamePrefs.gold = 5;
             Run("click MessageYes", "click FBLoad");
             Assert.Equal("Load game", TextOf("MessageTitle"));
+            Assert.Contains(PlayerPrefs.GetString("lastsavedate"), TextOf("MessageText"));
             Assert.Equal(5, GamePrefs.gold);
             Run("click MessageYes");
             Assert.Equal(77, GamePrefs.gold);
@@ -179,6 +180,25 @@ public class ServiceTests : GameTest
             var again = Saved();
             foreach (var f in typeof(Player).GetFields().Where(f => !new[] { "savedate", "fakeudid", "DaysPlayed", "LastPlayDay" }.Contains(f.Name)))
                 Assert.True(Equals(f.GetValue(saved), f.GetValue(again)), f.Name + ": " + f.GetValue(saved) + " became " + f.GetValue(again));
+        });
+    }
+
+    [Fact]
+    public void ASaveFromBeforeTheSniperAndWorld4StarsLoadsWhole()
+    {
+        WithServer(() =>
+        {
+            StartMenu();
+            PlayerPrefsX.SetBoolArray("star1standard", Enumerable.Range(0, 60).Select(m => m < 2).ToArray());
+            Run("click OpenFacebook", "click LoginFacebook", "click FBSave", "wait 1", "click MessageYes");
+            // The same save as one written before the sniper and world-4 stars were kept.
+            string db = Environment.GetEnvironmentVariable("WWW_BASE_URL") + "/db/", keys = "?k1=aZombieDeadCity&k2=110&k3=score";
+            var http = new System.Net.Http.HttpClient();
+            string old = System.Text.RegularExpressions.Regex.Replace(http.GetStringAsync(db + "r.php" + keys).Result, "\"star.(sniper|world4)\":\"[^\"]*\",", "");
+            http.GetStringAsync(db + "w.php" + keys + "&data=" + Uri.EscapeDataString(old)).Wait();
+            Run("click FBLoad", "click MessageYes");
+            Assert.DoesNotContain("NullReferenceException", Log);
+            Assert.Equal((2, 2), (GamePrefs.missionProgress, GamePrefs.currentMission));
         });
     }
 
