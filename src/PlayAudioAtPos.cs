@@ -15,10 +15,11 @@ public class PlayAudioAtPos : MonoBehaviour {
 		// bound.
 		AudioSource A=audios[Random.Range(0,audios.Length)];
 		A.clip=clip;
+		A.transform.position=pos;
 		A.spatialBlend=blend;
 		A.volume=vol;
-		A.pitch=Random.Range(.9F,1.5F);
-		A.PlayDelayed(.25F);
+		A.pitch=pitch;
+		A.Play();
 		return A;
 	}
 }

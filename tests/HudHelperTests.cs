@@ -75,10 +75,12 @@ public class HudHelperTests : GameTest
         // A shot sounds through the audio pool.
         Run("click Primary", "click Fire");
         var audio = Find("AudioPool").GetComponents<AudioSource>().Single(a => a.isPlaying);
-        Assert.True(audio.clip.name == "shot1" && audio.volume == 1f && audio.spatialBlend == 0f && audio.pitch >= 0.9f && audio.pitch < 1.5f);
+        Assert.True(audio.clip.name == "shot1" && audio.volume == 1f && audio.spatialBlend == 0f && audio.pitch == 1f);
+        Assert.Equal(Camera.main.transform.position, audio.transform.position);
 
         Time.timeScale = 0;
         Wait(1.1f);
+        Assert.False(audio.isPlaying); // the 1 s shot, at once and at its pitch
         Assert.Empty(All("BloodSplat(Clone)"));
         Assert.True(spark);
         Time.timeScale = 1;
