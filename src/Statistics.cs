@@ -226,10 +226,11 @@ public class Statistics : MonoBehaviour
         CountToTarget(TotalMoney, MoneyEarned, true);
         float newPoints=0.0f;
         newPoints = GamePrefs.EnemiesKilledLastMission+  (GamePrefs.headshotsLastMission * 3) +  (GamePrefs.MultiKillsLastMission * 5) + ccc*monziStars;
-        // This replaces the XP gathered in CalculateLevel rather than adding to it. E.g. 10 kills,
-        // 4 headshots, 1 multikill and 300 × 0.5 give 10 + 12 + 5 + 150 = 177.
-        newXP = (int)newPoints;
-        CountToTarget((int)newPoints, ExperienceAdd, false);
+        // This is added to the XP gathered in CalculateLevel, whose kills and headshots it already
+        // holds, so they count once. E.g. 10 kills, 4 headshots, 1 multikill and 300 × 0.5 give
+        // 10 + 12 + 5 + 150 = 177, plus the new stars' XP.
+        newXP += (int)newPoints - (GamePrefs.headshotsLastMission * 3 + GamePrefs.EnemiesKilledLastMission);
+        CountToTarget(newXP, ExperienceAdd, false);
         // Progress is saved as soon as the counts start, not when they finish.
         saveprefs();
 	}

@@ -191,10 +191,11 @@ public class MissionTests : GameTest
     }
 
     // Statistics' worked examples: 1.5 money multiplier, 10 kills, 4 headshots, 1 multi-kill and a new third star
-    // give 15 + 18 + 7 + 300 x 0.5 = 190 cash and 10 + 12 + 5 + 150 = 177 XP; cash is saved times moneyMultiplyer.
+    // give 15 + 18 + 7 + 300 x 0.5 = 190 cash and 10 + 12 + 5 + 150 = 177 XP, plus the new star's share of PlayerExp
+    // (third star: half of 389; first star at mission 0: a fifth of 200); cash is saved times moneyMultiplyer.
     [Theory]
-    [InlineData(10, 0.005f, 3, 10, 4, 1, false, "15 18 7 150 190 177", 0)]
-    [InlineData(0, 0.01f, 1, 3, 1, 0, false, "3 3 0 40 46 46", 2)]
+    [InlineData(10, 0.005f, 3, 10, 4, 1, false, "15 18 7 150 190 371", 0)]
+    [InlineData(0, 0.01f, 1, 3, 1, 0, false, "3 3 0 40 46 86", 2)]
     [InlineData(0, 0.01f, 1, 3, 1, 0, true, "3 3 0 0 6 6", 0)]
     public void ResultsScreenArithmetic(int mission, float index, int newStar, int kills, int headshots, int multi,
         bool failed, string shown, int gold)
