@@ -377,8 +377,8 @@ public class Statistics : MonoBehaviour
 		flurryMap_DATA = flurryMap_DATA + "!!gold***_" + _PARAMETARMISON + "_" + newGold.ToString ("");
 		flurryMap_DATA = flurryMap_DATA + "!!firedBullets100***_" + _PARAMETARMISON + "_" + mass.ToString ("000");
 		flurryMap_DATA = flurryMap_DATA + "!!Presao_IzgubioIgraIsti***_" + _PARAMETARMISON + "_" + PlayerPrefs.GetInt ("playagain", 0);
-		flurryMap_DATA = flurryMap_DATA + "!!ZombieKilled***_" + _PARAMETARMISON + "_" + GamePrefs.grenadeKillsLastMission.ToString ("000");
-		flurryMap_DATA = flurryMap_DATA + "!!Headshoots***_" + _PARAMETARMISON + "_" + GamePrefs.EnemiesKilledLastMission.ToString ("000");
+		flurryMap_DATA = flurryMap_DATA + "!!ZombieKilled***_" + _PARAMETARMISON + "_" + GamePrefs.EnemiesKilledLastMission.ToString ("000");
+		flurryMap_DATA = flurryMap_DATA + "!!Headshoots***_" + _PARAMETARMISON + "_" + GamePrefs.headshotsLastMission.ToString ("000");
 		flurryMap_DATA = flurryMap_DATA + "!!Multikills***_" + _PARAMETARMISON + "_" + GamePrefs.MultiKillsLastMission.ToString ("000");
 		androidCall.flurryMap (flurryMap_DATA);
 
