@@ -86,8 +86,6 @@ public class Indicator : MonoBehaviour
 
     void PlaceOffscreen(Vector3 screenpos)
     {
-        float x = screenpos.x;
-        float y = screenpos.y / 2;
         float border = 20f;
 
         float angle = 0;
@@ -98,6 +96,8 @@ public class Indicator : MonoBehaviour
         {
             screenpos = -screenpos;
         }
+        float x = screenpos.x;
+        float y = screenpos.y;
 
         if (screenpos.x > Screen.width)
         {
@@ -124,11 +124,19 @@ public class Indicator : MonoBehaviour
     }
 
     /// <summary>
+    /// Enabled again after a disable removed the sprites (Start has set centerRect): they are made again.
+    /// </summary>
+    void OnEnable()
+    {
+        if (centerRect.width > 0) Start();
+    }
+
+    /// <summary>
     /// The sprites live under the canvas, not this object, so they must be removed explicitly.
     /// </summary>
     void OnDisable()
     {
-        DestroyImmediate(targetSprite);
-        DestroyImmediate(offSprite);
+        if (targetSprite) DestroyImmediate(targetSprite.gameObject);
+        if (offSprite) DestroyImmediate(offSprite.gameObject);
     }
 }

@@ -170,6 +170,22 @@ public class HudHelperTests : GameTest
         Assert.True(marker.enabled);
         Assert.InRange(marker.transform.position.x, 0, Screen.width);
         Assert.InRange(marker.transform.position.y, 0, Screen.height);
+
+        // Off to the right only: the edge sprite at the boss's height. Behind: the flipped projection, at the bottom.
+        foreach (var (x, z) in new[] { (30, 10), (20, -10) })
+        {
+            boss.transform.position = new Vector3(x, 0, z);
+            Wait(0.1f);
+            at = Camera.main.WorldToScreenPoint(boss.transform.position);
+            Assert.Equal(z > 0 ? Screen.width - 20 : -at.x, edge.position.x, 0.5);
+            Assert.Equal(z > 0 ? at.y : 20, edge.position.y, 0.5);
+        }
+        // Disabled, the boss takes its sprites away; enabled again, it has them again.
+        boss.SetActive(false);
+        Assert.False(target || edge);
+        boss.SetActive(true);
+        Wait(0.1f);
+        Assert.Single(All("BossOffScreen(Clone)"));
     }
 
     [Fact]
