@@ -28,16 +28,16 @@ public class hudpanel : MonoBehaviour
     }
     private IEnumerator CheckForTarget()
     {
-        // Delay so the spawned clone exists; GameObject.Find throws here if it is still missing.
+        // Delay so the spawned clone exists; while it is missing the target stays null.
         yield return new WaitForSeconds(1);
         myRectTransform = GetComponent<RectTransform>();
         mainCamera = Camera.main;
-        currentTarget = GameObject.Find("mec_Mortimer(Clone)").GetComponent<Transform>();
+        currentTarget = GameObject.Find("mec_Mortimer(Clone)")?.GetComponent<Transform>();
         for (; ; )
         {
 
             // Looked up again every 3 seconds so a respawned clone is picked up.
-            currentTarget = GameObject.Find("mec_Mortimer(Clone)").GetComponent<Transform>();
+            currentTarget = GameObject.Find("mec_Mortimer(Clone)")?.GetComponent<Transform>();
             Debug.Log("------------");
             yield return new WaitForSeconds(3f);
         }

@@ -148,6 +148,9 @@ public class HudHelperTests : GameTest
     public void ScreenMarkersShowTheirTargetOnScreenOrAtTheEdge()
     {
         StartMission();
+        // A marker on the HUD before the turret is called picks the turret up once it is there.
+        var early = SceneKit.UI("EarlyMarker", Find("HUD Control").transform, typeof(Image), typeof(hudpanel)).GetComponent<hudpanel>();
+        Wait(1.5f);
         var boss = Find("SpecialBoss");
         boss.SetActive(true);
         Run("click Turret");
@@ -184,8 +187,9 @@ public class HudHelperTests : GameTest
         boss.SetActive(false);
         Assert.False(target || edge);
         boss.SetActive(true);
-        Wait(0.1f);
+        Wait(1);
         Assert.Single(All("BossOffScreen(Clone)"));
+        Assert.True(early.currentTarget);
     }
 
     [Fact]
