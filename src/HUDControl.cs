@@ -100,6 +100,7 @@ public class HUDControl : MonoBehaviour
 	public AudioSource noiseItercom;
 	bool runinfinis = false;
 	int score = 0;
+	Coroutine countTo; // the running health count, stopped when a new one starts
 	public GameObject grenade;
 	PlayerWeapons playweapons;
 	public GameObject grenadeText;
@@ -477,7 +478,7 @@ public class HUDControl : MonoBehaviour
 		HUDOBJ.SetActive (true);
 		film.SetActive (false);
 		// The value shown animates up from 0 because score starts at 0.
-		StartCoroutine (CountTo ((int)FPSPlayerComponnent.hitPoints, playerEnergy));
+		countTo = StartCoroutine (CountTo ((int)FPSPlayerComponnent.hitPoints, playerEnergy));
 
 		//tutorials
 		if ((int)GamePrefs._gameState == 0) {
@@ -567,7 +568,7 @@ public class HUDControl : MonoBehaviour
 			yield break;
 
 		float waittime = 0.5f;
-		if (GamePrefs._gameState != GamePrefs.GameState.SniperMission || GamePrefs._gameState != GamePrefs.GameState.TestWeapon)
+		if (GamePrefs._gameState != GamePrefs.GameState.SniperMission && GamePrefs._gameState != GamePrefs.GameState.TestWeapon)
 		{
 			// go go go
 			gogoaudio();
@@ -799,7 +800,7 @@ public class HUDControl : MonoBehaviour
 		if (UPDT & grace)
 		{
 			UPDT = false;
-			if (missionFailed == true || missionComplete == true)
+			if (missionFailed == true || missionComplete == true || runinfinis)
 			{
 				Debug.Log("unknown" + HUDControl.ProtectedObjectValue);
 				// The end sequence starts only once. The return skips the rest of the refresh, so
@@ -859,8 +860,8 @@ public class HUDControl : MonoBehaviour
 			// shown value toward the new value. A drop also spawns the blood overlay.
 			if (this.FPSPlayerComponnent.hitPoints != hitpointsHud)
 			{
-				StopCoroutine("CountTo");
-				StartCoroutine(CountTo((int)FPSPlayerComponnent.hitPoints, playerEnergy));
+				if (countTo != null) StopCoroutine(countTo);
+				countTo = StartCoroutine(CountTo((int)FPSPlayerComponnent.hitPoints, playerEnergy));
 				if (this.hitpointsHud > this.FPSPlayerComponnent.hitPoints)
 				{
 					GameObject _p = GameObject.Instantiate(bloodSplat);
