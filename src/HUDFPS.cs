@@ -41,9 +41,12 @@ public class HUDFPS : MonoBehaviour
     private void Update()
     {
         // Sums instantaneous frame rates rather than frames, so FPS() reports the average of
-        // per-frame rates; timeScale 0 adds nothing.
-        accum += Time.timeScale / Time.deltaTime;
-        ++frames;
+        // per-frame rates; a frame at timeScale 0 (no scaled time) adds nothing.
+        if (Time.deltaTime > 0f)
+        {
+            accum += Time.timeScale / Time.deltaTime;
+            ++frames;
+        }
        
     }
     private IEnumerator FPS()
