@@ -800,7 +800,9 @@ public class HUDControl : MonoBehaviour
 		if (UPDT & grace)
 		{
 			UPDT = false;
-			if (missionFailed == true || missionComplete == true || runinfinis)
+			// Once the end sequence runs (it clears missionComplete), later refreshes are skipped too.
+			if (runinfinis) return;
+			if (missionFailed == true || missionComplete == true)
 			{
 				Debug.Log("unknown" + HUDControl.ProtectedObjectValue);
 				// The end sequence starts only once. The return skips the rest of the refresh, so
