@@ -75,10 +75,12 @@ public class HudHelperTests : GameTest
         // A shot sounds through the audio pool.
         Run("click Primary", "click Fire");
         var audio = Find("AudioPool").GetComponents<AudioSource>().Single(a => a.isPlaying);
-        Assert.True(audio.clip.name == "shot1" && audio.volume == 1f && audio.spatialBlend == 0f && audio.pitch >= 0.9f && audio.pitch < 1.5f);
+        Assert.True(audio.clip.name == "shot1" && audio.volume == 1f && audio.spatialBlend == 0f && audio.pitch == 1f);
+        Assert.Equal(Camera.main.transform.position, audio.transform.position);
 
         Time.timeScale = 0;
         Wait(1.1f);
+        Assert.False(audio.isPlaying); // the 1 s shot, at once and at its pitch
         Assert.Empty(All("BloodSplat(Clone)"));
         Assert.True(spark);
         Time.timeScale = 1;
@@ -146,6 +148,9 @@ public class HudHelperTests : GameTest
     public void ScreenMarkersShowTheirTargetOnScreenOrAtTheEdge()
     {
         StartMission();
+        // A marker on the HUD before the turret is called picks the turret up once it is there.
+        var early = SceneKit.UI("EarlyMarker", Find("HUD Control").transform, typeof(Image), typeof(hudpanel)).GetComponent<hudpanel>();
+        Wait(1.5f);
         var boss = Find("SpecialBoss");
         boss.SetActive(true);
         Run("click Turret");
@@ -168,6 +173,23 @@ public class HudHelperTests : GameTest
         Assert.True(marker.enabled);
         Assert.InRange(marker.transform.position.x, 0, Screen.width);
         Assert.InRange(marker.transform.position.y, 0, Screen.height);
+
+        // Off to the right only: the edge sprite at the boss's height. Behind: the flipped projection, at the bottom.
+        foreach (var (x, z) in new[] { (30, 10), (20, -10) })
+        {
+            boss.transform.position = new Vector3(x, 0, z);
+            Wait(0.1f);
+            at = Camera.main.WorldToScreenPoint(boss.transform.position);
+            Assert.Equal(z > 0 ? Screen.width - 20 : -at.x, edge.position.x, 0.5);
+            Assert.Equal(z > 0 ? at.y : 20, edge.position.y, 0.5);
+        }
+        // Disabled, the boss takes its sprites away; enabled again, it has them again.
+        boss.SetActive(false);
+        Assert.False(target || edge);
+        boss.SetActive(true);
+        Wait(1);
+        Assert.Single(All("BossOffScreen(Clone)"));
+        Assert.True(early.currentTarget);
     }
 
     [Fact]
