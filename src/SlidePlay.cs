@@ -273,9 +273,9 @@ public class SlidePlay : MonoBehaviour
         //za integer
         if (!SmalNum)
         {
-            // An upgrade raises the stat by 30% for whole numbers; the float branch multiplies by
-            // 10 instead.
-            statNumber = statNumber * 1.3f;
+            // An upgrade raises the stat by 30% for whole numbers, at most to the bar's maximum; the
+            // float branch multiplies by 10 instead.
+            statNumber = Mathf.Min(statNumber * 1.3f, Bar.maxValue);
             if (Bar.value < statNumber)
             {
                 while (Bar.value < statNumber)
@@ -307,7 +307,7 @@ public class SlidePlay : MonoBehaviour
         else
         {
 
-            statNumber = statNumber * 10f;
+            statNumber = Mathf.Min(statNumber * 10f, Bar.maxValue);
 
             if (Bar.value < statNumber)
             {

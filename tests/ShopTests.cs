@@ -61,6 +61,16 @@ public class ShopTests : GameTest
         Assert.Equal(level + 1, button == "UpgradeDamage" ? GamePrefs.techLevel : stat[1]);
     }
 
+    // A stat raised past its bar's maximum (49 * 1.3 > 60) stops there and the bar turns blue.
+    [Fact]
+    public void AStatBarUpgradeStopsAtTheBarsMaximum()
+    {
+        StartMenu();
+        GamePrefs.WeaponUpgrades3[17] = 1;
+        Run("click OpenArmory", "click Select17", "wait 3", "click MagazineBar SlidePlay._upgrade", "wait 8");
+        Assert.Equal(("60", Color.blue), (TextOf("MagSize"), Get<SlidePlay>("MagazineBar").Fill.color));
+    }
+
     [Theory]
     [InlineData("UpgradeDamage", 4, true)]
     [InlineData("UpgradeDamage", 5, false)]
