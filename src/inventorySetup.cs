@@ -78,20 +78,19 @@ public int ThisInventory;
 
 			GamePrefs.gold-=_Gold;
 			if(!notequipable){
-			// Auto-equips a new item into empty slots (0). SlotEquip uses the static _slotNumber,
-			// not its argument, and clears earlier slots holding this item, so the result follows
-			// the last chosen slot.
+			// Auto-equips a new item into the first empty (0) unlocked slot; with none, it stays
+			// unequipped.
 			if (!(GamePrefs.inventorySlot1 == ThisInventory) & !(GamePrefs.inventorySlot2 == ThisInventory) & !(GamePrefs.inventorySlot3 == ThisInventory)) {
 
 				if(GamePrefs.inventorySlot1==0){
 					SlotEquip(1);
 
 				}
-				if(GamePrefs.inventorySlot2==0){
+				else if(GamePrefs.inventorySlot2==0 && GameSettings.slot2Unlock){
 					SlotEquip(2);
 					
 				}
-				if(GamePrefs.inventorySlot3==0){
+				else if(GamePrefs.inventorySlot3==0 && GameSettings.slot3Unlock){
 					SlotEquip(3);
 					
 				}
@@ -130,11 +129,11 @@ public int ThisInventory;
 					SlotEquip(1);
 					
 				}
-				if(GamePrefs.inventorySlot2==0){
+				else if(GamePrefs.inventorySlot2==0 && GameSettings.slot2Unlock){
 					SlotEquip(2);
 					
 				}
-				if(GamePrefs.inventorySlot3==0){
+				else if(GamePrefs.inventorySlot3==0 && GameSettings.slot3Unlock){
 					SlotEquip(3);
 					
 				}
@@ -181,8 +180,8 @@ public int ThisInventory;
 	}
 
 	/// <summary>
-	/// Clears this item from every slot before setting the chosen one, so no item sits in two
-	/// slots. snum is not read.
+	/// Clears this item from every slot before setting slot snum, so no item sits in two slots.
+	/// The slot panel's -1 means the slot last chosen (_slotNumber).
 	/// </summary>
 	public void SlotEquip(int snum){
 
@@ -203,17 +202,20 @@ public int ThisInventory;
 		}
 
 		
-		if (_slotNumber == 1) {
+		if (snum < 1) {
+			snum = _slotNumber;
+		}
+		if (snum == 1) {
 						
 						GamePrefs.inventorySlot1 = ThisInventory;
 						PlayerPrefs.SetInt ("inventorySlot1", ThisInventory);
 			
-		} else if (_slotNumber == 2) {
+		} else if (snum == 2) {
 			
 			GamePrefs.inventorySlot2 = ThisInventory;
 			PlayerPrefs.SetInt ("inventorySlot2", ThisInventory);
 			
-		} else if (_slotNumber == 3) {
+		} else if (snum == 3) {
 						
 						GamePrefs.inventorySlot3 = ThisInventory;
 						PlayerPrefs.SetInt ("inventorySlot3", ThisInventory);

@@ -194,6 +194,17 @@ public class ShopTests : GameTest
         Assert.True(Get<Toggle>("Slot2").interactable);
     }
 
+    // A new item fills the first empty unlocked slot (slot 2), not the chosen slot 1 over its item; a locked slot stays empty.
+    [Fact]
+    public void ABoughtItemFillsAnEmptyUnlockedSlot()
+    {
+        Menu(0, 10000);
+        GameSettings.slot2Unlock = true;
+        GamePrefs.InventoryList[1] = GamePrefs.inventorySlot1 = 1;
+        Run("click OpenItems", "click Item4/Buy/BuyMoney", "click Item3/Buy/BuyMoney");
+        Assert.Equal((1, 4, 0, true), (GamePrefs.inventorySlot1, GamePrefs.inventorySlot2, GamePrefs.inventorySlot3, Shown("Item3/Equip")));
+    }
+
     [Fact]
     public void WhatIsBoughtAndEarnedIsKeptWhenTheGameIsLeft()
     {
