@@ -28,8 +28,9 @@ public class weaponTest : MonoBehaviour {
         selected = 0;
         int i = 0;
         // The index advances once per count and wraps to 0 on reaching the last slot; the wrap
-        // does not use up a count. With three weapons, counts 0, 1 and 2 give indices 1, 2 and 1.
-        while (i <= PlayerPrefs.GetInt("timerSetCount", 0)) {
+        // does not use up a count. With three weapons, counts 0, 1 and 2 give indices 1, 2 and 1;
+        // a single weapon is index 0 at every count.
+        while (i <= PlayerPrefs.GetInt("timerSetCount", 0) && posibleWeaponsToTest.Length > 1) {
             if (selected == posibleWeaponsToTest.Length - 1) { selected = 0; }
             else {
                 selected++;

@@ -170,6 +170,18 @@ public class ShopTests : GameTest
         Assert.Equal((weapon, price), (GamePrefs.currentWeaponToTest, TextOf("NewPrice")));
     }
 
+    // A list of one weapon offers that weapon at any count (the panel opens instead of hanging).
+    [Fact]
+    public void ASingleTestWeaponIsChosenAtAnyCount()
+    {
+        StartMenu();
+        PlayerPrefs.SetInt("timerSetCount", 2);
+        var wt = Get<weaponTest>("WeaponTest");
+        wt.posibleWeaponsToTest = new[] { wt.posibleWeaponsToTest[2] };
+        Assert.True(System.Threading.Tasks.Task.Run(() => Run("click OpenWeaponTest")).Wait(10000));
+        Assert.Equal((8, "Battle rifle"), (GamePrefs.currentWeaponToTest, TextOf("WeaponName")));
+    }
+
     [Fact]
     public void ItemsBuyAndEquipIntoSlotsAndASlotUnlockSurvivesARestart()
     {
