@@ -152,12 +152,15 @@ public class weponlist : MonoBehaviour {
         else { Owned.SetActive(false); }
     }
     /// <summary>
-    /// Acts on currentWeaponList, not weaponNum, so it affects whichever weapon was last selected.
+    /// Acts on currentWeaponList, not weaponNum, so it affects whichever weapon was last selected;
+    /// then marks the entry owned and refreshes the panel.
     /// </summary>
     public void buyWeapon() {
         CurrentWeaponBehaviorComponent = playweapons.weaponOrder[GamePrefs.currentWeaponList].GetComponent<WeaponBehavior>();
         CurrentWeaponBehaviorComponent.haveWeapon=true;
         weaponStats.SetActive(true);
+        Owned.SetActive(true);
+        StartCoroutine("delays");
     }
     /// <summary>
     /// Each call adds 10 damage, 5 rounds per clip and 5 range, so damage 30 becomes 40. Fire rate

@@ -124,7 +124,9 @@ public class ShopTests : GameTest
         StartMenu();
         Run("click OpenWeaponList", "click List3", "wait 0.3");
         Assert.Equal(("SMG", true, false, "90", "16"), (TextOf("ListStats/name"), Shown("ListStats/Buy"), Shown("ListStats/Upgrade"), TextOf("c1"), TextOf("c3")));
-        Run("click ListStats/Buy", "click List3", "wait 0.3", "click ListStats/Equip");
+        Run("click ListStats/Buy", "wait 0.3");
+        Assert.Equal((false, true, true, true), (Shown("ListStats/Buy"), Shown("ListStats/Upgrade"), Shown("ListStats/Equip"), Shown("List3/Owned")));
+        Run("click List3", "wait 0.3", "click ListStats/Equip");
         Assert.Equal((3, 3, "SMG"), (GamePrefs.currentWeapon1, PlayerPrefs.GetInt("firstWeapon"), Get<Image>("PrimaryIcon").sprite.name));
         Run("click ListStats/Upgrade", "wait 0.3");
         Assert.Equal(("100", "21", "5.5", "0.3", false), (TextOf("c1"), TextOf("c3"), TextOf("c5"), TextOf("c2"), Shown("ListStats/Equip")));
