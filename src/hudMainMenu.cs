@@ -211,6 +211,7 @@ public class hudMainMenu : MonoBehaviour
         if (difference < 5)
         {
             countplay.loop = false;
+            counting = true;
             while (difference > 0)
             {
                 yield return new WaitForSeconds(.1F);
