@@ -28,6 +28,13 @@ public class levelButton : MonoBehaviour
     public scrollRectScript scrollF;
 
     int tempmission;
+    Color counterColor;
+
+    void Awake()
+    {
+        // The label's own colour, given back when a locked (grey) button opens.
+        counterColor = levelcounter.color;
+    }
 
     void OnEnable()
     {
@@ -63,6 +70,7 @@ public class levelButton : MonoBehaviour
             star3.GetComponent<Image>().enabled = true;
             star2.GetComponent<Image>().enabled = true;
             levelcounter.text = FakeMissionInt + "";
+            levelcounter.color = counterColor;
             if (Frame.activeSelf)
             {
                 // The portrait is checked by sprite name, so the placeholder sprite must be named
@@ -77,6 +85,7 @@ public class levelButton : MonoBehaviour
         {
             buttonImage.sprite = transform.root.GetComponent<levelHolder>().buttonSprite[0];
             levelcounter.text = "" + FakeMissionInt + "";
+            levelcounter.color = counterColor;
             GetComponent<Button>().interactable = true;
             star1.GetComponent<Image>().enabled = true;
             star3.GetComponent<Image>().enabled = true;
@@ -150,15 +159,14 @@ public class levelButton : MonoBehaviour
                 }
             }
             Spacer.SetActive(true);
-            // Rotate adds to the current angle, so each OnEnable turns the spacer by a further 55
-            // or 120 degrees.
+            // The spacer is set to 55 or 120 degrees, the same on every OnEnable.
             if (FakeMissionInt % 2 == 0)
             {
-                Spacer.GetComponent<RectTransform>().Rotate(new Vector3(0, 0, 55));
+                Spacer.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 55);
             }
             else
             {
-                Spacer.GetComponent<RectTransform>().Rotate(new Vector3(0, 0, 120));
+                Spacer.GetComponent<RectTransform>().localEulerAngles = new Vector3(0, 0, 120);
             }
         }
         else
