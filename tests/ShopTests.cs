@@ -61,6 +61,16 @@ public class ShopTests : GameTest
         Assert.Equal(level + 1, button == "UpgradeDamage" ? GamePrefs.techLevel : stat[1]);
     }
 
+    // A stat raised past its bar's maximum (49 * 1.3 > 60) stops there and the bar turns blue.
+    [Fact]
+    public void AStatBarUpgradeStopsAtTheBarsMaximum()
+    {
+        StartMenu();
+        GamePrefs.WeaponUpgrades3[17] = 1;
+        Run("click OpenArmory", "click Select17", "wait 3", "click MagazineBar SlidePlay._upgrade", "wait 8");
+        Assert.Equal(("60", Color.blue), (TextOf("MagSize"), Get<SlidePlay>("MagazineBar").Fill.color));
+    }
+
     [Theory]
     [InlineData("UpgradeDamage", 4, true)]
     [InlineData("UpgradeDamage", 5, false)]
@@ -114,7 +124,9 @@ public class ShopTests : GameTest
         StartMenu();
         Run("click OpenWeaponList", "click List3", "wait 0.3");
         Assert.Equal(("SMG", true, false, "90", "16"), (TextOf("ListStats/name"), Shown("ListStats/Buy"), Shown("ListStats/Upgrade"), TextOf("c1"), TextOf("c3")));
-        Run("click ListStats/Buy", "click List3", "wait 0.3", "click ListStats/Equip");
+        Run("click ListStats/Buy", "wait 0.3");
+        Assert.Equal((false, true, true, true), (Shown("ListStats/Buy"), Shown("ListStats/Upgrade"), Shown("ListStats/Equip"), Shown("List3/Owned")));
+        Run("click List3", "wait 0.3", "click ListStats/Equip");
         Assert.Equal((3, 3, "SMG"), (GamePrefs.currentWeapon1, PlayerPrefs.GetInt("firstWeapon"), Get<Image>("PrimaryIcon").sprite.name));
         Run("click ListStats/Upgrade", "wait 0.3");
         Assert.Equal(("100", "21", "5.5", "0.3", false), (TextOf("c1"), TextOf("c3"), TextOf("c5"), TextOf("c2"), Shown("ListStats/Equip")));
@@ -160,6 +172,18 @@ public class ShopTests : GameTest
         Assert.Equal((weapon, price), (GamePrefs.currentWeaponToTest, TextOf("NewPrice")));
     }
 
+    // A list of one weapon offers that weapon at any count (the panel opens instead of hanging).
+    [Fact]
+    public void ASingleTestWeaponIsChosenAtAnyCount()
+    {
+        StartMenu();
+        PlayerPrefs.SetInt("timerSetCount", 2);
+        var wt = Get<weaponTest>("WeaponTest");
+        wt.posibleWeaponsToTest = new[] { wt.posibleWeaponsToTest[2] };
+        Assert.True(System.Threading.Tasks.Task.Run(() => Run("click OpenWeaponTest")).Wait(10000));
+        Assert.Equal((8, "Battle rifle"), (GamePrefs.currentWeaponToTest, TextOf("WeaponName")));
+    }
+
     [Fact]
     public void ItemsBuyAndEquipIntoSlotsAndASlotUnlockSurvivesARestart()
     {
@@ -182,6 +206,17 @@ public class ShopTests : GameTest
         Assert.Contains("Slot3 has no interactable button", Log);
         Assert.Equal((false, true, 5, 2), (Shown("Slot2Locked"), Shown("Slot3Locked"), GamePrefs.gold, GamePrefs.inventorySlot2));
         Assert.True(Get<Toggle>("Slot2").interactable);
+    }
+
+    // A new item fills the first empty unlocked slot (slot 2), not the chosen slot 1 over its item; a locked slot stays empty.
+    [Fact]
+    public void ABoughtItemFillsAnEmptyUnlockedSlot()
+    {
+        Menu(0, 10000);
+        GameSettings.slot2Unlock = true;
+        GamePrefs.InventoryList[1] = GamePrefs.inventorySlot1 = 1;
+        Run("click OpenItems", "click Item4/Buy/BuyMoney", "click Item3/Buy/BuyMoney");
+        Assert.Equal((1, 4, 0, true), (GamePrefs.inventorySlot1, GamePrefs.inventorySlot2, GamePrefs.inventorySlot3, Shown("Item3/Equip")));
     }
 
     [Fact]
