@@ -192,7 +192,7 @@ public class quests : MonoBehaviour {
     public void IncrementQuestHackUI()
     {
         GPGinit.incrementQuest("QUEST_ID_PLACEHOLDER_1", 25);
-        Debug.Log("Increment quest id: " + "QUEST_ID_PLACEHOLDER_1");
+        Debug.Log("Increment quest id: QUEST_ID_PLACEHOLDER_1");
         resetQuest();
     }
     public void ShowQuestUI(string questID)
