@@ -133,9 +133,6 @@ public class WaveManager : MonoBehaviour {
 		currentStep = 0;
 		completeStep = waySize*3-2;
 		goback = false;
-		// This reset overrides the value parsed just above, so GoBackLoop is always 0 when
-		// StartWave first runs.
-		GoBackLoop = 0;
 		
 		// A saved waypoint resumes the wave count, except in room play, which always starts from
 		// the beginning.

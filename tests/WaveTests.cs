@@ -218,6 +218,16 @@ public class WaveTests : GameTest
         Assert.Equal(11, Waves.NpcsToSpawn);
     }
 
+    // A mission row's return loop (GoBackLoop 1) is kept for its waves.
+    [Fact]
+    public void AMissionRowsReturnLoopIsKept()
+    {
+        StartMenu();
+        GameSettings.data[0]["GoBackLoop"] = 1;
+        Get<ScreenManager>("_GamePrefs").StartLoading("CityHuge");
+        Assert.True(WaitFor(() => Waves && Waves.GoBackLoop == 1, 5));
+    }
+
     [Theory]
     [InlineData(GamePrefs.GameState.SniperMission, 7, new[] { 2, 2, 3 })]
     [InlineData(GamePrefs.GameState.SniperMission, 0, new[] { 1, 1, 1 })]
