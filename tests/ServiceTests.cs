@@ -202,6 +202,19 @@ public class ServiceTests : GameTest
         });
     }
 
+    // A downloaded levels table replaces the bundled one for the session.
+    [Fact]
+    public void TheDownloadedLevelsTableIsUsed()
+    {
+        string data = Directory.CreateTempSubdirectory().FullName;
+        File.WriteAllText(Path.Combine(data, "autolevels.csv"), "GoBackLoop,PlayerPoint1\n1,1 1\n");
+        WithServer(() =>
+        {
+            StartMenu();
+            Assert.Equal("1 1", Assert.Single(GameSettings.data)["PlayerPoint1"]);
+        }, data);
+    }
+
     static string Graph(string path)
     {
         string answer = null;
@@ -225,8 +238,8 @@ public class ServiceTests : GameTest
         return read;
     }
 
-    // Runs the body with the save server stand-in started as its own program on a free port.
-    static void WithServer(Action body)
+    // Runs the body with the save server stand-in started as its own program on a free port (tables from data, or the bundled ones).
+    static void WithServer(Action body, string data = null)
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -234,7 +247,7 @@ public class ServiceTests : GameTest
         probe.Stop();
         var server = Process.Start(new ProcessStartInfo("dotnet")
         {
-            ArgumentList = { Path.Combine(AppContext.BaseDirectory, "GameServer.dll"), "--port", port.ToString(), "--data", Path.Combine(AppContext.BaseDirectory, "Resources") },
+            ArgumentList = { Path.Combine(AppContext.BaseDirectory, "GameServer.dll"), "--port", port.ToString(), "--data", data ?? Path.Combine(AppContext.BaseDirectory, "Resources") },
             RedirectStandardOutput = true, RedirectStandardError = true,
         });
         try
