@@ -993,6 +993,8 @@ public class HUDControl : MonoBehaviour
 		}
 		else {
 			StopCoroutine("_specAmmo");
+			if (GamePrefs.InventoryList[7] < 1)
+				Destroy(specialAmmoPanel.gameObject);
 		}
 	}
 
