@@ -101,7 +101,7 @@ public class SmoothMouseLook : MonoBehaviour {
 		if(GamePrefs._gameState!=GamePrefs.GameState.world4){
 		smoothSpeed= 0.4f;
 			smooth=true;
-			mlp=1;
+			mlp=GamePrefs._gameState==GamePrefs.GameState.MainMenu ? 2 : 1;
 		}else{
 			smoothSpeed= 0.2f;
 			overRoll=false;
