@@ -124,6 +124,7 @@ namespace Host
             var go = SceneKit.UI("Statistics", parent, typeof(AudioSource), typeof(Statistics), typeof(missionScore));
             var t = go.transform;
             var s = go.GetComponent<Statistics>();
+            go.GetComponent<AudioSource>().clip = SceneKit.Clip("cashCount");
             s.TittleText = SceneKit.Text("Title", t);
             // A count whose result is 0 keeps the label's text.
             Text Count(string name) => SceneKit.Text(name, t, "0");

@@ -53,6 +53,8 @@ public class Statistics : MonoBehaviour
 	private int score = 0;
 	private int tempscore = 0;
 	private AudioSource cashcount;
+	// Counts still running: they share cashcount, so only the last one to end stops it.
+	private int counting;
     public GameObject str1;
     public GameObject str2;
     public GameObject str3;
@@ -254,12 +256,14 @@ public class Statistics : MonoBehaviour
 			cashcount = GetComponent<AudioSource>();
 
 		int start = score;
+		counting++;
         duration = 1.5f;
 		int difference = Mathf.Abs(score - target);
 		// Small differences only play one sound per step. The text is updated after the loop.
 		if (difference < 2)
 		{
-			cashcount.loop = false;
+			if (counting == 1)
+				cashcount.loop = false;
 			while (difference > 0)
 			{
 				yield return new WaitForSeconds(0.1f);
@@ -303,7 +307,8 @@ public class Statistics : MonoBehaviour
 			}
 		}
 		// Lerp progress stays below 1 inside the loop, so the exact target is written here.
-		cashcount.Stop();
+		if (--counting == 0)
+			cashcount.Stop();
 		score = target;
 		if (!currency)
 		{
