@@ -43,7 +43,7 @@ public class Statistics : MonoBehaviour
 	private int killsMoney;
 	private int headMoney;
 	private int multiMoney;
-	private float monziStars;
+	private float starFactor;
 
 	// Final calculation
 	private int TotalMoney;
@@ -88,7 +88,7 @@ public class Statistics : MonoBehaviour
     /// <summary>
     /// Only stars not already flagged in starTemp award anything. Star XP shares are 20%, 30% and
     /// 50% of GameSettings.PlayerExp(), e.g. 1000 gives 200, 300 and 500. The star cash factor
-    /// monziStars adds 0.2, 0.3 and 0.5, so three new stars make 1.0.
+    /// starFactor adds 0.2, 0.3 and 0.5, so three new stars make 1.0.
     /// </summary>
     private void CalculateLevel()
 	{
@@ -103,7 +103,7 @@ public class Statistics : MonoBehaviour
 		}
 		GamePrefs.LoadSavedStars();
 		oldXP = 0; newXP = 0; newMoney = 0;
-        killsMoney = 0; headMoney = 0; multiMoney = 0; monziStars = 0; TotalMoney = 0;
+        killsMoney = 0; headMoney = 0; multiMoney = 0; starFactor = 0; TotalMoney = 0;
         oldXP = GamePrefs.experience;
         // Stars with their starTemp flag set are only painted yellow here. They earn no XP, cash
         // or quest progress below.
@@ -118,8 +118,8 @@ public class Statistics : MonoBehaviour
         }
 		else
 		{
-            float pppp1 = GameSettings.PlayerExp();
-            Debug.Log("pnt" + (pppp1));
+            float playerExp = GameSettings.PlayerExp();
+            Debug.Log("pnt" + (playerExp));
             GamePrefs._selectedMission = GamePrefs.currentMission;
 
             Debug.Log("Current Mission" + GamePrefs.currentMission);
@@ -134,12 +134,12 @@ public class Statistics : MonoBehaviour
                     // A newly earned first star moves the selected mission to missionProgress
                     // instead of the current mission.
                     GamePrefs._selectedMission = GamePrefs.missionProgress;
-                    newXP += (int)(pppp1 * 0.2f);
+                    newXP += (int)(playerExp * 0.2f);
 					str1.GetComponent<Outline>().enabled=true;
 					str1.GetComponent<Image>().color = Color.yellow;
                     Debug.Log("Star1 pnt" + newXP);
 
-                    monziStars += 0.2f;
+                    starFactor += 0.2f;
 					countingStars++;
 					// Each newly earned star advances both star quests by one.
 					GPGinit.incrementQuest( "QUEST_ID_STARS_A", 1);
@@ -148,11 +148,11 @@ public class Statistics : MonoBehaviour
 			}
 			if (!GamePrefs.starTemp2 && GamePrefs.star2[GamePrefs.currentMission])
 			{
-                newXP += (int)(pppp1 * 0.3f);
+                newXP += (int)(playerExp * 0.3f);
 				str2.GetComponent<Outline>().enabled=true;
 				str2.GetComponent<Image>().color = Color.yellow;
                 Debug.Log("Star2 pnt" + newXP);
-                monziStars += 0.3f;
+                starFactor += 0.3f;
 				countingStars++;
 				GPGinit.incrementQuest( "QUEST_ID_STARS_A", 1);
 				GPGinit.incrementQuest( "QUEST_ID_STARS_B", 1);
@@ -162,12 +162,12 @@ public class Statistics : MonoBehaviour
                 Debug.Log(GamePrefs.starTemp2 + "Star3" );
                 if (GamePrefs.star3[GamePrefs.currentMission])
 				{
-                    newXP += (int)(pppp1 * 0.5f);
+                    newXP += (int)(playerExp * 0.5f);
                     str3.GetComponent<Image>().color = Color.yellow;
 					str3.GetComponent<Outline>().enabled=true;
                     Debug.Log("Star3 pnt" + newXP);
 
-        monziStars += 0.5f;
+        starFactor += 0.5f;
 					countingStars++;
 					GPGinit.incrementQuest( "QUEST_ID_STARS_A", 1);
 					GPGinit.incrementQuest( "QUEST_ID_STARS_B", 1);
@@ -183,33 +183,32 @@ public class Statistics : MonoBehaviour
         CountToTarget(GamePrefs.headshotsLastMission, Headshots, false);
         CountToTarget(GamePrefs.MultiKillsLastMission, BulletsFired, false);
         CountToTarget(countingStars, StarCount, false);
-        float monzix = GameSettings.MoneyMultyplier();
+        float moneyMultiplier = GameSettings.MoneyMultyplier();
         // TotalMoney was reset to 0 in CalculateLevel, so this is 200 times the money multiplier,
         // e.g. 1.5 gives 300.
-        float ccc = (TotalMoney + 200) * (monzix);
+        float starMoneyBase = (TotalMoney + 200) * (moneyMultiplier);
         // Cash is 1 per kill, 3 per headshot and 5 per multikill, times the multiplier and
         // truncated. With 1.5, 10 kills give 15, 4 headshots 18 and 1 multikill 7.
-        killsMoney = (int)(GamePrefs.EnemiesKilledLastMission * monzix);
-        headMoney = (int)(GamePrefs.headshotsLastMission * 3 * monzix);
-        multiMoney = (int)(GamePrefs.MultiKillsLastMission * 5 * monzix);
-        float monzAndPoints = 0.0f;
-        // Star cash is ccc times the star factor, e.g. 300 × 0.5 = 150.
-        monzAndPoints = ccc * monziStars;
+        killsMoney = (int)(GamePrefs.EnemiesKilledLastMission * moneyMultiplier);
+        headMoney = (int)(GamePrefs.headshotsLastMission * 3 * moneyMultiplier);
+        multiMoney = (int)(GamePrefs.MultiKillsLastMission * 5 * moneyMultiplier);
+        // Star cash is starMoneyBase times the star factor, e.g. 300 × 0.5 = 150.
+        float starMoney = starMoneyBase * starFactor;
 		xpKills.text=GamePrefs.EnemiesKilledLastMission + "";
 		xpHeadshots.text=(GamePrefs.headshotsLastMission * 3) + ""; 
 		xpMulti.text=(GamePrefs.MultiKillsLastMission * 5) + "";
         if (xpStarsCombo)
         {
-            xpStarsCombo.text = (ccc * monziStars) + "";
+            xpStarsCombo.text = (starMoneyBase * starFactor) + "";
 
         }
 
         CountToTarget(killsMoney, MoneyKills, true);
         CountToTarget(headMoney, MoneyHeadshots, true);
         CountToTarget(multiMoney, MoneyMulti, true);
-        CountToTarget((int)monzAndPoints, MoneyStarsCombo, true);
+        CountToTarget((int)starMoney, MoneyStarsCombo, true);
         // This is the figure shown and saved, e.g. 15 + 18 + 7 + 150 = 190.
-        TotalMoney = killsMoney + headMoney + multiMoney + (int)monzAndPoints;
+        TotalMoney = killsMoney + headMoney + multiMoney + (int)starMoney;
         newMoney = TotalMoney;
         // The button only appears when androidCall reports a reward video; otherwise it is hidden.
         if (androidCall.imaRewardVideo)
@@ -218,16 +217,14 @@ public class Statistics : MonoBehaviour
             rewardVideoTEXT.text = "Watch video to get " + videoRewardMoney.ToString() + " cash!";
             plusrewardVideoTEXT.text = "+ " + videoRewardMoney +"";
             rewardVideoButt.SetActive(true);
-            string srgnt = "RewardDugmePrikazano!!pozicija***afterlevel";
-            androidCall.flurryMap(srgnt);
+            androidCall.flurryMap("RewardDugmePrikazano!!pozicija***afterlevel");
         }
         else
         {
             rewardVideoButt.SetActive(false);
         }
         CountToTarget(TotalMoney, MoneyEarned, true);
-        float newPoints=0.0f;
-        newPoints = GamePrefs.EnemiesKilledLastMission+  (GamePrefs.headshotsLastMission * 3) +  (GamePrefs.MultiKillsLastMission * 5) + ccc*monziStars;
+        float newPoints = GamePrefs.EnemiesKilledLastMission+  (GamePrefs.headshotsLastMission * 3) +  (GamePrefs.MultiKillsLastMission * 5) + starMoneyBase*starFactor;
         // This is added to the XP gathered in CalculateLevel, whose kills and headshots it already
         // holds, so they count once. E.g. 10 kills, 4 headshots, 1 multikill and 300 × 0.5 give
         // 10 + 12 + 5 + 150 = 177, plus the new stars' XP.
@@ -342,27 +339,27 @@ public class Statistics : MonoBehaviour
 		else
 			resultValue = "win";
 		// Values are rounded down for analytics: 2750 cash gives 2000 and 345 bullets give 300.
-		int money = (int)(newMoney / 1000);
+		int money = newMoney / 1000;
 		money *= 1000;
-		int mass = (int)(GamePrefs.firedBullets / 100);
+		int mass = GamePrefs.firedBullets / 100;
 		mass *= 100;
 		string GAMESTATE = "A_";
 		// Each game state gets a one-letter prefix; any other value gets "i_".
-		switch ((int)GamePrefs._gameState) {
+		switch (GamePrefs._gameState) {
         
-		case 0:
+		case GamePrefs.GameState.StandardMission:
 			GAMESTATE = "A_";
 			break;
-		case 1:
+		case GamePrefs.GameState.DefendMission:
 			GAMESTATE = "B_";
 			break;
-		case 2:
+		case GamePrefs.GameState.SniperMission:
 			GAMESTATE = "C_";
 			break;
-		case 3:
+		case GamePrefs.GameState.TimeMission:
 			GAMESTATE = "D_";
 			break;
-		case 4:
+		case GamePrefs.GameState.TestWeapon:
 			GAMESTATE = "T_";
 			break;
 		default:
