@@ -99,7 +99,7 @@ public class HUDControl : MonoBehaviour
 	public AudioSource audioVoiceRadio ;
 	public AudioSource noiseItercom;
 	bool runinfinis = false;
-	int score = 0;
+	int shownHealth = 0;
 	Coroutine countTo; // the running health count, stopped when a new one starts
 	public GameObject grenade;
 	PlayerWeapons playweapons;
@@ -391,8 +391,7 @@ public class HUDControl : MonoBehaviour
 				yield return StartCoroutine(CoroutineUtilities.WaitForRealTime(1f));
 
 				FPSPlayerComponnent.bulletTimeActive = false;
-				GameObject _gm = GameObject.Find("_GamePrefs");
-				_gm.GetComponent<ScreenManager>().LoadMaster();
+				GameObject.Find("_GamePrefs").GetComponent<ScreenManager>().LoadMaster();
 			} else
 			{
 				// still going
@@ -477,11 +476,11 @@ public class HUDControl : MonoBehaviour
 
 		HUDOBJ.SetActive (true);
 		film.SetActive (false);
-		// The value shown animates up from 0 because score starts at 0.
+		// The value shown animates up from 0 because shownHealth starts at 0.
 		countTo = StartCoroutine (CountTo ((int)FPSPlayerComponnent.hitPoints, playerEnergy));
 
 		//tutorials
-		if ((int)GamePrefs._gameState == 0) {
+		if (GamePrefs._gameState == GamePrefs.GameState.StandardMission) {
 			if (GamePrefs.currentMission < 1 & GamePrefs.missionProgress <1) {
 				yield return new WaitForSeconds (5f);
 				GameObject go3 = Instantiate (Tutorial1);
@@ -523,35 +522,35 @@ public class HUDControl : MonoBehaviour
 	void callflury()
 	{
 		string world = "A_";
-		switch ((int)GamePrefs._gameState)
+		switch (GamePrefs._gameState)
 		{
-		case (int)GamePrefs.GameState.StandardMission:
+		case GamePrefs.GameState.StandardMission:
 			world = "A_";
 			break;
-		case (int)GamePrefs.GameState.DefendMission:
+		case GamePrefs.GameState.DefendMission:
 			world = "B_";
 			break;
-		case (int)GamePrefs.GameState.SniperMission:
+		case GamePrefs.GameState.SniperMission:
 			world = "C_";
 			break;
-		case (int)GamePrefs.GameState.TimeMission:
+		case GamePrefs.GameState.TimeMission:
 			world = "D_";
 			break;
-		case (int)GamePrefs.GameState.TestWeapon:
+		case GamePrefs.GameState.TestWeapon:
 			world = "T_";
 			break;
 		}
 
 		GameSettings gamesetScript = GameObject.Find("_GamePrefs").GetComponent<GameSettings>();
-		string wth = world + GamePrefs.currentMission.ToString("000");
+		string levelId = world + GamePrefs.currentMission.ToString("000");
 
-		string levelStart = "LevelStart!!level***" + wth;
-		levelStart += "!!gunSlot1***_" + wth + "_" + gamesetScript.getWname(GamePrefs.currentWeapon1);
-		levelStart += "!!gunSlot2***_" + wth + "_" + gamesetScript.getWname(GamePrefs.currentWeapon2);
-		levelStart += "!!eqSlot1***_" + wth + "_" + gamesetScript.InventorySprites[GamePrefs.inventorySlot1].name;
-		levelStart += "!!eqSlot2***_" + wth + "_" + gamesetScript.InventorySprites[GamePrefs.inventorySlot2].name;
-		levelStart += "!!eqSlot3***_" + wth + "_" + gamesetScript.InventorySprites[GamePrefs.inventorySlot3].name;
-		levelStart+="!!IzgubioIgraIsti***_"+ wth+"_"+PlayerPrefs.GetInt ("playagain",0);
+		string levelStart = "LevelStart!!level***" + levelId;
+		levelStart += "!!gunSlot1***_" + levelId + "_" + gamesetScript.getWname(GamePrefs.currentWeapon1);
+		levelStart += "!!gunSlot2***_" + levelId + "_" + gamesetScript.getWname(GamePrefs.currentWeapon2);
+		levelStart += "!!eqSlot1***_" + levelId + "_" + gamesetScript.InventorySprites[GamePrefs.inventorySlot1].name;
+		levelStart += "!!eqSlot2***_" + levelId + "_" + gamesetScript.InventorySprites[GamePrefs.inventorySlot2].name;
+		levelStart += "!!eqSlot3***_" + levelId + "_" + gamesetScript.InventorySprites[GamePrefs.inventorySlot3].name;
+		levelStart+="!!IzgubioIgraIsti***_"+ levelId+"_"+PlayerPrefs.GetInt ("playagain",0);
 		androidCall.flurryMap(levelStart);
 
 		//call flury after 5 seconds
@@ -784,7 +783,7 @@ public class HUDControl : MonoBehaviour
 			}else
 				HidePauseMenu();
 		}
-		if ((int)GamePrefs._gameState == 0)
+		if (GamePrefs._gameState == GamePrefs.GameState.StandardMission)
 		{
 			if (GamePrefs._autofire)
 			{
@@ -866,8 +865,8 @@ public class HUDControl : MonoBehaviour
 				countTo = StartCoroutine(CountTo((int)FPSPlayerComponnent.hitPoints, playerEnergy));
 				if (this.hitpointsHud > this.FPSPlayerComponnent.hitPoints)
 				{
-					GameObject _p = GameObject.Instantiate(bloodSplat);
-					_p.transform.SetParent(this.transform, false);
+					GameObject splat = GameObject.Instantiate(bloodSplat);
+					splat.transform.SetParent(this.transform, false);
 
 				}
 				this.hitpointsHud = this.FPSPlayerComponnent.hitPoints;
@@ -911,7 +910,7 @@ public class HUDControl : MonoBehaviour
 	/// </summary>
 	IEnumerator CountTo(int target, Text currenttext)
 	{
-		int start = this.score;
+		int start = this.shownHealth;
 
 		// don't go below zero
 		if (target < 0)
@@ -922,16 +921,16 @@ public class HUDControl : MonoBehaviour
 		while (timer < this.duration)
 		{
 			float progress = timer / this.duration;
-			this.score = (int)Mathf.Lerp(start, target, progress);
-			currenttext.text = this.score + "";
-			this.HealthSlider.value = this.score;
+			this.shownHealth = (int)Mathf.Lerp(start, target, progress);
+			currenttext.text = this.shownHealth + "";
+			this.HealthSlider.value = this.shownHealth;
 			yield return null;
 			timer += Time.unscaledDeltaTime;
 		}
 
-		this.score = target;
-		currenttext.text = this.score + "";
-		this.HealthSlider.value = this.score;
+		this.shownHealth = target;
+		currenttext.text = this.shownHealth + "";
+		this.HealthSlider.value = this.shownHealth;
 	}
 	public void _corutinestring(string name)
 	{
@@ -960,12 +959,12 @@ public class HUDControl : MonoBehaviour
 		else
 		{
 			grenade.GetComponentInChildren<Text>().text = GamePrefs.InventoryList[5] + "";
-			float medRad = 15.0f;
-			while (medRad > 0)
+			float cooldown = 15.0f;
+			while (cooldown > 0)
 			{
-				medRad -= 0.1f;
+				cooldown -= 0.1f;
 				yield return new WaitForSeconds(0.1f);
-				grenadeText.GetComponent<Text>().text = medRad.ToString("F1");
+				grenadeText.GetComponent<Text>().text = cooldown.ToString("F1");
 			}
 			grenadeText.SetActive(false);
 			grenade.GetComponent<Button>().interactable = true;
