@@ -54,33 +54,33 @@ public class WaveManager : MonoBehaviour {
 		int mission = 0;
 		int between = 0;
 		newNPCtotal = 1;
-		int is3 = 3;
+		int missionsToNextNpc = 3;
         // newNPCtotal starts at 1 and gains one at missions 3, 7, 11 and every fourth after; for
         // currentMission 7 the loop adds at steps 3 and 7, giving 3.
         while (mission < GamePrefs.currentMission)
         {
-			is3 -= 1;
-			if(is3<=0 )
+			missionsToNextNpc -= 1;
+			if(missionsToNextNpc<=0 )
 			{
             	newNPCtotal += 1;
-				is3 =4;
+				missionsToNextNpc =4;
 			}
 			mission += 1;
         }
 
 		int newNPCtotal2 = 1;
-		is3 = 3;
+		missionsToNextNpc = 3;
 		mission = 0;
 		between = 0;
         // The same count is repeated for the next mission; when the two totals differ, this
         // mission is the one where the count steps up, and only then does the special boss show.
         while (mission < GamePrefs.currentMission +1)
         {
-			is3 -= 1;
-			if(is3<=0 )
+			missionsToNextNpc -= 1;
+			if(missionsToNextNpc<=0 )
 			{
             	newNPCtotal2 += 1;
-				is3 =4;
+				missionsToNextNpc =4;
 			}
 			mission += 1;
         }
@@ -104,11 +104,11 @@ public class WaveManager : MonoBehaviour {
 		// WaypointGroup is added at runtime here, so a scene must hold an object named "WayPoints"
 		// or this throws.
 		GameObject.Find("WayPoints").AddComponent<WaypointGroup>();
-		int nok = GameObject.Find("_GamePrefs").GetComponent<GamePrefs>().SviLeveli.Length;
+		int levelCount = GameObject.Find("_GamePrefs").GetComponent<GamePrefs>().SviLeveli.Length;
 
 		// Fog turns on from mission index twice the SviLeveli length onward; for 10 entries,
 		// missions 20 and up get fog and lose the SkyDOM object.
-		if (GamePrefs.currentMission>=nok*2) {
+		if (GamePrefs.currentMission>=levelCount*2) {
 			RenderSettings.fog = true;
 			Destroy (GameObject.Find ("SkyDOM"));
 		} else {
@@ -157,16 +157,16 @@ public class WaveManager : MonoBehaviour {
 	public string CalcNpcs ()
 	{
 		gamesettingscomponent = GameObject.Find("_GamePrefs").GetComponent<GameSettings>();
-		int temp = gamesettingscomponent.npcCountsPSP(GamePrefs.currentMission);
-		int temp2 = gamesettingscomponent.npclevelspawnCount(GamePrefs.currentMission);
-		int newtemp = 0;
+		int npcsPerSpawner = gamesettingscomponent.npcCountsPSP(GamePrefs.currentMission);
+		int levelSpawnCount = gamesettingscomponent.npclevelspawnCount(GamePrefs.currentMission);
+		int npcTotal = 0;
 		for (int i = 0; i < waves.Length; i++) {
 			for (int j = 0; j < waves[i].NpcSpawners.Count; j++) {
-				newtemp+= temp;
+				npcTotal+= npcsPerSpawner;
 			}
 		}
-		Debug.Log("TestCount"+newtemp);
-		return (2*newtemp).ToString();
+		Debug.Log("TestCount"+npcTotal);
+		return (2*npcTotal).ToString();
 	}
 	public void CalcTotalNpcs(){
 		int tempNpcCount = 0;
@@ -343,25 +343,25 @@ public class WaveManager : MonoBehaviour {
 				}
 			}
 			else {
-				// Only waves 1 to 4 have PlayerPoint settings; any other wave number leaves temp
+				// Only waves 1 to 4 have PlayerPoint settings; any other wave number leaves playerPoint
 				// empty and the parsing below fails.
-				string temp = string.Empty;
+				string playerPoint = string.Empty;
 				if (waveNumber == 1) {
-					temp = GameSettings.data [realMission] ["PlayerPoint1"].ToString ();
+					playerPoint = GameSettings.data [realMission] ["PlayerPoint1"].ToString ();
 				}
 				if (waveNumber == 2) {
-					temp = GameSettings.data [realMission] ["PlayerPoint2"].ToString ();
+					playerPoint = GameSettings.data [realMission] ["PlayerPoint2"].ToString ();
 				}
 				if (waveNumber == 3) {
-					temp = GameSettings.data [realMission] ["PlayerPoint3"].ToString ();
+					playerPoint = GameSettings.data [realMission] ["PlayerPoint3"].ToString ();
 				}
 				if (waveNumber == 4) {
-					temp = GameSettings.data [realMission] ["PlayerPoint4"].ToString ();
+					playerPoint = GameSettings.data [realMission] ["PlayerPoint4"].ToString ();
 				}
 				// The setting is space-separated pairs of starting count and maximum per spawner,
 				// with the last two numbers used for spawners whose SpawnerLevel is nonzero; for
 				// "3 5 2 4 8 10", spawner 0 gets 3 and 5.
-				string[] result = temp.Split (' ');
+				string[] result = playerPoint.Split (' ');
 
 				int max = 0;
 				int starting = 0;
@@ -420,17 +420,17 @@ public class WaveManager : MonoBehaviour {
 
 						// killedZombies is split evenly across spawners and the remainder goes to
 						// the last one; 7 over 3 spawners gives 2, 2 and 3.
-						int temmp = this.GetComponent<droneMissionControl>().killedZombies / waves[waveNumber - 1].NpcSpawners.Count;
-						int temmp2 = (this.GetComponent<droneMissionControl>().killedZombies - (temmp * waves[waveNumber - 1].NpcSpawners.Count));// kolko ostaje za posljednji spawn
-						if (temmp2 < 0)
-							temmp2 = 0;
+						int perSpawner = this.GetComponent<droneMissionControl>().killedZombies / waves[waveNumber - 1].NpcSpawners.Count;
+						int remainder = (this.GetComponent<droneMissionControl>().killedZombies - (perSpawner * waves[waveNumber - 1].NpcSpawners.Count));// kolko ostaje za posljednji spawn
+						if (remainder < 0)
+							remainder = 0;
 						// NpcsToSpawn grows inside this loop, so once the running total reaches
 						// killedZombies the later spawners are set to zero.
 						if (NpcsToSpawn < this.GetComponent<droneMissionControl>().killedZombies) {
 							if ((j + 1) == waves[waveNumber - 1].NpcSpawners.Count)
-								temmp += temmp2;
-							waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn = temmp;
-							waves[waveNumber - 1].NpcLoads[j] = temmp;
+								perSpawner += remainder;
+							waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn = perSpawner;
+							waves[waveNumber - 1].NpcLoads[j] = perSpawner;
 							waves[waveNumber - 1].NpcSpawners[j].maxActiveNpcs = this.GetComponent<droneMissionControl>().killedZombies;
 							waves[waveNumber - 1].NpcSpawners[j].spawnDelay = 0.25f * j;
 							NpcsToSpawn += waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn;
@@ -451,10 +451,10 @@ public class WaveManager : MonoBehaviour {
 							waves[waveNumber - 1].NpcSpawners[j].unlimitedSpawning = false;
 						}
 					} else {
-						int temmp = GamePrefs.currentMission+1;
+						int perSpawner = GamePrefs.currentMission+1;
 
-						waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn = temmp;
-						waves[waveNumber - 1].NpcLoads[j] = temmp;
+						waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn = perSpawner;
+						waves[waveNumber - 1].NpcLoads[j] = perSpawner;
 						waves[waveNumber - 1].NpcSpawners[j].maxActiveNpcs = waves[waveNumber - 1].NpcLoads[j];
 						waves[waveNumber - 1].NpcSpawners[j].spawnDelay = 0.25f * j;
 						NpcsToSpawn += waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn;
@@ -485,15 +485,15 @@ public class WaveManager : MonoBehaviour {
 					// spawner gets a flat 5.
 					if (this.GetComponent<droneMissionControl>().killedZombies > 1) {
 
-						int temmp = this.GetComponent<droneMissionControl>().killedZombies / waves[waveNumber - 1].NpcSpawners.Count;
-						int temmp2 = (this.GetComponent<droneMissionControl>().killedZombies - (temmp * waves[waveNumber - 1].NpcSpawners.Count));// kolko ostaje za posljednji spawn
-						if (temmp2 < 0)
-							temmp2 = 0;
+						int perSpawner = this.GetComponent<droneMissionControl>().killedZombies / waves[waveNumber - 1].NpcSpawners.Count;
+						int remainder = (this.GetComponent<droneMissionControl>().killedZombies - (perSpawner * waves[waveNumber - 1].NpcSpawners.Count));// kolko ostaje za posljednji spawn
+						if (remainder < 0)
+							remainder = 0;
 						if (NpcsToSpawn < this.GetComponent<droneMissionControl>().killedZombies) {
 							if ((j + 1) == waves[waveNumber - 1].NpcSpawners.Count)
-								temmp += temmp2;
-							waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn = temmp;
-							waves[waveNumber - 1].NpcLoads[j] = temmp;
+								perSpawner += remainder;
+							waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn = perSpawner;
+							waves[waveNumber - 1].NpcLoads[j] = perSpawner;
 							waves[waveNumber - 1].NpcSpawners[j].maxActiveNpcs = this.GetComponent<droneMissionControl>().killedZombies;
 							waves[waveNumber - 1].NpcSpawners[j].spawnDelay = 0.25f * j;
 							NpcsToSpawn += waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn;
@@ -514,7 +514,7 @@ public class WaveManager : MonoBehaviour {
 							waves[waveNumber - 1].NpcSpawners[j].unlimitedSpawning = false;
 						}
 					} else {
-						int temmp = GamePrefs.currentMission + 2;
+						int perSpawner = GamePrefs.currentMission + 2;
 
 
 						waves[waveNumber - 1].NpcSpawners [j].NpcsToSpawn = 5;
@@ -529,9 +529,9 @@ public class WaveManager : MonoBehaviour {
 					}
 				} else {
 
-					int temmp = GamePrefs.currentMission + 2;
-					waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn = temmp;
-					waves[waveNumber - 1].NpcLoads[j] = temmp;
+					int perSpawner = GamePrefs.currentMission + 2;
+					waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn = perSpawner;
+					waves[waveNumber - 1].NpcLoads[j] = perSpawner;
 					waves[waveNumber - 1].NpcSpawners[j].maxActiveNpcs = 5;
 					waves[waveNumber - 1].NpcSpawners[j].spawnDelay = 0.25f * j;
 					NpcsToSpawn += waves[waveNumber - 1].NpcSpawners[j].NpcsToSpawn;
