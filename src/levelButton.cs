@@ -27,7 +27,7 @@ public class levelButton : MonoBehaviour
     public Image portrait;
     public scrollRectScript scrollF;
 
-    int tempmission;
+    int seenMission;
     Color counterColor;
 
     void Awake()
@@ -38,12 +38,12 @@ public class levelButton : MonoBehaviour
 
     void OnEnable()
     {
-        int tempmissin = GamePrefs.missionProgress;
+        int progress = GamePrefs.missionProgress;
 
         // Debug mode treats progress as MissionsMax, so every mission opens as current or done.
         if (GameSettings.debuger)
         {
-            tempmissin = GamePrefs.MissionsMax;
+            progress = GamePrefs.MissionsMax;
         }
         if (FakeMissionInt == GamePrefs.currentMission)
         {
@@ -57,7 +57,7 @@ public class levelButton : MonoBehaviour
         bliss.SetActive(false);
         // The mission at the current progress: playable, with three gray stars and the boss
         // portrait shown.
-        if (FakeMissionInt == tempmissin)
+        if (FakeMissionInt == progress)
         {
             // buttonSprite indexes: 0 done, 1 current, 2 locked.
             buttonImage.sprite = transform.root.GetComponent<levelHolder>().buttonSprite[1];
@@ -81,7 +81,7 @@ public class levelButton : MonoBehaviour
                 }
             }
         }
-        else if (FakeMissionInt < tempmissin)
+        else if (FakeMissionInt < progress)
         {
             buttonImage.sprite = transform.root.GetComponent<levelHolder>().buttonSprite[0];
             levelcounter.text = "" + FakeMissionInt + "";
@@ -254,8 +254,8 @@ public class levelButton : MonoBehaviour
     /// </summary>
     void LateUpdate()
     {
-        if(tempmission!=GamePrefs.currentMission){
-            tempmission=GamePrefs.currentMission;
+        if(seenMission!=GamePrefs.currentMission){
+            seenMission=GamePrefs.currentMission;
             if (FakeMissionInt == GamePrefs.currentMission)
             {
                 selectedmission.SetActive(true);

@@ -101,8 +101,7 @@ public class levelHolder : MonoBehaviour
             // every poll.
             if (!VideoRewardMainButton.activeSelf)
             {
-                string TISLOADucount = "RewardDugmePrikazano!!pozicija***main";
-                androidCall.flurryMap(TISLOADucount);
+                androidCall.flurryMap("RewardDugmePrikazano!!pozicija***main");
             }
             VideoRewardMainButton.SetActive(true);
             VideoRewardMissionSelectButton.SetActive(true);
@@ -125,12 +124,12 @@ public class levelHolder : MonoBehaviour
     {
         // Looks up the panel through the "Canvas" object, so the reward still works when called on
         // a different instance.
-        GameObject tmp_Cavnas = GameObject.Find("Canvas").GetComponent<levelHolder>().RewardPanel;
-        tmp_Cavnas.GetComponent<RewardPanel>().RewardMoney(1);
-        tmp_Cavnas.GetComponent<RewardPanel>().RewardGold(1);
+        GameObject rewardPanel = GameObject.Find("Canvas").GetComponent<levelHolder>().RewardPanel;
+        rewardPanel.GetComponent<RewardPanel>().RewardMoney(1);
+        rewardPanel.GetComponent<RewardPanel>().RewardGold(1);
 
 
-        tmp_Cavnas.GetComponent<RewardPanel>().ShowPanel("Video reward");
+        rewardPanel.GetComponent<RewardPanel>().ShowPanel("Video reward");
 
     }
 
@@ -146,14 +145,14 @@ public class levelHolder : MonoBehaviour
 
         int totalButtons = GamePrefs.MissionsMax;
 
-        int missionName = 0;
+        int missionIndex = 0;
         int currentLevel = 0;
         int bossInt = 1;
         // Every fourth button is a boss: missions 3, 7, 11 and so on, with boss indices 1, 2, 3.
         int BossCounter = 4;
-        while (missionName < totalButtons)
+        while (missionIndex < totalButtons)
         {
-            GameObject button = Instantiate(myPrefab) as GameObject;
+            GameObject button = Instantiate(myPrefab);
             button.transform.SetParent(buttonHolder.transform, false);
 
 
@@ -162,9 +161,9 @@ public class levelHolder : MonoBehaviour
                 currentLevel = 1;
             }
 
-            button.GetComponent<levelButton>().FakeMissionInt = missionName;
+            button.GetComponent<levelButton>().FakeMissionInt = missionIndex;
             button.GetComponent<levelButton>().ButtonInt = currentLevel;
-            button.name = "Level" +missionName;
+            button.name = "Level" +missionIndex;
 
             BossCounter--;
             if (BossCounter <= 0)
@@ -182,7 +181,7 @@ public class levelHolder : MonoBehaviour
                 BossCounter = 4;
             }
             button.SetActive(true);
-            missionName++;
+            missionIndex++;
             currentLevel++;
         }
         // The template prefab is hidden after cloning so it never shows as a button itself.
@@ -207,18 +206,18 @@ public class levelHolder : MonoBehaviour
     public void PlaySelectedMission()
     {
         _gamePrefs = GameObject.Find("_GamePrefs").GetComponent<GamePrefs>();
-        int missionGO = 0;
+        int displayedLevel = 0;
 
         int missionInt = 0;
-        // Steps missionGO the same way buildButtons wraps levels, so it matches the level shown on
+        // Steps displayedLevel the same way buildButtons wraps levels, so it matches the level shown on
         // the selected button.
         while (missionInt < GamePrefs.currentMission)
         {
             missionInt++;
-            missionGO++;
-            if (missionGO > GamePrefs.totalMissions)
+            displayedLevel++;
+            if (displayedLevel > GamePrefs.totalMissions)
             {
-                missionGO = 1;
+                displayedLevel = 1;
             }
         }
         // A player with no backup weapon gets weapon 2, marked as owned, so the backup slot is
@@ -282,13 +281,13 @@ public class levelHolder : MonoBehaviour
 
         androidCall.callAdvertismentString("WorldSelected");
     }
-    public void _sendAdRequest(string tmpstr)
+    public void _sendAdRequest(string adPlace)
     {
-        androidCall.callAdvertismentString(tmpstr);
+        androidCall.callAdvertismentString(adPlace);
     }
-    public void _openUrl(string tmpstr)
+    public void _openUrl(string url)
     {
-        Application.OpenURL(tmpstr);
+        Application.OpenURL(url);
     }
 
     /// <summary>
