@@ -20,7 +20,7 @@ public class WeaponStats : MonoBehaviour {
     public Button upgrade5;
     public GameObject underPwrd;
     GameObject currentWeapon;
-    private int score;
+    private int shownValue;
 
     public float duration = 2.0f;
 
@@ -66,10 +66,10 @@ public class WeaponStats : MonoBehaviour {
         
         // GetComponentInChildren returns this text's own Transform, so the loop walks its direct
         // children. Only children named Star1 to Star3 are recoloured.
-        Transform allChildren = speed.GetComponentInChildren<Transform>();
+        Transform speedRow = speed.GetComponentInChildren<Transform>();
         // Each star is first reset to white so a previously shown weapon's stars don't carry over.
         // Star N turns yellow when the count reaches N. This row follows upgradeCount2.
-        foreach (Transform child in allChildren) {
+        foreach (Transform child in speedRow) {
             if (child.name == "Star1") {
                 child.GetComponent<Image>().color = Color.white;
                 if (currentWeapon.GetComponent<weaponSetup>().upgradeCount2 > 0) {
@@ -90,9 +90,9 @@ public class WeaponStats : MonoBehaviour {
             }
         }
 
-        Transform allChildren4 = magsize.GetComponentInChildren<Transform>();
+        Transform magsizeRow = magsize.GetComponentInChildren<Transform>();
         // This row follows upgradeCount3.
-        foreach (Transform child in allChildren4) {
+        foreach (Transform child in magsizeRow) {
             if (child.name == "Star1") {
                 child.GetComponent<Image>().color = Color.white;
                 if (currentWeapon.GetComponent<weaponSetup>().upgradeCount3 > 0) {
@@ -113,9 +113,9 @@ public class WeaponStats : MonoBehaviour {
             }
         }
 
-        Transform allChildren2 = militarygrade.GetComponentInChildren<Transform>();
+        Transform militaryGradeRow = militarygrade.GetComponentInChildren<Transform>();
         // The military grade row follows upgradeCount4.
-        foreach (Transform child in allChildren2) {
+        foreach (Transform child in militaryGradeRow) {
             if (child.name == "Star1") {
                 child.GetComponent<Image>().color = Color.white;
                 if (currentWeapon.GetComponent<weaponSetup>().upgradeCount4 > 0) {
@@ -136,9 +136,9 @@ public class WeaponStats : MonoBehaviour {
             }
         }
 
-        Transform allChildren3 = precision.GetComponentInChildren<Transform>();
+        Transform precisionRow = precision.GetComponentInChildren<Transform>();
         // The precision row follows upgradeCount5.
-        foreach (Transform child in allChildren3) {
+        foreach (Transform child in precisionRow) {
             if (child.name == "Star1") {
                 child.GetComponent<Image>().color = Color.white;
                 if (currentWeapon.GetComponent<weaponSetup>().upgradeCount5 > 0) {
@@ -185,14 +185,14 @@ public class WeaponStats : MonoBehaviour {
         float timer = 0;
         while (timer < duration) {
             float progress = timer / duration;
-            score = (int)Mathf.Lerp(start, target, progress);
-            currenttext.text = score + "";
+            shownValue = (int)Mathf.Lerp(start, target, progress);
+            currenttext.text = shownValue + "";
             yield return null;
             timer += Time.deltaTime;
         }
         // The loop stops before progress reaches 1, so the exact target is written here.
-        score = target;
-        currenttext.text = score + "";
+        shownValue = target;
+        currenttext.text = shownValue + "";
     }
     /// <summary>
     /// The animation is started before weaponSetup handles the actual purchase.

@@ -35,7 +35,7 @@ public class weaponSetup : MonoBehaviour {
 
     public GameObject buyGold;
 	public GameObject UpgradeConfirm;
-	string x;
+	string boughtPrefKey;
 	public Button upgradeDamage;
 
     public int MaxUpgrades;
@@ -66,7 +66,7 @@ public class weaponSetup : MonoBehaviour {
 
 
     void Awake(){
-		x="wpBought"+weaponNumber;
+		boughtPrefKey="wpBought"+weaponNumber;
 
         upgradeCount1 = GamePrefs.WeaponUpgrades1[weaponNumber];
         upgradeCount2 = GamePrefs.WeaponUpgrades2[weaponNumber];
@@ -113,8 +113,8 @@ public class weaponSetup : MonoBehaviour {
             weaponBought = true;
         }
 
-        GameSettings x = GameObject.Find("_GamePrefs").GetComponent <GameSettings>();
-        c1step = x.c1Stepcalc(weaponNumber, 0);
+        GameSettings gameSettings = GameObject.Find("_GamePrefs").GetComponent <GameSettings>();
+        c1step = gameSettings.c1Stepcalc(weaponNumber, 0);
       
 
         if (weaponBought){
@@ -211,8 +211,8 @@ public class weaponSetup : MonoBehaviour {
 
         float dmgZombie = GameSettings.ZombieHitpoints(200, 1);
 
-        GameSettings x = GameObject.Find("_GamePrefs").GetComponent<GameSettings>();
-        float dmgWep = x.c1Stepcalc(weaponNumber, 0);
+        GameSettings gameSettings = GameObject.Find("_GamePrefs").GetComponent<GameSettings>();
+        float dmgWep = gameSettings.c1Stepcalc(weaponNumber, 0);
 
         if (GamePrefs.currentMission > 1&upgradeCount1<3)
         {
