@@ -208,17 +208,17 @@ public class GPGinit : MonoBehaviour
     }
 
     /// <summary>
-    /// Converts progress to a percentage, scaled to mn when mn is positive and to 100 otherwise.
+    /// Converts progress to a percentage, scaled to maxPercent when maxPercent is positive and to 100 otherwise.
     /// Example: 5 of 20 gives 25. A zero current value reports nothing. A failed report stores the
     /// percent under the achievement id.
     /// </summary>
-    public static void ReportAndCalcAchivementPercent(float current, float max, float mn, string achivementID)
+    public static void ReportAndCalcAchivementPercent(float current, float max, float maxPercent, string achivementID)
     {
         if (current == 0) {
             return;
         }
-        if (mn > 0) {
-            var achPercent = ((float)current / max) * mn;
+        if (maxPercent > 0) {
+            var achPercent = (current / max) * maxPercent;
             if (Social.localUser.authenticated) {
                 Social.ReportProgress(achivementID, achPercent, success =>
                 {
@@ -229,7 +229,7 @@ public class GPGinit : MonoBehaviour
                 });
             }
         } else {
-            var achPercent = ((float)current / max) * 100;
+            var achPercent = (current / max) * 100;
             if (Social.localUser.authenticated) {
                 Social.ReportProgress(achivementID, achPercent, success =>
                 {

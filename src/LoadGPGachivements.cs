@@ -14,7 +14,7 @@ public class LoadGPGachivements : MonoBehaviour
     /// session.
     /// </summary>
     private static IAchievementDescription[] achievementDescriptions;
-    private static IAchievement[] achievementOpti;
+    private static IAchievement[] loadedAchievements;
     public Transform achRoom;
     public GameObject achivementPrefab, achivementDummy;
     public Text AchivemntPanelTittle;
@@ -25,7 +25,7 @@ public class LoadGPGachivements : MonoBehaviour
     public RawImage achImage;
 
     bool loaded;
-    int nti;
+    int completedCount;
     bool working;
     public Sprite[] allInventory;
     public GameObject moneyPic;
@@ -60,7 +60,7 @@ public class LoadGPGachivements : MonoBehaviour
             });
             Social.LoadAchievements((IAchievement[] achievements) =>
             {
-                achievementOpti = achievements;
+                loadedAchievements = achievements;
             });
             
         }
@@ -73,21 +73,21 @@ public class LoadGPGachivements : MonoBehaviour
     {
         if (achievementDescriptions != null)
         {
-            int totalVerfam = 0;
-            int totalValidaciId = PlayerPrefs.GetInt("finishAch");
+            int completedNow = 0;
+            int completedSaved = PlayerPrefs.GetInt("finishAch");
             // Loops over descriptions as IAchievement; a description that does not also implement
             // IAchievement would throw here.
             foreach (IAchievement achievement in achievementDescriptions)
             {
                 if (achievement.completed)
                 {
-                    totalVerfam++;
+                    completedNow++;
                 }
             }
-            if (totalValidaciId != totalVerfam)
+            if (completedSaved != completedNow)
             {
-                totalVerfam -= totalValidaciId;
-                return totalVerfam;
+                completedNow -= completedSaved;
+                return completedNow;
             }
             else
             {
@@ -107,9 +107,9 @@ public class LoadGPGachivements : MonoBehaviour
         achivementDummy.SetActive(false);
 
         loaded = false;
-        foreach (Transform tmp in achRoom.transform)
+        foreach (Transform child in achRoom.transform)
         {
-            Destroy(tmp.gameObject);
+            Destroy(child.gameObject);
         }
         achivementPrefab.SetActive(false);
 
@@ -139,13 +139,13 @@ public class LoadGPGachivements : MonoBehaviour
         }
     }
     /// <summary>
-    /// Walks the descriptions in order and adds a button for each completed one. taci is its
-    /// 1-based position, used as achNum.
+    /// Walks the descriptions in order and adds a button for each completed one.
+    /// achievementNumber is its 1-based position, used as achNum.
     /// </summary>
     private IEnumerator seeFinishAchivements()
     {
-        int taci = 0;
-        nti = 0;
+        int achievementNumber = 0;
+        completedCount = 0;
         yield return new WaitForSeconds(0.025f);
         // The descriptions load asynchronously (oneTime); waits until they have arrived.
         while (achievementDescriptions == null)
@@ -155,16 +155,16 @@ public class LoadGPGachivements : MonoBehaviour
         string myAchievements = "My achievements:\n";
         foreach (IAchievement achievement in achievementDescriptions)
         {
-            taci++;
+            achievementNumber++;
             if (achievement.completed)
             {
-                nti++;
-                yield return StartCoroutine(ButtonsGet(achievement.id, taci));
+                completedCount++;
+                yield return StartCoroutine(ButtonsGet(achievement.id, achievementNumber));
             }
         }
         // Saves the completed count so CheckForNewAchivements reports 0 until another one is
         // completed.
-        PlayerPrefs.SetInt("finishAch", nti);
+        PlayerPrefs.SetInt("finishAch", completedCount);
         PlayerPrefs.Save();
     }
     private IEnumerator ButtonsGet(string achId, int achNum)
@@ -235,7 +235,7 @@ public class LoadGPGachivements : MonoBehaviour
                 GameObject go = Instantiate(achivementPrefab);
                 go.transform.SetParent(achRoom.transform, false);
                 go.SetActive(true);
-                nti++;
+                completedCount++;
                 StartCoroutine(LoadFromUrl(go.GetComponent<GPGtrophy>().AchImg,description));
             }
         }

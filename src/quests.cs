@@ -104,12 +104,12 @@ public class quests : MonoBehaviour {
  
     }
 
-    public void buttonPrefab(string name, string id, string bannerURL, string desc,int temp)
+    public void buttonPrefab(string name, string id, string bannerURL, string desc,int questMark)
     {
         refresh.SetActive(false);
-        StartCoroutine(LoadImageFromUrl(bannerURL,id, name, desc, temp));
+        StartCoroutine(LoadImageFromUrl(bannerURL,id, name, desc, questMark));
     }
-     IEnumerator LoadImageFromUrl(string url, string id,string name, string desc,int temp)
+     IEnumerator LoadImageFromUrl(string url, string id,string name, string desc,int questMark)
     {
         while(working)
             yield return new WaitForSeconds(1f);
@@ -130,7 +130,7 @@ public class quests : MonoBehaviour {
 
             pName.text = name;
             pDesc.text = desc;
-        if (temp == 1)
+        if (questMark == 1)
         {
             pimageOver.enabled = true;
            
@@ -141,14 +141,14 @@ public class quests : MonoBehaviour {
         pPrefab.GetComponent<Button>().onClick.AddListener(() => { ShowQuestUI(id); });
         GameObject go2 = Instantiate(pPrefab);
         go2.transform.SetParent(Qholder, false);
-        if (temp == 1)
+        if (questMark == 1)
         {
             go2.GetComponent<colorLerp>().duration = 2;
             go2.GetComponent<colorLerp>().colors[0] = Color.red;
             go2.GetComponent<colorLerp>().colors[1] = Color.black;
             go2.GetComponent<colorLerp>().enabled = true;
         }
-        if (temp == 2)
+        if (questMark == 2)
         {
             go2.GetComponent<colorLerp>().duration = 2;
             go2.GetComponent<colorLerp>().colors[0] = Color.white;

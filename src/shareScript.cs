@@ -104,7 +104,7 @@ public class shareScript : MonoBehaviour
     private IEnumerator CountToForGold(int target)
     {
         float duration = 3f;
-        float oldTarget = 0f;
+        float current = 0f;
         Text currenttext = VIDEOREWARDTEXT;
         int start = 0;
 
@@ -114,9 +114,9 @@ public class shareScript : MonoBehaviour
 
             float progress = timer / duration;
             // Cast to int so the label shows whole steps even though it is formatted with "F".
-            oldTarget = (int)Mathf.Lerp(start, target, progress);
+            current = (int)Mathf.Lerp(start, target, progress);
 
-            currenttext.text = (oldTarget).ToString("F");
+            currenttext.text = (current).ToString("F");
             yield return null;
         }
         currenttext.text = (target).ToString("F");
