@@ -45,7 +45,7 @@ public class GameSettings : MonoBehaviour {
 
     //ProgresionFormuls
     public static float zombieMultiplier = 1.05f;
-    public static float zombieBazniXp = 200f;
+    public static float zombieBazniHitpoints = 200f;
     public static float playerExpMultiplier = .3f;
 
     public static float bazniEXP = 200f;
@@ -69,19 +69,18 @@ public class GameSettings : MonoBehaviour {
     public static float ZombieHitpoints(float initialHitpoints, int zombieNum)
     {
         try {
-            string temp = initialValuesData[zombieNum]["InitialHitPoints"].ToString();
-            initialHitpoints = int.Parse(temp);
+            string hitpointsText = initialValuesData[zombieNum]["InitialHitPoints"].ToString();
+            initialHitpoints = int.Parse(hitpointsText);
 
             initialHitpoints += 400;
             if (!multiple2) {
                 // This overwrites the shared static field, so every call leaves it holding the
                 // last zombie's scaled base.
-                zombieBazniXp = initialHitpoints;
+                zombieBazniHitpoints = initialHitpoints;
             } else {
-                zombieBazniXp = initialHitpoints * 2;
+                zombieBazniHitpoints = initialHitpoints * 2;
             }
-            float HitpointsMultiplier = zombieMultiplier;
-            float Zombiehitpoints = zombieBazniXp * Mathf.Pow(HitpointsMultiplier, GamePrefs.currentMission);
+            float Zombiehitpoints = zombieBazniHitpoints * Mathf.Pow(zombieMultiplier, GamePrefs.currentMission);
             return Zombiehitpoints;
         } catch (System.Exception) {
             return 500;
@@ -94,9 +93,7 @@ public class GameSettings : MonoBehaviour {
     /// </summary>
     public static float PlayerExp()
     {
-        float BazniEXP = bazniEXP;
-        float playerExpMulti = playerExpMultiplier;
-        float calculateEXP = BazniEXP * (playerExpMulti * Mathf.Sqrt(GamePrefs.currentMission) + 1f);
+        float calculateEXP = bazniEXP * (playerExpMultiplier * Mathf.Sqrt(GamePrefs.currentMission) + 1f);
         Debug.LogWarning("PlayerExp: " + calculateEXP);
         return calculateEXP;
     }
@@ -123,9 +120,9 @@ public class GameSettings : MonoBehaviour {
     public float c1Stepcalc(int weaponNumber, float temp)
     {
         try {
-            string calc = initialValuesData[weaponNumber]["InitialWeaponDamage"].ToString();
-            float calc2 = int.Parse(calc);
-            float returnV = calc2 * Mathf.Pow(techmultiplier, GamePrefs.WeaponUpgrades1[weaponNumber]);
+            string damageText = initialValuesData[weaponNumber]["InitialWeaponDamage"].ToString();
+            float baseDamage = int.Parse(damageText);
+            float returnV = baseDamage * Mathf.Pow(techmultiplier, GamePrefs.WeaponUpgrades1[weaponNumber]);
             return returnV;
         } catch (System.Exception) {
             Handheld.Vibrate();
