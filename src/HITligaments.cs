@@ -36,7 +36,7 @@ public class HITligaments : MonoBehaviour {
                 transform.root.GetComponent<CharacterDamage>().ApplyDamage(transform.root.GetComponent<CharacterDamage>().hitPoints * 0.25f, Vector3.zero, Vector3.zero, transform, true, false);
                 transform.root.GetComponent<AI>().crawlingEnable();
             }
-            GameObject go = (GameObject)Instantiate (transform.root.GetComponent<CharacterDamage>().blood);
+            GameObject go = Instantiate (transform.root.GetComponent<CharacterDamage>().blood);
 			go.transform.SetParent (transform,false);
 
 			// Non-spine parts are hidden by scaling them to zero. Spine parts stay visible.
@@ -57,11 +57,11 @@ public class HITligaments : MonoBehaviour {
 	/// </summary>
 	IEnumerator HeadSomething() {
 		
-		float M = 1f;
-		while (M <1.5) {
-			M += 0.25f;
+		float scale = 1f;
+		while (scale <1.5) {
+			scale += 0.25f;
 			yield return new WaitForSeconds (0.1f);
-			transform.localScale = new Vector3 (M, M, M);
+			transform.localScale = new Vector3 (scale, scale, scale);
 		}
 		transform.localScale = new Vector3 (0, 0, 0);
 

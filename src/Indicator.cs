@@ -31,8 +31,8 @@ public class Indicator : MonoBehaviour
     {
         canvas = GameObject.Find("HUD Control").GetComponent<Canvas>();
 
-        targetSprite = Instantiate(TargetSprite, offScreen, Quaternion.Euler(new Vector3(0, 0, 0))) as Image;
-        offSprite = Instantiate(OffScreenSprite, offScreen, Quaternion.Euler(new Vector3(0, 0, 0))) as Image;
+        targetSprite = Instantiate(TargetSprite, offScreen, Quaternion.Euler(new Vector3(0, 0, 0)));
+        offSprite = Instantiate(OffScreenSprite, offScreen, Quaternion.Euler(new Vector3(0, 0, 0)));
 
         // Put first among siblings so other HUD elements draw over the markers.
         targetSprite.rectTransform.parent = canvas.transform;

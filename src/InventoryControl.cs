@@ -275,10 +275,10 @@ public class InventoryControl : MonoBehaviour {
 		droneAmmoSlider.GetComponentInParent<Button>().interactable=false;
 		PlayerPrefsX.SetIntArray("InventoryList", GamePrefs.InventoryList);
 
-		Transform g = GameObject.Find("DronTarget").transform;
+		Transform dronTarget = GameObject.Find("DronTarget").transform;
 		// The drone is spawned at the pose of the scene object named "DronTarget", which must
 		// exist.
-		GameObject dr1 = (GameObject)Instantiate(DronPrefab, new Vector3(g.position.x,g.position.y,g.position.z), g.rotation);
+		GameObject dr1 = Instantiate(DronPrefab, new Vector3(dronTarget.position.x,dronTarget.position.y,dronTarget.position.z), dronTarget.rotation);
 		StartCoroutine("dronLoop");
 	}
 

@@ -65,12 +65,12 @@ public class LevelManger : MonoBehaviour
         // replacing the current one.
         if (gamesettingscomponent.WeaponSprites[GamePrefs.currentWeapon1])
         {
-            primary.GetComponent<Image>().sprite = gamesettingscomponent.WeaponSprites[GamePrefs.currentWeapon1] as Sprite;
+            primary.GetComponent<Image>().sprite = gamesettingscomponent.WeaponSprites[GamePrefs.currentWeapon1];
             PrimaryWeaponName.text = gamesettingscomponent.WeaponSprites[GamePrefs.currentWeapon1].name;
         }
         if (gamesettingscomponent.WeaponSprites[GamePrefs.currentWeapon2])
         {
-            secundary.GetComponent<Image>().sprite = gamesettingscomponent.WeaponSprites[GamePrefs.currentWeapon2] as Sprite;
+            secundary.GetComponent<Image>().sprite = gamesettingscomponent.WeaponSprites[GamePrefs.currentWeapon2];
             BackupWeaponName.text = gamesettingscomponent.WeaponSprites[GamePrefs.currentWeapon2].name;
         }
         // Sniper missions always show and select weapon slot 7 as the primary, whatever is
@@ -78,7 +78,7 @@ public class LevelManger : MonoBehaviour
         if (GamePrefs._gameState == GamePrefs.GameState.SniperMission)
         {
             primGO.SetActive(true);
-            primary.GetComponent<Image>().sprite = gamesettingscomponent.WeaponSprites[7] as Sprite;
+            primary.GetComponent<Image>().sprite = gamesettingscomponent.WeaponSprites[7];
             PrimaryWeaponName.text = gamesettingscomponent.WeaponSprites[7].name;
             PrimaryWeapon();
         }
@@ -88,7 +88,7 @@ public class LevelManger : MonoBehaviour
 			backupWeapon();
 			if (GamePrefs._gameState == GamePrefs.GameState.SniperMission)
 			{
-				secundary.GetComponent<Image>().sprite = gamesettingscomponent.WeaponSprites[7] as Sprite;
+				secundary.GetComponent<Image>().sprite = gamesettingscomponent.WeaponSprites[7];
 				BackupWeaponName.text = gamesettingscomponent.WeaponSprites[7].name;
 			}
 

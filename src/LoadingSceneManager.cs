@@ -18,13 +18,13 @@ public class LoadingSceneManager : MonoBehaviour
 
         {
             case GamePrefs.GameState.StandardMission:
-                Background.sprite = images[0] as Sprite;
+                Background.sprite = images[0];
                 break;
             case GamePrefs.GameState.SniperMission:
-                Background.sprite = images[1] as Sprite;
+                Background.sprite = images[1];
                 break;
             default:
-                Background.sprite = images[2] as Sprite;
+                Background.sprite = images[2];
                 break;
         }
         
@@ -68,21 +68,21 @@ public class LoadingSceneManager : MonoBehaviour
         // The prefix codes the game state by enum index: 0 to 4 map to A, B, C, D and T; any other
         // value keeps "A_".
         string level="A_";
-        switch ((int)GamePrefs._gameState)
+        switch (GamePrefs._gameState)
         {
-            case (0):
+            case GamePrefs.GameState.StandardMission:
                 level = "A_";
                 break;
-            case (1):
+            case GamePrefs.GameState.DefendMission:
                 level = "B_";
                 break;
-            case (2):
+            case GamePrefs.GameState.SniperMission:
                 level = "C_";
                 break;
-            case (3):
+            case GamePrefs.GameState.TimeMission:
                 level = "D_";
                 break;
-            case (4):
+            case GamePrefs.GameState.TestWeapon:
                 level = "T_";
                 break;
                

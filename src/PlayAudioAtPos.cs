@@ -13,13 +13,13 @@ public class PlayAudioAtPos : MonoBehaviour {
 	public AudioSource PlayClipAt(AudioClip clip, Vector3 pos, float vol, float blend, float pitch){
 		// Picks any pooled AudioSource at random; the integer Random.Range excludes the upper
 		// bound.
-		AudioSource A=audios[Random.Range(0,audios.Length)];
-		A.clip=clip;
-		A.transform.position=pos;
-		A.spatialBlend=blend;
-		A.volume=vol;
-		A.pitch=pitch;
-		A.Play();
-		return A;
+		AudioSource source=audios[Random.Range(0,audios.Length)];
+		source.clip=clip;
+		source.transform.position=pos;
+		source.spatialBlend=blend;
+		source.volume=vol;
+		source.pitch=pitch;
+		source.Play();
+		return source;
 	}
 }

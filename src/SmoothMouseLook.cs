@@ -101,19 +101,19 @@ public class SmoothMouseLook : MonoBehaviour {
 		if(GamePrefs._gameState!=GamePrefs.GameState.world4){
 		smoothSpeed= 0.4f;
 			smooth=true;
-			mlp=GamePrefs._gameState==GamePrefs.GameState.MainMenu ? 2 : 1;
+			lookMultiplier=GamePrefs._gameState==GamePrefs.GameState.MainMenu ? 2 : 1;
 		}else{
 			smoothSpeed= 0.2f;
 			overRoll=false;
 			if(GamePrefs._gameState== GamePrefs.GameState.MainMenu){
-				mlp=2;
+				lookMultiplier=2;
 			}else{
-			mlp=1.2f;
+			lookMultiplier=1.2f;
 			}
 		}
 	}
 	// Update is called once per frame
-	private float mlp=5;
+	private float lookMultiplier=5;
 	void Update () {
 		// Holding Throw Object freezes look. timeScale > 0 here also keeps the divisions below
 		// safe.
@@ -128,7 +128,7 @@ public class SmoothMouseLook : MonoBehaviour {
 				}else{
 					sensitivityAmt=GamePrefs.Tsensitivity*2;
 				}
-				rotationX+= CnControls.CnInputManager.GetAxis("Horizontal") * sensitivityAmt * Time.timeScale * mlp;
+				rotationX+= CnControls.CnInputManager.GetAxis("Horizontal") * sensitivityAmt * Time.timeScale * lookMultiplier;
 				rotationY+= CnControls.CnInputManager.GetAxis("Vertical") * sensitivityAmt * Time.timeScale;
 				if(GameSettings._GameControlls==GameSettings.GameControlls.joystickPC){
 						if(Time.timeScale==0){
@@ -140,8 +140,8 @@ public class SmoothMouseLook : MonoBehaviour {
 						}
 					// Gamepad or mouse look is added on top of the touch sticks, with extra gain
 					// of 10 horizontally and 7 vertically.
-					rotationX+= InputComponent.lookX * sensitivityAmt * Time.timeScale * mlp * 10;
-					rotationY+= InputComponent.lookY * sensitivityAmt * Time.timeScale * mlp * 7;
+					rotationX+= InputComponent.lookX * sensitivityAmt * Time.timeScale * lookMultiplier * 10;
+					rotationY+= InputComponent.lookY * sensitivityAmt * Time.timeScale * lookMultiplier * 7;
 				}
 		
 				if(GamePrefs._gameState!=GamePrefs.GameState.world4){

@@ -64,10 +64,9 @@ public class headShot : MonoBehaviour {
                 transform.root.GetComponent<AI>().awakeFromDead();
                 return;
             }
-			float actualDamage =damage;
             // The incoming damage is replaced by 0.2 to 1.8 times the current hit points plus
             // 20000.
-            actualDamage =  transform.root.GetComponent<CharacterDamage>().hitPoints*Random.Range(0.2f,1.8f) + 20000;
+            float actualDamage =  transform.root.GetComponent<CharacterDamage>().hitPoints*Random.Range(0.2f,1.8f) + 20000;
             GetComponentInParent<CharacterDamage>().ApplyDamage(actualDamage, attackDir, attackerPos, attacker, true, false);
 
             // The zombie survived the hit, so the body collider is turned back on.
@@ -86,7 +85,7 @@ public class headShot : MonoBehaviour {
 				GetComponent<CapsuleCollider>().enabled = false;
 				GamePrefs.headshotsT ++;
 				GamePrefs.headshotsLastMission ++;
-				GameObject go = Instantiate (transform.root.GetComponent<CharacterDamage>().blood) as GameObject;
+				GameObject go = Instantiate (transform.root.GetComponent<CharacterDamage>().blood);
 				go.transform.SetParent (transform,false);
 			}
 			HUDControl.headShoot = true;
@@ -98,11 +97,11 @@ public class headShot : MonoBehaviour {
     /// </summary>
     IEnumerator HeadSomething() {
 		
-		float M = 1f;
-		while (M <1.5) {
-			M += 0.025f;
+		float scale = 1f;
+		while (scale <1.5) {
+			scale += 0.025f;
 			yield return new WaitForSeconds (0.1f);
-			transform.localScale = new Vector3 (M, M, M);
+			transform.localScale = new Vector3 (scale, scale, scale);
 		}
 		transform.localScale = new Vector3 (0, 0, 0);
 

@@ -59,7 +59,7 @@ public class hudpanel : MonoBehaviour
                 // Keeps the marker clampBorderSize pixels inside every screen edge.
                 Vector3 clampedScreenPos = new Vector3(Mathf.Clamp(screenPos.x, clampBorderSize.x, Screen.width - clampBorderSize.x), Mathf.Clamp(screenPos.y, clampBorderSize.y, Screen.height - clampBorderSize.y), screenPos.z);
 
-                myRectTransform.position = clampToScreen ? clampedScreenPos : (Vector3)screenPos;
+                myRectTransform.position = clampToScreen ? clampedScreenPos : screenPos;
             }
             else
             {
