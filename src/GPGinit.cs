@@ -208,9 +208,9 @@ public class GPGinit : MonoBehaviour
     }
 
     /// <summary>
-    /// Converts progress to a percentage, scaled to maxPercent when maxPercent is positive and to 100 otherwise.
-    /// Example: 5 of 20 gives 25. A zero current value reports nothing. A failed report stores the
-    /// percent under the achievement id.
+    /// Converts progress to a percentage, scaled to maxPercent when maxPercent is positive and to
+    /// 100 otherwise. Example: 5 of 20 gives 25. A zero current value reports nothing. A failed
+    /// report stores the percent under the achievement id.
     /// </summary>
     public static void ReportAndCalcAchivementPercent(float current, float max, float maxPercent, string achivementID)
     {
